@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Printing;
+
+using Rectangle = System.Drawing.Rectangle;
+namespace DrawTools
+{
+    /// <summary>
+    /// UpdateSize 项更新大小属性。  /// </summary>
+    class UpdateSize
+    {
+        public UpdateSize()
+        {
+        }
+    }
+
+    /// <summary>
+    /// ToolImage 工具对象。
+    /// </summary>
+    class ToolImage : ToolObject
+    {
+        public ToolImage()
+        {
+            Cursor = new System.Windows.Forms.Cursor(GetType(), "im.cur");
+        }
+
+        /// <summary>
+        /// Adds an empty image object at the click point, asks for a file, and removes the object
+        /// again if the dialog is cancelled.
+        /// </summary>
+        public override void OnMouseDown(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        {
+            Point ptPos = drawArea.BackTrackMouse(new Point(e.X, e.Y));
+
+            DrawImage drawImage = new DrawImage(ptPos.X, ptPos.Y);
+            AddNewObject(drawArea, drawImage);
+
+            //这里要在属性栏增加对应对象的属性项目
+            drawArea.m.propertyGrid1.SelectedObject = new ClassUI.MyCQ("图片选中");
+
+            OpenFileDialog fileDialog = new OpenFileDialog();
+            fileDialog.Title = "选择图片";
+            fileDialog.Filter = "图片文件(*.bmp, *.jpg,*.png,*.gif,*.ico)|*.bmp;*.jpg;*.png;*.gif;*.ico";
+            string FilePath = Environment.CurrentDirectory + "\\logo\\";
+            if (!Directory.Exists(FilePath))
+            {
+                Directory.CreateDirectory(FilePath);
+            }
+            fileDialog.InitialDirectory = FilePath;
+            // Index 0 of the active layer is taken to be the object just added.
+            int i = drawArea.TheLayers.ActiveLayerIndex;
+            if (fileDialog.ShowDialog() == DialogResult.OK)
+            {
+                // Bitmap.FromFile keeps the file locked while the image is alive.
+                Image Img = Bitmap.FromFile(fileDialog.FileName);
+
+                Bitmap img = (Bitmap)Img;
+                ((DrawImage)drawArea.TheLayers[i].Graphics[0]).TheImage = img;
+                ((DrawImage)drawArea.TheLayers[i].Graphics[0]).setRectangle(100, 100);
+            }
+            else
+            {
+                drawArea.TheLayers[i].Graphics.RemoveAt(0);
+            }
+            fileDialog.Dispose();
+            // Switches back to the pointer tool so the next click selects objects rather than
+            // adding another image.
+            drawArea.ActiveTool = DrawArea.DrawArea.DrawToolType.Pointer;
+            drawArea.Refresh();
+            drawArea.isEdit = true;
+        }
+
+        public override void OnMouseMove(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        {
+            drawArea.Cursor = Cursor;
+        }
+
+        public override void OnMouseUp(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        {
+        }
+    }
+}

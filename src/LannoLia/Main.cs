@@ -1,0 +1,14 @@
+namespace LannoLia
+{
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+    using Microsoft.Win32;
+    using DrawTools;
+    partial class Main
+    {
+        private StringFormat format;
+        private Panel panel;
+        private bool closed;
+    }
+}
