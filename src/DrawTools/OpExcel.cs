@@ -143,7 +143,7 @@ namespace DrawTools
                     cellCount = j;
                     break;
                 }
-                if (headerRow.GetCell(j).CellType == CellType.STRING)
+                if (headerRow.GetCell(j).CellType == CellType.String)
                 {
                     if (headerRow.GetCell(j).StringCellValue.Trim() == "")
                     {
@@ -153,7 +153,7 @@ namespace DrawTools
                     DataColumn column = new DataColumn(headerRow.GetCell(j).StringCellValue);
                     data.Columns.Add(column);
                 }
-                else if (headerRow.GetCell(j).CellType == CellType.NUMERIC)
+                else if (headerRow.GetCell(j).CellType == CellType.Numeric)
                 {
                     DataColumn column = new DataColumn(headerRow.GetCell(j).NumericCellValue + "");
                     data.Columns.Add(column);
@@ -231,7 +231,7 @@ namespace DrawTools
                         cellCount = j;
                         break;
                     }
-                    if (headerRow.GetCell(j).CellType == CellType.STRING)
+                    if (headerRow.GetCell(j).CellType == CellType.String)
                     {
                         if (headerRow.GetCell(j).StringCellValue.Trim() == "")
                         {
@@ -241,7 +241,7 @@ namespace DrawTools
                         DataColumn column = new DataColumn(headerRow.GetCell(j).StringCellValue);
                         data.Columns.Add(column);
                     }
-                    else if (headerRow.GetCell(j).CellType == CellType.NUMERIC)
+                    else if (headerRow.GetCell(j).CellType == CellType.Numeric)
                     {
                         DataColumn column = new DataColumn(headerRow.GetCell(j).NumericCellValue + "");
                         data.Columns.Add(column);
