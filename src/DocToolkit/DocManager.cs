@@ -103,7 +103,7 @@ namespace DocToolkit
                 using (SaveFileDialog dlg = new SaveFileDialog())
                 {
                     dlg.Filter = data.FileDialogFilter;
-                    dlg.InitialDirectory = LastFolder;
+                    dlg.InitialDirectory = DrawTools.SetSavePath.Folder.Length > 0 ? DrawTools.SetSavePath.Folder : LastFolder;
                     dlg.FileName = DisplayName;
                     if (dlg.ShowDialog(data.FormOwner) != DialogResult.OK)
                     {

@@ -450,8 +450,8 @@ namespace DrawTools
             // Each call refreshes DrawAreaWH from the current label width and height, converted
             // through Dpi.MToDX.
             int[] drawAreaWH = new int[2];
-            drawAreaWH[0] = Dpi.MToDX(DocToolkit.Common.LableWidth);
-            drawAreaWH[1] = Dpi.MToDX(DocToolkit.Common.LableHeight);
+            drawAreaWH[0] = Dpi.MToDX(Common.LableWidth);
+            drawAreaWH[1] = Dpi.MToDX(Common.LableHeight);
             this.DrawAreaWH = drawAreaWH;
         }
 		

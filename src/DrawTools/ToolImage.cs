@@ -30,7 +30,7 @@ namespace DrawTools
         /// Adds an empty image object at the click point, asks for a file, and removes the object
         /// again if the dialog is cancelled.
         /// </summary>
-        public override void OnMouseDown(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseDown(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
         {
             Point ptPos = drawArea.BackTrackMouse(new Point(e.X, e.Y));
 
@@ -67,17 +67,17 @@ namespace DrawTools
             fileDialog.Dispose();
             // Switches back to the pointer tool so the next click selects objects rather than
             // adding another image.
-            drawArea.ActiveTool = DrawArea.DrawArea.DrawToolType.Pointer;
+            drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
             drawArea.Refresh();
             drawArea.isEdit = true;
         }
 
-        public override void OnMouseMove(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseMove(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
         {
             drawArea.Cursor = Cursor;
         }
 
-        public override void OnMouseUp(DrawArea.DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseUp(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
         {
         }
     }

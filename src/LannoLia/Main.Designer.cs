@@ -1,10 +1,10 @@
-namespace LannoLia
+namespace DrawTools
 {
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
-    using DrawTools;
+    using LannoLia;
 
     public partial class Main : Form
     {

@@ -1,4 +1,4 @@
-namespace LannoLia
+namespace DrawTools
 {
     using System.Drawing;
     using System.Drawing.Drawing2D;

@@ -510,7 +510,7 @@ namespace LannoLia
                 };
 
                 //初始化打开应用程序时，快捷菜单打开文件中的字符串解析
-                string cl = Environment.CommandLine;
+                string cl = Program.CommandLine;
                 // Splitting on quote marks with empty entries removed turns "app.exe" "a.lab" into
                 // "app.exe", " ", "a.lab". The single space between the two quoted parts is kept
                 // as its own piece, which is why the file path is para[2].
@@ -700,7 +700,7 @@ namespace LannoLia
                     }
                     else
                     {
-                        FreeDriverPrintDialog frmNODriver = new FreeDriverPrintDialog(pd, this);
+                        PrintDialogNew frmNODriver = new PrintDialogNew(pd, this);
                         if (frmNODriver.ShowDialog() != DialogResult.OK)
                         {
                             IsPrint.Printing = false;
@@ -3745,10 +3745,10 @@ namespace LannoLia
         {
             string pathStr = Application.StartupPath;
             string exeName = "Update.exe";
-            if (File.Exists(pathStr + "\\" + exeName))
+            if (File.Exists(Path.Combine(pathStr, exeName)))
             {
                 System.Diagnostics.Process process = new System.Diagnostics.Process();
-                process.StartInfo.FileName = exeName;
+                process.StartInfo.FileName = Path.Combine(pathStr, exeName);
                 process.StartInfo.WorkingDirectory = pathStr;
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();

@@ -510,11 +510,11 @@ namespace DrawTools.WinForms
                 {
                     // The count shown and used as the range end is the data-source total plus one;
                     // for example, a total of 9 gives 10.
-                    data_count = mainForm.getDataTotalCount((LannoLia.Main)mainForm.ActiveMdiChild) + 1;
+                    data_count = mainForm.getDataTotalCount((Main)mainForm.ActiveMdiChild) + 1;
                 }
 
                 //如果包含数据源，则打印范围可以选择部分打印
-                if (mainForm.isUseDataSource((LannoLia.Main)mainForm.ActiveMdiChild))
+                if (mainForm.isUseDataSource((Main)mainForm.ActiveMdiChild))
                 {
                     label8.Visible = true;
                     int endValue =  data_count;

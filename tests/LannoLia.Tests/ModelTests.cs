@@ -1,0 +1,183 @@
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using DrawTools;
+using Xunit;
+
+namespace LannoLia.Tests
+{
+    public class ModelTests
+    {
+        private static Layers Doc(params DrawObject[] top)
+        {
+            Layers layers = new Layers();
+            for (int i = top.Length - 1; i >= 0; i--)
+            {
+                layers[0].Graphics.Add(top[i]);
+            }
+            return layers;
+        }
+
+        private static string Order(GraphicsList g, params DrawObject[] names)
+        {
+            string s = "";
+            for (int i = 0; i < g.Count; i++)
+            {
+                s += (char)('a' + System.Array.IndexOf(names, g[i]));
+            }
+            return s;
+        }
+
+        [Fact]
+        public void DocumentSurvivesBinaryRoundTrip()
+        {
+            Layers doc = Doc(new DrawLine(1, 2, 30, 40), new DrawRectangle(5, 6, 70, 80), new DrawZhixian(9, 10, 9, 50));
+            doc.layer.isDDF = true;
+            MemoryStream ms = new MemoryStream();
+            new BinaryFormatter().Serialize(ms, doc);
+            ms.Position = 0;
+            Layers back = (Layers)new BinaryFormatter().Deserialize(ms);
+
+            GraphicsList g = back[0].Graphics;
+            Assert.Equal(3, g.Count);
+            Assert.IsType<DrawLine>(g[0]);
+            Assert.IsType<DrawRectangle>(g[1]);
+            Assert.IsType<DrawZhixian>(g[2]);
+            Assert.Equal(new RectangleF(1, 2, 29, 38), g[0].getPoints());
+            Assert.Equal(new RectangleF(5, 6, 70, 80), g[1].getPoints());
+            Assert.Equal(new RectangleF(9, 10, 0, 40), g[2].getPoints());
+            Assert.Same(back[0], back.layer);
+            Assert.True(back.layer.isDDF);
+            Assert.False(new UndoManager(back).CanUndo);
+        }
+
+        [Fact]
+        public void GetSelectedObjectCountsSelectedOnlyAndIsNullPastTheEnd()
+        {
+            DrawRectangle a = new DrawRectangle(), b = new DrawRectangle(), c = new DrawRectangle();
+            GraphicsList g = Doc(a, b, c)[0].Graphics;
+            a.Selected = c.Selected = true;
+            Assert.Same(c, g.GetSelectedObject(1));
+            Assert.Null(g.GetSelectedObject(2));
+        }
+
+        [Fact]
+        public void ZOrderMovesKeepOthersInOrder()
+        {
+            DrawRectangle a = new DrawRectangle(), b = new DrawRectangle(), c = new DrawRectangle(), d = new DrawRectangle();
+            GraphicsList g = Doc(a, b, c, d)[0].Graphics;
+            c.Selected = true;
+            g.MoveSelectionToFirstOne();
+            Assert.Equal("acbd", Order(g, a, b, c, d));
+            g.MoveSelectionToFront();
+            Assert.Equal("cabd", Order(g, a, b, c, d));
+            g.MoveSelectionToBackOne();
+            Assert.Equal("acbd", Order(g, a, b, c, d));
+            g.MoveSelectionToBack();
+            Assert.Equal("abdc", Order(g, a, b, c, d));
+        }
+
+        [Fact]
+        public void TopmostObjectIsDrawnLast()
+        {
+            DrawRectangle top = new DrawRectangle(0, 0, 10, 10) { Filled = true, FillColor = Color.Red };
+            DrawRectangle under = new DrawRectangle(0, 0, 10, 10) { Filled = true, FillColor = Color.Blue };
+            using (Bitmap bmp = new Bitmap(20, 20))
+            using (Graphics gr = Graphics.FromImage(bmp))
+            {
+                Doc(top, under)[0].Graphics.Draw(gr);
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void PasteSelectsOffsetCopiesOnTop()
+        {
+            DrawRectangle a = new DrawRectangle(10, 10, 20, 20) { Selected = true };
+            GraphicsList g = Doc(a)[0].Graphics;
+            System.Collections.ArrayList pasted = g.pasteSelection(g.CutSelection());
+
+            Assert.Equal(1, g.Count);
+            Assert.Same(pasted[0], g[0]);
+            Assert.NotSame(a, g[0]);
+            Assert.True(g[0].Selected);
+            Assert.Equal(new RectangleF(15, 15, 20, 20), g[0].getPoints());
+            g.pasteSelection(pasted);
+            Assert.Equal(1, g.SelectionCount);
+            Assert.Equal(new RectangleF(20, 20, 20, 20), g.GetSelectedObject(0).getPoints());
+        }
+
+        [Fact]
+        public void ChangeStateUndoRedoRestoresExactStateInPlace()
+        {
+            DrawRectangle rect = new DrawRectangle(10, 20, 30, 40) { Selected = true, Locked = true };
+            DrawLine line = new DrawLine(0, 0, 10, 3) { Selected = true };
+            Layers doc = Doc(rect, line);
+            UndoManager undo = new UndoManager(doc);
+            CommandChangeState cmd = new CommandChangeState(doc);
+            rect.Rectangle = new RectangleF(1.5f, 2, 3, 4);
+            line.setLineRotate(33);
+            RectangleF lineAfter = line.getPoints();
+            cmd.NewState(doc);
+            undo.AddCommandToHistory(cmd);
+
+            undo.Undo();
+            Assert.Equal(new RectangleF(10, 20, 30, 40), rect.getPoints());
+            Assert.Equal(new RectangleF(0, 0, 10, 3), line.getPoints());
+            Assert.True(rect.Locked);
+            Assert.Same(rect, doc[0].Graphics[0]);
+            undo.Redo();
+            Assert.Equal(new RectangleF(1.5f, 2, 3, 4), rect.getPoints());
+            Assert.Equal(lineAfter, line.getPoints());
+        }
+
+        [Fact]
+        public void ChangeStateWithoutNewStateRedoesTheStateBeforeUndo()
+        {
+            DrawRectangle rect = new DrawRectangle(10, 20, 30, 40) { Selected = true };
+            Layers doc = Doc(rect);
+            UndoManager undo = new UndoManager(doc);
+            undo.AddCommandToHistory(new CommandChangeState(doc));
+            rect.Move(5, 5);
+            undo.Undo();
+            Assert.Equal(new RectangleF(10, 20, 30, 40), rect.getPoints());
+            undo.Redo();
+            Assert.Equal(new RectangleF(15, 25, 30, 40), rect.getPoints());
+        }
+
+        [Fact]
+        public void DeleteUndoReinsertsAtTheSameIndexAndCancelledDeleteIsNotDuplicated()
+        {
+            DrawRectangle a = new DrawRectangle(), b = new DrawRectangle(), c = new DrawRectangle();
+            Layers doc = Doc(a, b, c);
+            GraphicsList g = doc[0].Graphics;
+            a.Selected = c.Selected = true;
+            UndoManager undo = new UndoManager(doc);
+            undo.AddCommandToHistory(new CommandDelete(doc));
+            g.DeleteSelection();
+            Assert.Equal("b", Order(g, a, b, c));
+            undo.Undo();
+            Assert.Equal("abc", Order(g, a, b, c));
+            undo.Redo();
+            Assert.Equal("b", Order(g, a, b, c));
+
+            b.Selected = true;
+            undo.AddCommandToHistory(new CommandDelete(doc));
+            undo.Undo();
+            Assert.Equal("b", Order(g, a, b, c));
+        }
+
+        [Fact]
+        public void ClearHistoryActsOnTheDocumentsSharedHistory()
+        {
+            Layers doc = Doc(new DrawRectangle { Selected = true });
+            UndoManager canvas = new UndoManager(doc);
+            canvas.AddCommandToHistory(new CommandChangeState(doc));
+            Assert.False(new UndoManager(new Layers()).CanUndo);
+            Assert.True(new UndoManager(doc).CanUndo);
+
+            new UndoManager(doc).ClearHistory();
+            Assert.False(canvas.CanUndo);
+        }
+    }
+}
