@@ -3752,7 +3752,7 @@ namespace LannoLia
                 process.StartInfo.WorkingDirectory = pathStr;
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
-                Application.Exit();
+                this.Close(); // as 文件>退出: on Mono, Application.Exit hangs when MainForm_Close calls Environment.Exit
                 process.WaitForExit();
             }
             else
