@@ -32,6 +32,7 @@ namespace DrawTools
             base.SetVisibleCore(value);
             if (value)
             {
+                Application.DoEvents();
                 Refresh();
             }
         }
