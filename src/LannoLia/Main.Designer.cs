@@ -473,9 +473,9 @@ namespace DrawTools
             this.Invalidate();
         }
 
-        private void Main_MouseClick(object sender, MouseEventArgs e)
+        internal void Main_MouseClick(object sender, MouseEventArgs e)
         {
-            if ((e.X >= 0 && e.X <= 15 && e.Y >= 0 && e.Y <= 15) ||
+            if ((e != null && e.X >= 0 && e.X <= 15 && e.Y >= 0 && e.Y <= 15) ||
                 (e == null && sender == null))
             {
 

@@ -48,9 +48,12 @@ namespace LannoLia.Tests
         public void LabelSettingsResizeTheLabelAndKeepDdfInStep()
         {
             Main main = NewDocument();
+            DrawRectangle r = new DrawRectangle(10, 10, 40, 20);
+            main.drawArea.TheLayers[0].Graphics.Add(r);
             new Labelset(main, null).Apply(80, 50, 90, true, 3);
 
             Assert.Equal(new[] { 80, 50, 90 }, new[] { main.drawArea.W, main.drawArea.H, main.drawArea.direct });
+            Assert.Equal(new[] { 90f, 20, 40, 90 }, new[] { r.Rotation, r.Rectangle.Width, r.Rectangle.Height, r.direct });
             Assert.Equal(new[] { 80, 50 }, new[] { Common.LableWidth, Common.LableHeight });
             Assert.True(main.drawArea._layers.layer.isDDF && Common.isDDF);
             Assert.Equal(3, main.drawArea._layers.layer.ddfJX);

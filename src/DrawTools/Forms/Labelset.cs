@@ -41,8 +41,6 @@ namespace DrawTools
             numH.Value = Math.Max(1, Math.Min(1000, area.H));
             cmbDirect.Items.AddRange(new object[] { "0", "90", "180", "270" });
             cmbDirect.SelectedItem = "" + area.direct;
-            // 已有对象时由标尺左上角的箭头旋转（对象随之转动）
-            cmbDirect.Enabled = area.TheLayers[0].Graphics.Count == 0;
             chkDDF.Checked = area._layers.layer.isDDF;
             numJX.Value = Math.Max(0, Math.Min(32, area._layers.layer.ddfJX));
             numJX.Enabled = chkDDF.Checked;
@@ -64,17 +62,17 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// 写入标签尺寸、方向（仅空白标签）和 DDF 设置（图层与 Common 同步）
+        /// 写入方向（与标尺左上角箭头一样每次转 90°，对象随之转动）、标签尺寸和 DDF 设置（图层与 Common 同步）
         /// </summary>
         internal void Apply(int width, int height, int direct, bool isDDF, int ddfJX)
         {
             DrawArea area = main.drawArea;
+            for (int i = 0; i < 3 && area.direct != direct; i++)
+            {
+                main.Main_MouseClick(null, null);
+            }
             area.W = width;
             area.H = height;
-            if (area.TheLayers[0].Graphics.Count == 0)
-            {
-                area.direct = direct;
-            }
             area._layers.layer.isDDF = Common.isDDF = isDDF;
             area._layers.layer.ddfJX = Common.ddfJX = ddfJX;
             Common.LableWidth = width;
