@@ -12,13 +12,15 @@ namespace DrawTools
     public class SetSavePath : Form
     {
         private TextBox txtPath = new TextBox();
+        // Mono 的 ConfigurationManager.RefreshSection 不会重读 appSettings，本次运行中改过的目录记在这里
+        private static string stored;
 
         /// <summary>
         /// 已设置的保存目录，未设置为 ""
         /// </summary>
         internal static string Folder
         {
-            get { return (ConfigurationManager.AppSettings["SavePath"] ?? "").Trim(); }
+            get { return (stored ?? ConfigurationManager.AppSettings["SavePath"] ?? "").Trim(); }
         }
 
         public SetSavePath()
@@ -79,6 +81,7 @@ namespace DrawTools
             }
             config.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection("appSettings");
+            stored = folder;
         }
     }
 }
