@@ -9,7 +9,8 @@ namespace LannoLia
     /// </summary>
     public class FormCommunicate : Form
     {
-        private const string AfterSales = "4000000000";
+        // 售后客服（菜单 售后客服 直接打开同一号码）与商务客服的 QQ 号码
+        private static readonly string[][] contacts = { new[] { "售后客服", "4000000000" }, new[] { "商务客服", "4000000001" } };
 
         public FormCommunicate()
         {
@@ -17,12 +18,17 @@ namespace LannoLia
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(300, 100);
-            Controls.Add(new Label { Text = "售后客服 QQ：" + AfterSales, Location = new Point(20, 25), AutoSize = true });
-            Button chat = new Button { Text = "在线咨询", Location = new Point(200, 20), AutoSize = true };
-            chat.Click += delegate { openTencent(AfterSales); };
-            Button close = new Button { Text = "关闭", Location = new Point(200, 60), DialogResult = DialogResult.Cancel };
-            Controls.AddRange(new Control[] { chat, close });
+            ClientSize = new Size(320, 135);
+            for (int i = 0; i < contacts.Length; i++)
+            {
+                string number = contacts[i][1];
+                Controls.Add(new Label { Text = contacts[i][0] + " QQ：" + number, Location = new Point(20, 25 + i * 35), AutoSize = true });
+                Button chat = new Button { Text = "在线咨询", Location = new Point(215, 20 + i * 35), AutoSize = true };
+                chat.Click += delegate { openTencent(number); };
+                Controls.Add(chat);
+            }
+            Button close = new Button { Text = "关闭", Location = new Point(215, 95), DialogResult = DialogResult.Cancel };
+            Controls.Add(close);
             CancelButton = close;
         }
 
