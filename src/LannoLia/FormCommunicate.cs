@@ -9,8 +9,8 @@ namespace LannoLia
     /// </summary>
     public class FormCommunicate : Form
     {
-        // 售后客服（菜单 售后客服 直接打开同一号码）与商务客服的 QQ 号码
-        private static readonly string[][] contacts = { new[] { "售后客服", "4000000000" }, new[] { "商务客服", "4000000001" } };
+        // 客服的 QQ 号码（菜单 售后客服 直接打开同一号码）
+        private static readonly string[][] contacts = { new[] { "客服", "4000000000" } };
 
         public FormCommunicate()
         {
