@@ -28,6 +28,9 @@ namespace DrawTools
         private Tool[] tools;
         private string rfidString = "";
         private ArrayList rfidDataList = new ArrayList();
+        private float zoom = 1;
+        private int panX;
+        private int panY;
 
         public DrawArea(Main owner)
         {
@@ -49,15 +52,17 @@ namespace DrawTools
                 layers = value ?? new Layers();
                 Common.isDDF = layers.layer.isDDF;
                 Common.ddfJX = layers.layer.ddfJX;
+                Invalidate();
             }
         }
         public Layers _layers { get { return layers; } }
         public int W { get; set; } = 60;
         public int H { get; set; } = 40;
-        public float Zoom { get; set; } = 1;
+        // Main 改缩放/位置后只重画自己（不含子控件），所以画布在这些值改变时自己重画
+        public float Zoom { get { return zoom; } set { zoom = value; Invalidate(); } }
         public float Rotation { get; set; }
-        public int PanX { get; set; }
-        public int PanY { get; set; }
+        public int PanX { get { return panX; } set { panX = value; Invalidate(); } }
+        public int PanY { get { return panY; } set { panY = value; Invalidate(); } }
         public bool DrawFilled { get; set; }
         public DrawToolType ActiveTool { get; set; }
 

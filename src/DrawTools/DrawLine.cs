@@ -129,16 +129,18 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// 命中区：线加宽到至少 7，细线也容易点中
+        /// 命中区：线加宽到至少 7，细线也容易点中；libgdiplus 没有实现 GraphicsPath.Widen，所以直接围出四边形
         /// </summary>
         private Region HitRegion()
         {
+            PointF end = startPoint.Equals(endPoint) ? new PointF(endPoint.X + 1, endPoint.Y + 1) : endPoint;
+            float dx = end.X - startPoint.X, dy = end.Y - startPoint.Y;
+            float k = Math.Max(7, XianWidth) / 2 / (float)Math.Sqrt(dx * dx + dy * dy);
+            float nx = -dy * k, ny = dx * k;
             using (GraphicsPath path = new GraphicsPath())
-            using (Pen pen = new Pen(Color.Black, Math.Max(7, XianWidth)))
             {
-                PointF end = startPoint.Equals(endPoint) ? new PointF(endPoint.X + 1, endPoint.Y + 1) : endPoint;
-                path.AddLine(startPoint, end);
-                path.Widen(pen);
+                path.AddPolygon(new[] { new PointF(startPoint.X + nx, startPoint.Y + ny), new PointF(end.X + nx, end.Y + ny),
+                    new PointF(end.X - nx, end.Y - ny), new PointF(startPoint.X - nx, startPoint.Y - ny) });
                 return new Region(path);
             }
         }

@@ -458,9 +458,10 @@ namespace DrawTools {
                 endPoint.X += 1;
                 endPoint.Y += 1;
             }
-            AreaPath.AddLine(startPoint.X, startPoint.Y,
-                         endPoint.X, endPoint.Y);
-            AreaPath.Widen(AreaPen);
+            // libgdiplus has no GraphicsPath.Widen: the widened (horizontal or vertical) line is a rectangle.
+            float hw = AreaPen.Width / 2;
+            AreaPath.AddRectangle(RectangleF.FromLTRB(Math.Min(startPoint.X, endPoint.X) - hw, Math.Min(startPoint.Y, endPoint.Y) - hw,
+                Math.Max(startPoint.X, endPoint.X) + hw, Math.Max(startPoint.Y, endPoint.Y) + hw));
             AreaRegion = new System.Drawing.Region(AreaPath);
         }
 

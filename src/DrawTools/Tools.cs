@@ -80,7 +80,8 @@ namespace DrawTools
 
         protected override DrawObject Create(DrawArea drawArea, Point p)
         {
-            return new DrawZhixian(p.X, p.Y, p.X + 1, p.Y);
+            // 颜色须明确给出：默认的 Color.Empty 存盘（ToArgb）后读回成透明色，线就看不见了
+            return new DrawZhixian(p.X, p.Y, p.X + 1, p.Y, DrawObject.LastUsedColor, DrawObject.LastUsedPenWidth);
         }
     }
 

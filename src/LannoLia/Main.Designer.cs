@@ -139,6 +139,7 @@ namespace DrawTools
             panel.Location = new Point(16, 16);
             panel.BackColor = Color.Transparent;
             panel.Size = new Size(this.ClientRectangle.Width - 16, this.ClientRectangle.Height - 16);
+            panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(panel);
             panel.AutoScroll = true;
             panel.SendToBack();

@@ -2331,7 +2331,7 @@ namespace LannoLia
         #region newtoolbarevnt
         private void fontfamily_Text(object sender, EventArgs e)
         {
-            if (this.drawArea == null)
+            if (this.drawArea == null || this.fontfamily.SelectedItem == null)
             {
                 return;
 

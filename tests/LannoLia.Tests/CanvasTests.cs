@@ -115,6 +115,32 @@ namespace LannoLia.Tests
         }
 
         [Fact]
+        public void PointerClickSelectsSlantedAndStraightLines()
+        {
+            Canvas a = new Canvas();
+            DrawLine line = new DrawLine(10, 10, 50, 30);
+            DrawZhixian straight = new DrawZhixian(10, 60, 50, 60);
+            a.List.Add(line);
+            a.List.Add(straight);
+            a.Drag(31, 22, 31, 22);
+            Assert.True(line.Selected && !straight.Selected);
+            a.Drag(30, 62, 30, 62);
+            Assert.True(straight.Selected && !line.Selected);
+        }
+
+        [Fact]
+        public void StraightLineKeepsItsColourThroughSaveAndLoad()
+        {
+            Canvas a = new Canvas { ActiveTool = DrawArea.DrawToolType.Zhixian };
+            a.Drag(20, 20, 20, 20);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(ms, a.TheLayers);
+            ms.Position = 0;
+            Layers back = (Layers)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(ms);
+            Assert.Equal(Color.Black.ToArgb(), back[0].Graphics[0].Color.ToArgb());
+        }
+
+        [Fact]
         public void RubberBandSelectsIntersectingObjectsExceptTemplateOnes()
         {
             Canvas a = new Canvas();
