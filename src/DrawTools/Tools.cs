@@ -116,7 +116,7 @@ namespace DrawTools
     {
         protected override DrawObject Create(DrawArea drawArea, Point p)
         {
-            return new DrawBarcode(p.X, p.Y);
+            return new DrawBarcode(p.X, p.Y) { Type = BarcodeLib.TYPE.CODE128 };
         }
     }
 
