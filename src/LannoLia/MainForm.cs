@@ -368,7 +368,7 @@ namespace LannoLia
                 // gives "2_0_1_12.bmp".
                 String SaveFile = (currentpage) + "_" + Common.againCount + "_" + isddfString + "_" + Common.ddfJX * 3 + ".bmp";
                 //正常
-                String filename = System.Windows.Forms.Application.StartupPath + "\\" + SaveFile;
+                String filename = Path.Combine(System.Windows.Forms.Application.StartupPath, SaveFile);
 
                 // Each conversion's result replaces bit, and the resolution is set to xdpi by ydpi
                 // again after every step, so the file saved below carries the printer's two

@@ -138,7 +138,7 @@ namespace DrawTools.ClassUI
         {
             // Appends one line per call to log.txt beside the executable, creating the file first
             // if it does not exist.
-            string filepath = Application.StartupPath + "\\log.txt";
+            string filepath = Path.Combine(Application.StartupPath, "log.txt");
             if (!File.Exists(filepath))
             {
                 File.Create(filepath).Dispose();

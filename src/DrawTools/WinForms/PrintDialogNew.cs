@@ -668,7 +668,8 @@ namespace DrawTools.WinForms
             Common.printDocument = printDoc;
             decimal start = numStart.Value;
             Common.startPage = int.Parse(start.ToString());
-            decimal AgainValue = numAgain.Value;
+            // 免驱打印不读 Copies：数量经 againCount（位图文件名）交给打印机
+            decimal AgainValue = numAgain.Value * totalCopy;
             Common.againCount = int.Parse(AgainValue.ToString());
             // This is saved so the next dialog can continue after the last printed record.
             Common.NumStart = int.Parse(numEnd.Value.ToString()) + 1;
