@@ -458,9 +458,11 @@ namespace DrawTools {
                 endPoint.X += 1;
                 endPoint.Y += 1;
             }
-            AreaPath.AddLine(startPoint.X, startPoint.Y,
-                         endPoint.X, endPoint.Y);
-            AreaPath.Widen(AreaPen);
+            // Mono's libgdiplus does not implement Widen (the bare line has no area), so the band
+            // of the pen's width around the line is built by hand.
+            float len = (float)Math.Sqrt((endPoint.X - startPoint.X) * (endPoint.X - startPoint.X) + (endPoint.Y - startPoint.Y) * (endPoint.Y - startPoint.Y));
+            float ox = (startPoint.Y - endPoint.Y) / len * AreaPen.Width / 2, oy = (endPoint.X - startPoint.X) / len * AreaPen.Width / 2;
+            AreaPath.AddPolygon(new[] { new PointF(startPoint.X + ox, startPoint.Y + oy), new PointF(endPoint.X + ox, endPoint.Y + oy), new PointF(endPoint.X - ox, endPoint.Y - oy), new PointF(startPoint.X - ox, startPoint.Y - oy) });
             AreaRegion = new System.Drawing.Region(AreaPath);
         }
 

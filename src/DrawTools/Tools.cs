@@ -80,7 +80,7 @@ namespace DrawTools
 
         protected override DrawObject Create(DrawArea drawArea, Point p)
         {
-            return new DrawZhixian(p.X, p.Y, p.X + 1, p.Y);
+            return new DrawZhixian(p.X, p.Y, p.X + 1, p.Y) { Color = DrawObject.LastUsedColor };
         }
     }
 

@@ -59,6 +59,8 @@ namespace LannoLia
             Thread.Sleep(2000);
             frm.Close();
             InitializeComponent();
+            // Mono tests a split button's arrow in the strip's coordinates, so lower in the side bar the RFID menu never opens by itself.
+            toolStrip2.MouseDown += (s, e) => { if (tool_RFID.Bounds.Contains(e.Location) && e.X >= tool_RFID.Bounds.Right - tool_RFID.DropDownButtonWidth - 2) tool_RFID.ShowDropDown(); };
             // Any .bmp left in the application folder from an earlier run is deleted at start-up.
             this.clearTempBitmap();
             

@@ -1,6 +1,9 @@
 using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 using DrawTools;
 using Xunit;
 
@@ -121,6 +124,43 @@ namespace LannoLia.Tests
             RectangleF p = line.getPoints();
             Assert.Equal(Dpi.MToDX_Float(10), p.Width, 1);
             Assert.Equal(60f, p.X + p.Width / 2, 1);
+        }
+
+        [Fact]
+        public void LineFromTheToolIsPickedOnItsStrokeAndStaysBlackWhenSaved()
+        {
+            Main main = new Main();
+            DrawArea area = main.drawArea = new DrawArea(main);
+            area.Initialize(main, null);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0);
+            ToolZhixian tool = new ToolZhixian();
+            tool.OnMouseDown(area, e);
+            tool.OnMouseUp(area, e);
+            DrawZhixian line = (DrawZhixian)area.TheLayers[0].Graphics[0];
+            RectangleF p = line.getPoints();
+            Assert.Equal(0, line.HitTest(new Point((int)(p.X + p.Width / 2), (int)p.Y + 2)));
+            Assert.Equal(-1, line.HitTest(new Point((int)(p.X + p.Width / 2), (int)p.Y + 8)));
+
+            MemoryStream ms = new MemoryStream();
+            new BinaryFormatter().Serialize(ms, area.TheLayers);
+            ms.Position = 0;
+            DrawZhixian back = (DrawZhixian)((Layers)new BinaryFormatter().Deserialize(ms))[0].Graphics[0];
+            Assert.Equal(Color.Black.ToArgb(), back.Color.ToArgb());
+        }
+
+        [Fact]
+        public void BarcodeContentTheChosenTypeCannotEncodeIsRefused()
+        {
+            DrawBarcode code = new DrawBarcode(0, 0);
+            FormBarcode dlg = new FormBarcode(code);
+            dlg.source.txtContent.Text = "ABC";
+            dlg.cboType.SelectedItem = BarcodeLib.TYPE.ITF;
+            Assert.NotNull(dlg.TryApply());
+            Assert.Equal("12345678", code.Text);
+
+            dlg.cboType.SelectedItem = BarcodeLib.TYPE.CODE128;
+            Assert.Null(dlg.TryApply());
+            Assert.Equal("ABC", code.Text);
         }
 
         [Fact]

@@ -59,7 +59,22 @@ namespace DrawTools
         protected override string Check()
         {
             if ((numWidth.Value != width0 || numHeight.Value != height0) && (Dots(numWidth) <= 1 || Dots(numHeight) <= 1)) return "宽、高太小。";
-            return source.Check();
+            string error = source.Check();
+            if (error != null || source.SourceType != DrawObject.TextType.common) return error;
+            // 固定内容先试编码：不合码制的内容（如 ITF 中的字母）在画布上什么也画不出
+            try
+            {
+                using (Bitmap b = new Bitmap(1, 1))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    new BarcodeLib.Barcode().Encode((BarcodeLib.TYPE)cboType.SelectedItem, source.Content, Color.Black, Color.White, chosenFont, 100, 40, g, 0, 0).Dispose();
+                }
+            }
+            catch (Exception)
+            {
+                return "内容不符合所选码制，无法生成条码。";
+            }
+            return null;
         }
 
         protected override void Apply()
