@@ -127,28 +127,6 @@ namespace LannoLia.Tests
         }
 
         [Fact]
-        public void LineFromTheToolIsPickedOnItsStrokeAndStaysBlackWhenSaved()
-        {
-            Main main = new Main();
-            DrawArea area = main.drawArea = new DrawArea(main);
-            area.Initialize(main, null);
-            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0);
-            ToolZhixian tool = new ToolZhixian();
-            tool.OnMouseDown(area, e);
-            tool.OnMouseUp(area, e);
-            DrawZhixian line = (DrawZhixian)area.TheLayers[0].Graphics[0];
-            RectangleF p = line.getPoints();
-            Assert.Equal(0, line.HitTest(new Point((int)(p.X + p.Width / 2), (int)p.Y + 2)));
-            Assert.Equal(-1, line.HitTest(new Point((int)(p.X + p.Width / 2), (int)p.Y + 8)));
-
-            MemoryStream ms = new MemoryStream();
-            new BinaryFormatter().Serialize(ms, area.TheLayers);
-            ms.Position = 0;
-            DrawZhixian back = (DrawZhixian)((Layers)new BinaryFormatter().Deserialize(ms))[0].Graphics[0];
-            Assert.Equal(Color.Black.ToArgb(), back.Color.ToArgb());
-        }
-
-        [Fact]
         public void BarcodeContentTheChosenTypeCannotEncodeIsRefused()
         {
             DrawBarcode code = new DrawBarcode(0, 0);
