@@ -122,9 +122,9 @@ namespace LannoLia
             }
             
             PrintDocument pd = new PrintDocument();
-            // PaperSize takes hundredths of an inch. pd_PrintPage draws with PageUnit.Display,
-            // which is also 1/100 inch on a printer, so paper and drawing use the same units.
-            PaperSize ps = new PaperSize("MyPage", DrawTools.Dpi.MToDX(this.drawArea.W), DrawTools.Dpi.MToDY(this.drawArea.H));
+            // PaperSize takes hundredths of an inch (mm / 0.254). pd_PrintPage scales the canvas
+            // onto the same units, so paper and drawing keep the label's size.
+            PaperSize ps = new PaperSize("MyPage", (int)Math.Round(this.drawArea.W / 0.254), (int)Math.Round(this.drawArea.H / 0.254));
             pd.DefaultPageSettings.PaperSize = ps;
             // Zero margins put the drawing origin at the paper's top-left corner.
             pd.DefaultPageSettings.Margins.Left = 0;
@@ -141,9 +141,10 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
-            // Display units make the canvas coordinates land at the same physical size as the
-            // PaperSize above.
+            // Display units (1/100 inch) scaled by 100 / screen dpi make the canvas coordinates
+            // land at the same physical size as the PaperSize above.
             e.Graphics.PageUnit = GraphicsUnit.Display;
+            e.Graphics.PageScale = 100f / DrawTools.Dpi.GetDPI_Float()[0];
 
             //进行打印时候图片方向为水平方向
             float originalRotation = this.drawArea.Rotation;
@@ -774,7 +775,7 @@ namespace LannoLia
 
                     // The paper size is recomputed with rounding away from zero, so 40.5 becomes
                     // 41, where the default banker's rounding would give 40.
-                    pd.DefaultPageSettings.PaperSize = new PaperSize("MyPage", (int)Math.Round(Dpi.MToDX_Float(this.drawArea.W), MidpointRounding.AwayFromZero), (int)Math.Round(DrawTools.Dpi.MToDY_Float(this.drawArea.H), MidpointRounding.AwayFromZero));
+                    pd.DefaultPageSettings.PaperSize = new PaperSize("MyPage", (int)Math.Round(this.drawArea.W / 0.254, MidpointRounding.AwayFromZero), (int)Math.Round(this.drawArea.H / 0.254, MidpointRounding.AwayFromZero));
                     pd.Print();
                 }
             }
