@@ -43,7 +43,7 @@ namespace DrawTools
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "选择图片";
             fileDialog.Filter = "图片文件(*.bmp, *.jpg,*.png,*.gif,*.ico)|*.bmp;*.jpg;*.png;*.gif;*.ico";
-            string FilePath = Environment.CurrentDirectory + "\\logo\\";
+            string FilePath = Path.Combine(Environment.CurrentDirectory, "logo");
             if (!Directory.Exists(FilePath))
             {
                 Directory.CreateDirectory(FilePath);
