@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using BarcodeLib;
-using ClassPDF;
 using DrawTools.ClassZintCode;
 using Xunit;
 using ZXing;
@@ -56,27 +55,16 @@ namespace LannoLia.Tests
             Assert.Contains("too long", ex.Message);
         }
 
-        // DrawPDF417 的画法：Options 128 时置位画白、清零画黑，每模块 hs×ws
+        // PDF417 对象经 Pdf417lib 的位行画出可读的码
         [Fact]
-        public void Pdf417OutBitsPaintAsDrawPdf417()
+        public void Pdf417ObjectDrawsReadableSymbol()
         {
-            Pdf417lib pdf = new Pdf417lib();
-            pdf.setText("Label 123 标签");
-            pdf.Options = 128;
-            pdf.encode();
-            int hs = 2, ws = 6, byteColumns = (pdf.BitColumns - 1) / 8 + 1;
-            using (Bitmap canvas = new Bitmap(pdf.BitColumns * hs + 40, pdf.CodeRows * ws + 40))
+            DrawTools.DrawPDF417 pdf = new DrawTools.DrawPDF417(20, 20) { Text = "Label 123 标签", hs = 2, ws = 6 };
+            using (Bitmap canvas = new Bitmap(700, 400))
             using (Graphics g = Graphics.FromImage(canvas))
             {
                 g.Clear(Color.White);
-                for (int r = 0; r < pdf.CodeRows; r++)
-                {
-                    for (int c = 0; c < pdf.BitColumns; c++)
-                    {
-                        bool set = (pdf.OutBits[r * byteColumns + c / 8] & (1 << (7 - c % 8))) != 0;
-                        g.FillRectangle(set ? Brushes.White : Brushes.Black, 20 + c * hs, 20 + r * ws, hs, ws);
-                    }
-                }
+                pdf.Draw(g);
                 Assert.Equal("Label 123 标签", Read(canvas, BarcodeFormat.PDF_417));
             }
         }
