@@ -17,7 +17,6 @@ namespace DrawTools
         private readonly Label lblFont = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
         internal readonly NumericUpDown numWidth, numHeight;
         private readonly decimal width0, height0;
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormBarcode(DrawBarcode o) : base("条码属性")
         {

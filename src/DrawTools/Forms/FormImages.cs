@@ -14,7 +14,6 @@ namespace DrawTools
         internal Bitmap picture;
         private readonly PictureBox preview = new PictureBox { Width = 200, Height = 150, SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle };
         internal readonly CheckBox chkRatio = new CheckBox { Text = "保持比例", AutoSize = true };
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormImages(DrawImage o) : base("图片属性")
         {

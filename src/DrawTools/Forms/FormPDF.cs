@@ -11,7 +11,6 @@ namespace DrawTools
         internal readonly ContentSourcePanel source = new ContentSourcePanel(false, false);
         internal readonly NumericUpDown numModuleWidth = new NumericUpDown { Minimum = 1, Maximum = 5 };
         internal readonly NumericUpDown numModuleHeight = new NumericUpDown { Minimum = 1, Maximum = 5 };
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormPDF(DrawPDF417 o) : base("PDF417属性")
         {

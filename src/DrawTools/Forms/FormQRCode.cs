@@ -17,7 +17,6 @@ namespace MyControls.ClassUI
         internal readonly ComboBox cboType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         internal readonly ComboBox cboCharset = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         internal readonly NumericUpDown numWidth, numHeight;
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormQRCode(DrawQRCode o) : base("二维码属性")
         {

@@ -20,7 +20,6 @@ namespace DrawTools
         internal readonly ComboBox cboAlign = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         internal readonly NumericUpDown numSpacing = new NumericUpDown { Maximum = 200 };
         internal readonly CheckBox chkReverse = new CheckBox { Text = "黑底白字", AutoSize = true };
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormText(DrawText o) : base("文本属性")
         {

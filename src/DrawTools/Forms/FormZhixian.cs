@@ -15,7 +15,6 @@ namespace DrawTools
         private readonly decimal length0, x0, y0;
         internal Color chosenColor;
         private readonly Button btnColor = new Button { Width = 60 };
-        internal readonly CheckBox chkPrint = new CheckBox { Text = "打印此对象", AutoSize = true };
 
         public FormZhixian(DrawZhixian o) : base("直线属性")
         {
