@@ -49,7 +49,7 @@ namespace DrawTools
             PointF[] p = { startPoint, endPoint };
             float pageScale = g.PageScale;
             SmoothingMode sm = g.SmoothingMode;
-            Pen pen = DrawPen != null ? (Pen)DrawPen.Clone() : new Pen(Color.Black, XianWidth);
+            Pen pen = DrawPen != null ? (Pen)DrawPen.Clone() : new Pen(Color.A == 0 ? Color.Black : Color, XianWidth);
             // 打印时按页面比例换算并取整到整点，PageScale 暂设为 1；标签转向（direct）时先换到纸面坐标
             if (IsPrint.Printing)
             {

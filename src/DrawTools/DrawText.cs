@@ -668,12 +668,14 @@ namespace DrawTools
                             string tempzfcstring = str.Substring(k, 1);
                             int width = Encoding.Default.GetByteCount(tempzfcstring);
                             Size temp1 = TextRenderer.MeasureText(tempzfcstring, this.TheFont);
-                            Size temp2 = TextRenderer.MeasureText(tempzfcstring + tempzfcstring, this.TheFont);
-                            Size temp3 = TextRenderer.MeasureText(tempzfcstring + tempzfcstring + tempzfcstring, this.TheFont);
+                            Size temp2 = TextRenderer.MeasureText("|" + tempzfcstring + tempzfcstring + "|", this.TheFont);
+                            Size temp3 = TextRenderer.MeasureText("|" + tempzfcstring + tempzfcstring + tempzfcstring + "|", this.TheFont);
                             // MeasureText pads every string by the same margin, so the width added
                             // by a third copy is the character's advance without padding, and
                             // judge is half the leftover from the single measure. For example,
-                            // widths of 17, 26 and 35 give ticha 9 and judge 4.
+                            // widths of 17, 26 and 35 give ticha 9 and judge 4. The copies stand
+                            // between two bars because Mono's MeasureText drops trailing spaces,
+                            // which would give a space no advance.
                             float ticha = temp3.Width - temp2.Width;
                             float tihe = temp1.Height;
                             float judge = (temp1.Width - ticha) / 2;
@@ -815,8 +817,8 @@ namespace DrawTools
                             string tempzfcstring = temp.Substring(k, 1);
                             int width = Encoding.Default.GetByteCount(tempzfcstring);
                             Size temp1 = TextRenderer.MeasureText(tempzfcstring, this.TheFont);
-                            Size temp2 = TextRenderer.MeasureText(tempzfcstring + tempzfcstring, this.TheFont);
-                            Size temp3 = TextRenderer.MeasureText(tempzfcstring + tempzfcstring + tempzfcstring, this.TheFont);
+                            Size temp2 = TextRenderer.MeasureText("|" + tempzfcstring + tempzfcstring + "|", this.TheFont);
+                            Size temp3 = TextRenderer.MeasureText("|" + tempzfcstring + tempzfcstring + tempzfcstring + "|", this.TheFont);
                             float ticha = temp3.Width - temp2.Width;
                             float tihe = temp1.Height;
                             float judge = (temp1.Width - ticha) / 2;

@@ -74,7 +74,7 @@ namespace DrawTools {
 
             System.Drawing.Pen pen;
             if (DrawPen == null) {
-                pen = new System.Drawing.Pen(Color.IsEmpty ? System.Drawing.Color.Black : Color, XianWidth);
+                pen = new System.Drawing.Pen(Color.A == 0 ? System.Drawing.Color.Black : Color, XianWidth);
             }
             else {
                 // Cloned so the print width change never alters DrawPen itself.

@@ -545,7 +545,10 @@ namespace LannoLia
             if (!Common.NoClose)
             {
                 // Environment.Exit ends the whole process at once unless Common.NoClose is set.
-                // Closing is then not left to the message loop.
+                // Closing is then not left to the message loop. The toolbar combo boxes are disposed
+                // first: finalised after the exit has closed the display, they crash Mono.
+                fontfamily.Dispose();
+                size.Dispose();
                 System.Environment.Exit(0);
             }
         }

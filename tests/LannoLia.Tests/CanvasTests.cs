@@ -141,6 +141,21 @@ namespace LannoLia.Tests
         }
 
         [Fact]
+        public void LinesDrawInTheirColourAndBlackWhenItHasNoAlpha()
+        {
+            DrawLine slanted = new DrawLine(0, 0, 20, 20) { Color = Color.Red };
+            DrawZhixian reopened = new DrawZhixian(0, 30, 20, 30) { Color = Color.FromArgb(0) };
+            using (Bitmap bmp = new Bitmap(40, 40))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                slanted.Draw(g);
+                reopened.Draw(g);
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(10, 10).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(10, 30).ToArgb());
+            }
+        }
+
+        [Fact]
         public void RubberBandSelectsIntersectingObjectsExceptTemplateOnes()
         {
             Canvas a = new Canvas();

@@ -90,6 +90,33 @@ namespace LannoLia.Tests
             }
         }
 
+        private static int RightmostInk(string s, int align, int mdq)
+        {
+            DrawText text = new DrawText(0, 0, 300, 40, s, new Font("DejaVu Sans", 20f), Color.Black) { align = align, mdq = mdq };
+            using (Bitmap bmp = new Bitmap(300, 40))
+            using (Graphics gr = Graphics.FromImage(bmp))
+            {
+                text.Draw(gr);
+                for (int x = 299; x > 0; x--)
+                {
+                    for (int y = 0; y < 40; y++)
+                    {
+                        if (bmp.GetPixel(x, y).A > 128) return x;
+                    }
+                }
+            }
+            return 0;
+        }
+
+        // left-aligned text (align 0) and justified text without gaps (align 3, mdq 0): a space moves what follows
+        [Theory]
+        [InlineData(0, 3)]
+        [InlineData(3, 0)]
+        public void SpaceInTextAdvancesTheFollowingCharacters(int align, int mdq)
+        {
+            Assert.True(RightmostInk("A B", align, mdq) > RightmostInk("AB", align, mdq) + 3);
+        }
+
         [Fact]
         public void PasteSelectsOffsetCopiesOnTop()
         {

@@ -38,7 +38,7 @@ namespace DrawTools
         {
             using (OpenFileDialog fd = new OpenFileDialog { Title = "选择图片", Filter = "图片文件(*.bmp, *.jpg,*.png,*.gif,*.ico)|*.bmp;*.jpg;*.png;*.gif;*.ico" })
             {
-                string dir = Environment.CurrentDirectory + "\\logo\\";
+                string dir = Path.Combine(Environment.CurrentDirectory, "logo");
                 if (Directory.Exists(dir)) fd.InitialDirectory = dir;
                 if (fd.ShowDialog(this) != DialogResult.OK) return;
                 try

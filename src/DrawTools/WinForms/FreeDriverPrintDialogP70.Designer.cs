@@ -153,7 +153,6 @@ namespace DrawTools.WinForms
             numEnd.Name = "numEnd";
             numEnd.Size = new System.Drawing.Size(60, 21);
             numEnd.TabIndex = 6;
-            numEnd.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             numEnd.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // label10
@@ -183,7 +182,6 @@ namespace DrawTools.WinForms
             numStart.Name = "numStart";
             numStart.Size = new System.Drawing.Size(60, 21);
             numStart.TabIndex = 3;
-            numStart.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             numStart.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // label8
@@ -342,7 +340,6 @@ namespace DrawTools.WinForms
             dr_heidu.Name = "dr_heidu";
             dr_heidu.Size = new System.Drawing.Size(60, 21);
             dr_heidu.TabIndex = 7;
-            dr_heidu.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             dr_heidu.Value = new decimal(new int[] { 15, 0, 0, 0 });
             // 
             // label2
@@ -362,7 +359,6 @@ namespace DrawTools.WinForms
             numAgain.Name = "numAgain";
             numAgain.Size = new System.Drawing.Size(60, 21);
             numAgain.TabIndex = 5;
-            numAgain.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             numAgain.Value = new decimal(new int[] { 1, 0, 0, 0 });
             numAgain.ValueChanged += numAgain_ValueChanged;
             // 

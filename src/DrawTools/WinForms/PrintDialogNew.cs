@@ -242,7 +242,6 @@ namespace DrawTools.WinForms
             this.numEnd.Name = "numEnd";
             this.numEnd.Size = new Size(60, 21);
             this.numEnd.TabIndex = 6;
-            this.numEnd.TextAlign = HorizontalAlignment.Right;
             this.numEnd.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // label10
@@ -272,7 +271,6 @@ namespace DrawTools.WinForms
             this.numStart.Name = "numStart";
             this.numStart.Size = new Size(60, 21);
             this.numStart.TabIndex = 3;
-            this.numStart.TextAlign = HorizontalAlignment.Right;
             this.numStart.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // label8
@@ -334,7 +332,6 @@ namespace DrawTools.WinForms
             this.numAgain.Name = "numAgain";
             this.numAgain.Size = new Size(60, 21);
             this.numAgain.TabIndex = 5;
-            this.numAgain.TextAlign = HorizontalAlignment.Right;
             this.numAgain.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.numAgain.Visible = false;
             // 
@@ -346,7 +343,6 @@ namespace DrawTools.WinForms
             this.numCopy.Name = "numCopy";
             this.numCopy.Size = new Size(60, 21);
             this.numCopy.TabIndex = 4;
-            this.numCopy.TextAlign = HorizontalAlignment.Right;
             this.numCopy.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.numCopy.Visible = false;
             // 
@@ -358,7 +354,6 @@ namespace DrawTools.WinForms
             this.numCount.Name = "numCount";
             this.numCount.Size = new Size(60, 21);
             this.numCount.TabIndex = 3;
-            this.numCount.TextAlign = HorizontalAlignment.Right;
             this.numCount.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // label7
