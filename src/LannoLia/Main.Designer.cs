@@ -497,6 +497,7 @@ namespace DrawTools
                 GraphicsList gl = drawArea.TheLayers[m].Graphics;
                 for (int i = 0; i < gl.Count; i++)
                 {
+                    drawArea.TheLayers[m].Graphics[i].DrawAreaWH = new int[2] { Dpi.MToDX(drawArea.W), Dpi.MToDX(drawArea.H) }; ;
                     try
                     {
                         gl[i].direct = drawArea.direct;
@@ -534,7 +535,6 @@ namespace DrawTools
                     newRf = new RectangleF(x, y, width, height);
                     drawArea.TheLayers[m].Graphics[i].Rotation += 90;
                     drawArea.TheLayers[m].Graphics[i].Rectangle = newRf;
-                    drawArea.TheLayers[m].Graphics[i].DrawAreaWH = new int[2] { Dpi.MToDX(drawArea.W), Dpi.MToDX(drawArea.H) }; ;
                 }
                 this.Refresh();
 

@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using DrawTools;
@@ -17,6 +19,43 @@ namespace LannoLia.Tests
             main.drawArea = new DrawArea(main);
             main.drawArea.Initialize(main, null);
             return main;
+        }
+
+        private static void Workbook(string path, string name)
+        {
+            HSSFWorkbook book = new HSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("Name");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue(name);
+            using (FileStream fs = File.Create(path)) book.Write(fs);
+        }
+
+        // 设置>更新数据库: a workbook that was moved away keeps the old rows, one put back gives its new rows
+        [Fact]
+        public void ReloadKeepsTheDataWhileTheWorkbookIsMissing()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            Workbook(path, "pen");
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                Assert.Null(new DataSourceSettingDialogNew((Main)form.ActiveMdiChild).Apply(path, 0, true));
+                MethodInfo reload = typeof(MainForm).GetMethod("更新数据库ToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                File.Delete(path);
+                reload.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal("pen", Common.DataSource.Rows[0][0].ToString());
+                Workbook(path, "ink");
+                reload.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal("ink", Common.DataSource.Rows[0][0].ToString());
+            }
+            finally
+            {
+                Common.DataSource = null;
+                form.Dispose();
+                File.Delete(path);
+            }
         }
 
         [Fact]
@@ -59,6 +98,34 @@ namespace LannoLia.Tests
             Assert.Equal(3, main.drawArea._layers.layer.ddfJX);
             Assert.Equal(3, Common.ddfJX);
             Assert.True(main.drawArea.isEdit);
+        }
+
+        // one OK that changes size and direction leaves the objects where a resize, a paint and turns by the ruler corner do
+        [Fact]
+        public void LabelSettingsPlaceObjectsAsResizingThenTurning()
+        {
+            Main[] docs = { NewDocument(), NewDocument() };
+            foreach (Main doc in docs)
+            {
+                doc.drawArea.TheLayers[0].Graphics.Add(new DrawRectangle(10, 10, 40, 20));
+                doc.drawArea.TheLayers[0].Graphics.Add(new DrawLine(10, 100, 150, 100));
+                new Labelset(doc, null).Apply(80, 60, 90, false, 0);
+            }
+            new Labelset(docs[0], null).Apply(60, 40, 0, false, 0);
+            new Labelset(docs[1], null).Apply(60, 40, 90, false, 0);
+            using (Bitmap b = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                docs[1].drawArea.TheLayers[0].Graphics.Draw(g);
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                docs[1].Main_MouseClick(null, null);
+            }
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(docs[1].drawArea.TheLayers[0].Graphics[i].getPoints(), docs[0].drawArea.TheLayers[0].Graphics[i].getPoints());
+            }
         }
 
         [Fact]

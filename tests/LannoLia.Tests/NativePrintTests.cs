@@ -17,7 +17,7 @@ namespace LannoLia.Tests
     public class NativePrintTests
     {
         // the main window as the program builds it, without the start-up template chooser and the exit on closing
-        private class Shell : MainForm
+        internal class Shell : MainForm
         {
             protected override void OnLoad(EventArgs e) { }
             protected override void OnFormClosing(FormClosingEventArgs e) { }
