@@ -8,11 +8,12 @@ using ZXing.Datamatrix.Encoder;
 namespace DataMatrix.net
 {
     /// <summary>
-    /// Data Matrix 编码：正方形符号，每模块 5 像素，四周留白 10 像素（DataMatrix.net 的默认值）
+    /// Data Matrix 编码：正方形符号。调用方 DrawQRCode 不给尺寸，在 Draw 里把位图拉伸到自己的矩形，
+    /// 所以每模块取 5 像素（与它给其他编码器的每单位 5 像素相同），不留白（与它的 QR 码一样，白边由标签版面给出）
     /// </summary>
     public class DmtxImageEncoder
     {
-        private const int ModuleSize = 5, MarginSize = 10;
+        private const int ModuleSize = 5;
 
         public Bitmap EncodeImage(string text)
         {
@@ -22,7 +23,7 @@ namespace DataMatrix.net
                 Options = new DatamatrixEncodingOptions { SymbolShape = SymbolShapeHint.FORCE_SQUARE, Margin = 0 }
             };
             BitMatrix m = writer.Encode(text);
-            Bitmap bitmap = new Bitmap(m.Width * ModuleSize + 2 * MarginSize, m.Height * ModuleSize + 2 * MarginSize);
+            Bitmap bitmap = new Bitmap(m.Width * ModuleSize, m.Height * ModuleSize);
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.White);
@@ -32,7 +33,7 @@ namespace DataMatrix.net
                     {
                         if (m[x, y])
                         {
-                            g.FillRectangle(Brushes.Black, MarginSize + x * ModuleSize, MarginSize + y * ModuleSize, ModuleSize, ModuleSize);
+                            g.FillRectangle(Brushes.Black, x * ModuleSize, y * ModuleSize, ModuleSize, ModuleSize);
                         }
                     }
                 }

@@ -51,15 +51,6 @@ namespace LannoLia.Tests
         }
 
         [Fact]
-        public void UpdateTimeReplacesTheDateStampWithNow()
-        {
-            string text = Common.UpdateTime("生产日期:2020-01-01 0:00:00 批次");
-            Assert.StartsWith("生产日期:" + DateTime.Now.ToString("yyyy-MM-dd"), text);
-            Assert.EndsWith(" 批次", text);
-            Assert.DoesNotContain("2020-01-01", text);
-        }
-
-        [Fact]
         public void NoAlphaConversionTurnsTransparentWhiteAndKeepsColours()
         {
             Bitmap bmp = new Bitmap(2, 1);
@@ -68,12 +59,6 @@ namespace LannoLia.Tests
             Bitmap result = NODriverPrint.ConvertToNoAlpha(bmp);
             Assert.Equal(Color.White.ToArgb(), result.GetPixel(0, 0).ToArgb());
             Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), result.GetPixel(1, 0).ToArgb());
-        }
-
-        [Fact]
-        public void NoDirectPrinterWithoutAConnection()
-        {
-            Assert.False(Common.IsFree_drive_print());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -49,6 +50,53 @@ namespace LannoLia.Tests
                 Workbook(path, "ink");
                 reload.Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.Equal("ink", Common.DataSource.Rows[0][0].ToString());
+            }
+            finally
+            {
+                Common.DataSource = null;
+                form.Dispose();
+                File.Delete(path);
+            }
+        }
+
+        // 文件>保存 then 文件>打开 through the main window: Main's own save and load handlers write and read the label
+        [Fact]
+        public void SavedLabelOpensWithItsObjectsSizeAndData()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ctm");
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                Main doc = (Main)form.ActiveMdiChild;
+                doc.drawArea.W = 70;
+                doc.drawArea.H = 50;
+                GraphicsList g = doc.drawArea.TheLayers[0].Graphics;
+                g.Add(new DrawText(10, 10, 80, 20, "标签", new Font("DejaVu Sans", 12f), Color.Black));
+                g.Add(new DrawBarcode(10, 40) { Text = "A-42" });
+                g.Add(new DrawLine(5, 100, 150, 100));
+                Common.DataSource = new DataTable();
+                Common.DataSource.Columns.Add("Name");
+                Common.DataSource.Rows.Add("pen");
+                typeof(DocToolkit.DocManager).GetField("fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(doc.DocManager, path);
+                typeof(MainForm).GetMethod("CommandSave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                Common.DataSource = null;
+                typeof(MainForm).GetMethod("CommandOpen", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null).Invoke(form, new object[] { path });
+
+                Main opened = (Main)form.ActiveMdiChild;
+                Assert.NotSame(doc, opened);
+                Assert.Equal(new[] { 70, 50 }, new[] { opened.drawArea.W, opened.drawArea.H });
+                GraphicsList back = opened.drawArea.TheLayers[0].Graphics;
+                Assert.Equal(3, back.Count);
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.IsType(g[i].GetType(), back[i]);
+                    Assert.Equal(g[i].getPoints(), back[i].getPoints());
+                }
+                Assert.Equal("标签", ((DrawText)back[2]).TheText);
+                Assert.Equal("A-42", ((DrawBarcode)back[1]).Text);
+                Assert.Equal("pen", Common.DataSource.Rows[0][0].ToString());
             }
             finally
             {

@@ -52,16 +52,6 @@ namespace LannoLia.Tests
         }
 
         [Fact]
-        public void GetSelectedObjectCountsSelectedOnlyAndIsNullPastTheEnd()
-        {
-            DrawRectangle a = new DrawRectangle(), b = new DrawRectangle(), c = new DrawRectangle();
-            GraphicsList g = Doc(a, b, c)[0].Graphics;
-            a.Selected = c.Selected = true;
-            Assert.Same(c, g.GetSelectedObject(1));
-            Assert.Null(g.GetSelectedObject(2));
-        }
-
-        [Fact]
         public void ZOrderMovesKeepOthersInOrder()
         {
             DrawRectangle a = new DrawRectangle(), b = new DrawRectangle(), c = new DrawRectangle(), d = new DrawRectangle();

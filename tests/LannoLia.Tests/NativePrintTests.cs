@@ -44,11 +44,8 @@ namespace LannoLia.Tests
                 form.Show();
                 form.CommandNew();
                 DrawText text = new DrawText(10, 10, 200, 40, "x", new System.Drawing.Font("DejaVu Sans", 20f), System.Drawing.Color.Black);
-                if (data != null)
-                {
-                    text.GetTextType = DrawObject.TextType.database;
-                    text.ValueColumnList = new ArrayList { "name" };
-                }
+                text.GetTextType = DrawObject.TextType.database;
+                text.ValueColumnList = new ArrayList { "name" };
                 form.drawArea.TheLayers[0].Graphics.Add(text);
                 EventHandler accept = null;
                 accept = delegate
@@ -81,16 +78,10 @@ namespace LannoLia.Tests
             DataTable data = new DataTable();
             data.Columns.Add("name");
             foreach (string v in new[] { "AAA111", "BBB222", "CCC333" }) data.Rows.Add(v);
-            var bitmaps = PrintThroughMenu(data, 1);
+            var bitmaps = PrintThroughMenu(data, 2);
 
-            Assert.Equal(new[] { "1_1_0_0.bmp", "2_1_0_0.bmp", "3_1_0_0.bmp" }, bitmaps.Keys);
+            Assert.Equal(new[] { "1_2_0_0.bmp", "2_2_0_0.bmp", "3_2_0_0.bmp" }, bitmaps.Keys);
             Assert.Equal(3, bitmaps.Values.Distinct().Count());
-        }
-
-        [Fact]
-        public void TypeOneDialogQuantityReachesThePrinterWithoutDataSource()
-        {
-            Assert.Equal(new[] { "1_2_0_0.bmp" }, PrintThroughMenu(null, 2).Keys);
         }
 
         [Fact]

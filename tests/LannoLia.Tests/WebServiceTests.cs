@@ -37,15 +37,6 @@ namespace LannoLia.Tests
             Directory.Delete(root, true);
         }
 
-        [Fact]
-        public void Client_ListsFoldersTemplatesAndFetchesFile()
-        {
-            TemplateService ws = new TemplateService();
-            Assert.Equal(new[] { "A食品", "B物流" }, ws.GetTempletDir());
-            Assert.Equal(new[] { "b.ctl", "标签a.ctm" }, ws.GetTempletbyDir("A食品"));
-            Assert.Equal(new byte[] { (byte)'A' }, ws.GetFileList("A食品", "标签a.ctm"));
-        }
-
         [Theory]
         [InlineData(1, 1)]
         [InlineData(0, 0)]

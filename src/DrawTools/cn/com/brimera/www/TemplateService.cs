@@ -7,7 +7,8 @@ namespace DrawTools.cn.com.brimera.www {
     using System.Web.Services.Protocols;
 
     /// <summary>
-    /// 模板服务的 SOAP 客户端（地址取 App.config 的 TemplateServiceUrl）：版本、模板目录、目录下的模板、模板文件
+    /// 模板服务的 SOAP 客户端（地址取 App.config 的 TemplateServiceUrl）：版本、模板目录、目录下的模板、模板文件。
+    /// 各 ...Async 经 InvokeAsync 按名字找同名的公开同步方法，从它的特性与签名得出 SOAP 报文，所以同步方法不能删
     /// </summary>
     [WebServiceBinding(Name = "TemplateServiceSoap", Namespace = "http://tempuri.org/")]
     public partial class TemplateService : SoapHttpClientProtocol {
