@@ -362,8 +362,7 @@ namespace DrawTools
                 Image_width = Image_height;
                 Image_height = kk;
             }
-            g.DrawImage(TheImage, new Rectangle(0, 0, Image_width, Image_height), 
-                new Rectangle(0, 0, TheImage.Width, TheImage.Height), GraphicsUnit.Pixel);
+            g.DrawImage(TheImage, new Rectangle(0, 0, Image_width, Image_height));
             g.Transform = m;
 		}
         #endregion

@@ -684,9 +684,7 @@ namespace DrawTools
                     _BarWidth = this.rectangle.Height;
                     _BarHeight = this.rectangle.Width;
                 }
-                g.DrawImage(this._image, new RectangleF(0, 0, _BarWidth * CZoom.getZoom(), _BarHeight * CZoom.getZoom()),
-                     new Rectangle(0, 0, _image.Width, _image.Height),
-                     GraphicsUnit.Pixel);
+                g.DrawImage(this._image, new RectangleF(0, 0, _BarWidth * CZoom.getZoom(), _BarHeight * CZoom.getZoom()));
             }
             g.Transform = temp;
         }

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.IO;
 using System.Reflection;
 using DrawTools;
 using LannoLia;
@@ -59,6 +61,50 @@ namespace LannoLia.Tests
             {
                 Assert.Equal(Color.Black.ToArgb(), page.GetPixel(234, 155).ToArgb());
                 Assert.NotEqual(Color.Black.ToArgb(), page.GetPixel(205, 132).ToArgb());
+            }
+        }
+
+        // 打印机的 Graphics（CUPS，打印到 PostScript 文件，用 gs 栅格化）：图片与二维码按框的大小出纸
+        [Fact]
+        public void PicturesAndTwoDimensionalCodesPrintAtTheirBoxSize()
+        {
+            Form form = new Form();
+            form.Show();
+            form.CommandNew();
+            Main doc = (Main)form.ActiveMdiChild;
+            using (Bitmap black = new Bitmap(40, 40))
+            {
+                using (Graphics g = Graphics.FromImage(black)) g.Clear(Color.Black);
+                doc.drawArea.TheLayers[0].Graphics.Add(new DrawImage(20, 60, black));
+            }
+            DrawQRCode code = new DrawQRCode(110, 10) { Text = "DM-42", ShowCodeType = DrawQRCode.CodeType.DataMatrix };
+            code.Rectangle = new RectangleF(110, 10, 50, 50);
+            doc.drawArea.TheLayers[0].Graphics.Add(code);
+            string ps = Path.Combine(Path.GetTempPath(), "label-box-size.ps");
+            var pd = (PrintDocument)typeof(MainForm).GetMethod("LoadPrintSetting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            pd.PrinterSettings.PrintToFile = true;
+            pd.PrinterSettings.PrintFileName = ps;
+            pd.PrintController = new StandardPrintController();
+            IsPrint.Printing = true;
+            try { pd.Print(); } finally { IsPrint.Printing = false; form.Dispose(); }
+            Process.Start("gs", "-q -sDEVICE=pnggray -r100 -o " + ps + ".png " + ps).WaitForExit();
+
+            // 页面按 1/100 英寸一点栅格化：图片框 40、二维码框 50，出纸也是这么宽高（放大 96/72 时为 53 与 67）
+            using (Bitmap page = new Bitmap(ps + ".png"))
+            {
+                Rectangle picture = Rectangle.Empty, matrix = Rectangle.Empty;
+                for (int x = 0; x < page.Width; x++)
+                    for (int y = 0; y < 110; y++)
+                        if (page.GetPixel(x, y).GetBrightness() < 0.5f)
+                        {
+                            Rectangle dot = new Rectangle(x, y, 1, 1);
+                            if (x < 100) picture = picture.IsEmpty ? dot : Rectangle.Union(picture, dot);
+                            else matrix = matrix.IsEmpty ? dot : Rectangle.Union(matrix, dot);
+                        }
+                Assert.InRange(picture.Width, 39, 42);
+                Assert.InRange(picture.Height, 39, 42);
+                Assert.InRange(matrix.Width, 49, 53);
+                Assert.InRange(matrix.Height, 49, 53);
             }
         }
     }
