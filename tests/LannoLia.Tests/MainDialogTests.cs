@@ -148,32 +148,35 @@ namespace LannoLia.Tests
             Assert.True(main.drawArea.isEdit);
         }
 
-        // one OK that changes size and direction leaves the objects where a resize, a paint and turns by the ruler corner do
+        // one OK that changes size and direction leaves the objects where ruler-corner turns and a resize do:
+        // away from 0° the turn follows the resize, back to 0° it comes before it
         [Fact]
-        public void LabelSettingsPlaceObjectsAsResizingThenTurning()
+        public void LabelSettingsPlaceObjectsAsRulerTurnsAndResizing()
         {
             Main[] docs = { NewDocument(), NewDocument() };
             foreach (Main doc in docs)
             {
                 doc.drawArea.TheLayers[0].Graphics.Add(new DrawRectangle(10, 10, 40, 20));
                 doc.drawArea.TheLayers[0].Graphics.Add(new DrawLine(10, 100, 150, 100));
-                new Labelset(doc, null).Apply(80, 60, 90, false, 0);
             }
-            new Labelset(docs[0], null).Apply(60, 40, 0, false, 0);
-            new Labelset(docs[1], null).Apply(60, 40, 90, false, 0);
-            using (Bitmap b = new Bitmap(10, 10))
-            using (Graphics g = Graphics.FromImage(b))
+            Action samePlaces = delegate
             {
-                docs[1].drawArea.TheLayers[0].Graphics.Draw(g);
-            }
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal(docs[1].drawArea.TheLayers[0].Graphics[i].getPoints(), docs[0].drawArea.TheLayers[0].Graphics[i].getPoints());
+                }
+            };
+            new Labelset(docs[0], null).Apply(80, 60, 90, false, 0);
+            new Labelset(docs[1], null).Apply(80, 60, 0, false, 0);
+            docs[1].Main_MouseClick(null, null);
+            samePlaces();
+            new Labelset(docs[0], null).Apply(60, 40, 0, false, 0);
             for (int i = 0; i < 3; i++)
             {
                 docs[1].Main_MouseClick(null, null);
             }
-            for (int i = 0; i < 2; i++)
-            {
-                Assert.Equal(docs[1].drawArea.TheLayers[0].Graphics[i].getPoints(), docs[0].drawArea.TheLayers[0].Graphics[i].getPoints());
-            }
+            new Labelset(docs[1], null).Apply(60, 40, 0, false, 0);
+            samePlaces();
         }
 
         [Fact]

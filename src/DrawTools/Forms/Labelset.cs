@@ -62,11 +62,16 @@ namespace DrawTools
         }
 
         /// <summary>
-        /// 写入标签尺寸和 DDF 设置（图层与 Common 同步），再按新尺寸写入方向（与标尺左上角箭头一样每次转 90°，对象随之转动）
+        /// 方向要变时先按原尺寸转回 0°，再写入标签尺寸和 DDF 设置（图层与 Common 同步），然后按新尺寸写入方向
+        /// （与标尺左上角箭头一样每次转 90°，对象随之转动）
         /// </summary>
         internal void Apply(int width, int height, int direct, bool isDDF, int ddfJX)
         {
             DrawArea area = main.drawArea;
+            for (int i = 0; i < 3 && area.direct != direct && area.direct != 0; i++)
+            {
+                main.Main_MouseClick(null, null);
+            }
             area.W = width;
             area.H = height;
             area._layers.layer.isDDF = Common.isDDF = isDDF;
