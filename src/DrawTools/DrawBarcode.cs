@@ -179,11 +179,12 @@ namespace DrawTools
                         break;
                     case TextType.number:
                         //序列号取值赋值
-                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                        int rows = Common.DataSource == null ? 0 : Common.DataSource.Rows.Count;
+                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != rows)
                         {
-                            if (DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                            if (DataSource == null || DataSource.Rows.Count != rows)
                             {
-                                seq.SequenceRecord = Common.DataSource.Rows.Count == 0 ? 1 : Common.DataSource.Rows.Count;
+                                seq.SequenceRecord = rows == 0 ? 1 : rows;
                             }
                             DataSource = seq.getSequenceList();
                         }
@@ -270,7 +271,9 @@ namespace DrawTools
             barcode.BARWIDTH = BARWIDTH;
             barcode.BARHEIGHT = BARHEIGHT;
 
+            barcode.Type = Type;
             barcode.GetTextType = GetTextType;
+            barcode.seq = seq;
             barcode.DataSource = DataSource;
             barcode.ValueColumnList = (ArrayList)ValueColumnList.Clone();
             barcode.FilePath = FilePath;
@@ -339,6 +342,8 @@ namespace DrawTools
             {
                 if (!Isprint)
                 {
+                    mtx.Dispose();
+                    mtxOld.Dispose();
                     return;
                 }
                 mtx.RotateAt(iResultDir, new PointF(X0, Y1),
@@ -469,9 +474,12 @@ namespace DrawTools
             g.Transform = mtx;
             mtx.Dispose();
 
+            Image oldImage = _image;
             _image = this.createCode(g);
+            if (oldImage != null) oldImage.Dispose();
 
             g.Transform = mtxOld;
+            mtxOld.Dispose();
         }
         public void SetRectangle(float x, float y)
         {
@@ -697,8 +705,10 @@ namespace DrawTools
 
         public override void SetAttributes()
         {
-            FormBarcode barcode = new FormBarcode(this);
-            barcode.ShowDialog();
+            using (FormBarcode barcode = new FormBarcode(this))
+            {
+                barcode.ShowDialog();
+            }
         }
 
         public override void setRectangle(float width, float height)

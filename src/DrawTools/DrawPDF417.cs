@@ -84,14 +84,15 @@ namespace DrawTools
                       case DrawObject.TextType.number:
                         // Only a null, empty or differently sized DataSource causes the sequence
                         // list to be rebuilt.
-                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                        int rows = Common.DataSource == null ? 0 : Common.DataSource.Rows.Count;
+                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != rows)
                          {
-                                if (DataSource.Rows.Count != Common.DataSource.Rows.Count) 
+                                if (DataSource == null || DataSource.Rows.Count != rows) 
                                 { 
                                     // The sequence is sized to the shared table's row count, with
                                     // a minimum of one, so that every data row gets a serial
                                     // number.
-                                    seq.SequenceRecord = Common.DataSource.Rows.Count == 0 ? 1 : Common.DataSource.Rows.Count; 
+                                    seq.SequenceRecord = rows == 0 ? 1 : rows; 
                                 }
                                 DataSource = seq.getSequenceList();
                          }
@@ -220,6 +221,8 @@ namespace DrawTools
             copy.direct = direct;
             copy.hs = hs;
             copy.ws = ws;
+            copy.GetTextType = GetTextType;
+            copy.seq = seq;
             copy.DataSource = DataSource;
             // The column list is cloned so that editing the copy's columns leaves the original
             // unchanged.
@@ -304,8 +307,7 @@ namespace DrawTools
             // The caller's transform is kept in t and put back after drawing. temp ends up as the
             // live g.Transform and is changed in place.
             Matrix t = g.Transform;
-            Matrix temp = new Matrix();
-            temp = g.Transform;
+            Matrix temp = g.Transform;
                 
             float x = rectangle.X;
             float y = rectangle.Y;
@@ -509,6 +511,8 @@ namespace DrawTools
             // just encoded.
             createCode(g);
             g.Transform = t; 
+            t.Dispose();
+            temp.Dispose();
         }
 
         
@@ -687,6 +691,8 @@ namespace DrawTools
                     }
                     g.DrawEllipse(aPen2, GetHandleRectangle(i));
                 }
+                aPen.Dispose();
+                aPen2.Dispose();
             }
 		}
 

@@ -102,6 +102,7 @@ namespace DrawTools
         {
             try
             {
+                if (_image != null) _image.Dispose();
                 _image = null;
 
                 if (string.IsNullOrEmpty(Text)) return;
@@ -255,8 +256,11 @@ namespace DrawTools
             qrCode.direct = this.direct;
             qrCode.QrCodeWidth = QrCodeWidth;
             qrCode.QrCodeHeight = QrCodeHeight;
+            qrCode.ShowCodeType = ShowCodeType;
+            qrCode.codeDes = codeDes;
 
             qrCode.GetTextType = this.GetTextType;
+            qrCode.seq = this.seq;
             qrCode.DataSource = this.DataSource;
             // The ArrayList clone is shallow, but the column names are strings, so sharing them is
             // harmless.
@@ -617,13 +621,14 @@ namespace DrawTools
                     }
                 case TextType.number:
                     {
-                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                        int rows = Common.DataSource == null ? 0 : Common.DataSource.Rows.Count;
+                        if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != rows)
                         {
-                            if (DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                            if (DataSource == null || DataSource.Rows.Count != rows)
                             {
                                 // The serial list is sized to the data row count, with at least
                                 // one entry, so each data record gets one serial number.
-                                seq.SequenceRecord = Common.DataSource.Rows.Count == 0 ? 1 : Common.DataSource.Rows.Count;
+                                seq.SequenceRecord = rows == 0 ? 1 : rows;
                             }
                             DataSource = seq.getSequenceList();
                         }
@@ -808,6 +813,8 @@ namespace DrawTools
 
                 g.DrawEllipse(aPen, GetHandleRectangle(i));
             }
+            TrackerPen.Dispose();
+            aPen.Dispose();
         }
 
         /// <summary>
@@ -1147,8 +1154,8 @@ namespace DrawTools
         //还原数据
         public override void LoadFromStream(System.Runtime.Serialization.SerializationInfo info, int orderNumber, int objectIndex)
         {
-            // One catch covers every read. Once a key is missing, that field and all later ones
-            // keep their current values, and the base data still loads.
+            // One catch covers every read but Height's. Once another key is missing, that field and
+            // all later ones keep their current values, and the base data still loads.
             try
             {
             this.rectangle = (System.Drawing.Rectangle)info.GetValue(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryRectangle, orderNumber, objectIndex), typeof(System.Drawing.Rectangle));
@@ -1159,7 +1166,7 @@ namespace DrawTools
             this.QrCodeHeight = QrCodeWidth;
             this.Text = info.GetString(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryText, orderNumber, objectIndex));
             // 兼容风格中没有height存储位置信息而引起的BUG
-            this.QrCodeHeight = info.GetInt32(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryHeight, orderNumber, objectIndex));
+            try { this.QrCodeHeight = info.GetInt32(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryHeight, orderNumber, objectIndex)); } catch { }
             this.ValueColumnList = (ArrayList)info.GetValue(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDataList, orderNumber, objectIndex), typeof(ArrayList));
             this.ShowCodeType = (CodeType)info.GetValue(String.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryCodeType, orderNumber, objectIndex), typeof(CodeType));
             }

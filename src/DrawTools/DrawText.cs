@@ -100,7 +100,7 @@ namespace DrawTools
                     // This splits on CR and LF separately and drops empty pieces, so CRLF yields
                     // no blank line and blank lines vanish. An empty value leaves no lines at all,
                     // and Draw then paints nothing.
-                    this._theText = newText.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    this._theText = newText.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {
@@ -205,6 +205,7 @@ namespace DrawTools
             drawText.mdq = this.mdq;
 
             drawText.GetTextType = this.GetTextType;
+            drawText.seq = this.seq;
             drawText.DataSource = this.DataSource;
             drawText.ValueColumnList = (ArrayList)this.ValueColumnList.Clone();
             drawText.FilePath = this.FilePath;
@@ -294,13 +295,14 @@ namespace DrawTools
                     }
                     break;
                 case DrawObject.TextType.number:
-                    if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                    int rows = Common.DataSource == null ? 0 : Common.DataSource.Rows.Count;
+                    if (DataSource == null || DataSource.Rows.Count <= 0 || DataSource.Rows.Count != rows)
                     {
-                        if (this.DataSource.Rows.Count != Common.DataSource.Rows.Count)
+                        if (DataSource == null || DataSource.Rows.Count != rows)
                         {
                             // The sequence gets one row per data row, with at least one, so the
                             // same CurrentRecord indexes both.
-                            seq.SequenceRecord = (Common.DataSource.Rows.Count == 0) ? 1 : Common.DataSource.Rows.Count;
+                            seq.SequenceRecord = rows == 0 ? 1 : rows;
                         }
                         DataSource = seq.getSequenceList();
                     }
@@ -369,7 +371,7 @@ namespace DrawTools
             {
                 // Objects with Isprint false stay off paper. g is still untouched at this point,
                 // since its transform is only assigned further down.
-                if (!Isprint) return;
+                if (!Isprint) { m.Dispose(); transform.Dispose(); return; }
                 int w2 = DrawAreaWH[0];
                 int h2 = DrawAreaWH[1];
                 // Here the angle is not wrapped; a negative value turns the same as its
@@ -479,7 +481,7 @@ namespace DrawTools
             }
             else if (IsPrint.Printing)
             {
-                if (!Isprint) return;
+                if (!Isprint) { m.Dispose(); transform.Dispose(); return; }
                 // w2 and h2 are only used to reflect into a turned page; with direct 0 the screen
                 // offsets mx, my are reused.
                 int w2 = 0; int h2 = 0;
@@ -720,6 +722,7 @@ namespace DrawTools
                             g.Transform = state;
                             state.Dispose();
                         }
+                        brush.Dispose();
                         ph = 0;
                         pw = 0;
                         subwidth = 0;
@@ -730,7 +733,10 @@ namespace DrawTools
                         // giving reversed text.
                         if (fb)
                         {
-                            g.FillRectangle(new SolidBrush(Color), new RectangleF(0, linshi, linewidth / xzoom, ph / yzoom + 0.5f));
+                            using (Brush block = new SolidBrush(Color))
+                            {
+                                g.FillRectangle(block, new RectangleF(0, linshi, linewidth / xzoom, ph / yzoom + 0.5f));
+                            }
                         }
                         if (dtype == 1)
                         {
@@ -857,6 +863,7 @@ namespace DrawTools
                             g.Transform = state;
                             state.Dispose();
                         }
+                        b.Dispose();
                         // iph is the top of the next line in layout units; linespace is never
                         // changed from 0.
                         iph += linespace + ph;
@@ -1022,6 +1029,8 @@ namespace DrawTools
                     }
                     g.DrawEllipse(handlePen, GetHandleRectangle(i));
                 }
+                trackerPen.Dispose();
+                handlePen.Dispose();
             }
         }
         /// <summary>
@@ -1638,8 +1647,10 @@ namespace DrawTools
         /// </summary>
         public override void SetAttributes()
         {
-            FormText dlg = new FormText(this);
-            dlg.ShowDialog();
+            using (FormText dlg = new FormText(this))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -1780,7 +1791,8 @@ namespace DrawTools
                 // fields after it keep their current values, and the base fields are still loaded.
                 this.mdq = (int)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", "mdq", orderNumber, objectIndex), typeof(int));
                 this.rectangle = (System.Drawing.Rectangle)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryRectangle, orderNumber, objectIndex), typeof(System.Drawing.Rectangle));
-                TheText = info.GetString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryText, orderNumber, objectIndex));
+                string text = info.GetString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryText, orderNumber, objectIndex));
+                TheText = text;
                 string name = info.GetString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryFontName, orderNumber, objectIndex));
                 bool bold = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryFontBold, orderNumber, objectIndex));
                 bool italic = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryFontItalic, orderNumber, objectIndex));
@@ -1801,6 +1813,8 @@ namespace DrawTools
                 TheFont = new Font(name, size, style);
 
                 this.dtype = info.GetInt32(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDH, orderNumber, objectIndex));
+                // The text is split again by the saved dtype, so wrapping text keeps its lines.
+                TheText = text;
                 this.fb = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDH0, orderNumber, objectIndex));
                 this.setWordDistance = info.GetSingle(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDH1, orderNumber, objectIndex));
                 this.align = info.GetInt32(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDH2, orderNumber, objectIndex));

@@ -73,7 +73,7 @@ namespace LannoLia.Tests
                 doc.drawArea.W = 70;
                 doc.drawArea.H = 50;
                 GraphicsList g = doc.drawArea.TheLayers[0].Graphics;
-                g.Add(new DrawText(10, 10, 80, 20, "标签", new Font("DejaVu Sans", 12f), Color.Black));
+                g.Add(new DrawText(10, 10, 80, 20, "", new Font("DejaVu Sans", 12f), Color.Black) { dtype = 1, TheText = "标签\r\n二行" });
                 g.Add(new DrawBarcode(10, 40) { Text = "A-42" });
                 g.Add(new DrawLine(5, 100, 150, 100));
                 Common.DataSource = new DataTable();
@@ -94,7 +94,7 @@ namespace LannoLia.Tests
                     Assert.IsType(g[i].GetType(), back[i]);
                     Assert.Equal(g[i].getPoints(), back[i].getPoints());
                 }
-                Assert.Equal("标签", ((DrawText)back[2]).TheText);
+                Assert.Equal("标签\r\n二行", ((DrawText)back[2]).TheText);
                 Assert.Equal("A-42", ((DrawBarcode)back[1]).Text);
                 Assert.Equal("pen", Common.DataSource.Rows[0][0].ToString());
             }

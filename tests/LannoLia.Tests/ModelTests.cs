@@ -51,6 +51,23 @@ namespace LannoLia.Tests
             Assert.False(new UndoManager(back).CanUndo);
         }
 
+        // 没有 Height 项的文件（代码仍读这种文件）：2-D 码照样读出它的列和码制
+        [Fact]
+        public void CodeSavedWithoutHeightKeepsItsColumnsAndType()
+        {
+            var saved = new System.Runtime.Serialization.SerializationInfo(typeof(DrawQRCode), new System.Runtime.Serialization.FormatterConverter());
+            new DrawQRCode(0, 0) { ShowCodeType = DrawQRCode.CodeType.PDF417, ValueColumnList = new System.Collections.ArrayList { "Code" } }.SaveToStream(saved, 0, 0);
+            var old = new System.Runtime.Serialization.SerializationInfo(typeof(DrawQRCode), new System.Runtime.Serialization.FormatterConverter());
+            foreach (System.Runtime.Serialization.SerializationEntry e in saved)
+            {
+                if (e.Name != "Height0-0") old.AddValue(e.Name, e.Value, e.ObjectType);
+            }
+            DrawQRCode back = new DrawQRCode();
+            back.LoadFromStream(old, 0, 0);
+            Assert.Equal(DrawQRCode.CodeType.PDF417, back.ShowCodeType);
+            Assert.Equal(new System.Collections.ArrayList { "Code" }, back.ValueColumnList);
+        }
+
         [Fact]
         public void ZOrderMovesKeepOthersInOrder()
         {
@@ -122,6 +139,28 @@ namespace LannoLia.Tests
             g.pasteSelection(pasted);
             Assert.Equal(1, g.SelectionCount);
             Assert.Equal(new RectangleF(20, 20, 20, 20), g.GetSelectedObject(0).getPoints());
+        }
+
+        // 复制粘贴：流水号文本接着原来的流水号，PDF417 仍取流水号，2-D 码与条码保留码制
+        [Fact]
+        public void CopiesKeepTheirSerialNumbersSourceAndSymbology()
+        {
+            Common.DataSource = new System.Data.DataTable();
+            DrawText serial = new DrawText(0, 0) { GetTextType = DrawObject.TextType.number, seq = new Sequence { SequenceFirst = "100" }, Selected = true };
+            DrawPDF417 pdf = new DrawPDF417(0, 40) { GetTextType = DrawObject.TextType.number, Selected = true };
+            DrawQRCode matrix = new DrawQRCode(0, 80) { ShowCodeType = DrawQRCode.CodeType.DataMatrix, Selected = true };
+            DrawBarcode bar = new DrawBarcode(0, 120) { Type = BarcodeLib.TYPE.CODE128, Selected = true };
+            GraphicsList g = Doc(serial, pdf, matrix, bar)[0].Graphics;
+            System.Collections.ArrayList copies = g.pasteSelection(g.CopySelection());
+            using (Bitmap bmp = new Bitmap(100, 40))
+            using (Graphics gr = Graphics.FromImage(bmp))
+            {
+                ((DrawText)copies[0]).Draw(gr);
+            }
+            Assert.Equal("100", ((DrawText)copies[0]).TheText);
+            Assert.Equal(DrawObject.TextType.number, ((DrawPDF417)copies[1]).GetTextType);
+            Assert.Equal(DrawQRCode.CodeType.DataMatrix, ((DrawQRCode)copies[2]).ShowCodeType);
+            Assert.Equal(BarcodeLib.TYPE.CODE128, ((DrawBarcode)copies[3]).Type);
         }
 
         [Fact]
