@@ -24,6 +24,7 @@ namespace DrawTools
             dpiX = (int)gcScreen.DpiX;
             dpiY = (int)gcScreen.DpiY;
             gcScreen.Dispose();
+            bmpTest.Dispose();
             return new int[2] { dpiX, dpiY };
         }
 
@@ -41,6 +42,7 @@ namespace DrawTools
             dpiX = gcScreen.DpiX;
             dpiY = gcScreen.DpiY;
             gcScreen.Dispose();
+            bmpTest.Dispose();
             return new float[2] { dpiX, dpiY };
         }
 

@@ -86,8 +86,10 @@ namespace DrawTools
 
         public override void SetAttributes()
         {
-            FormImages dlg = new FormImages(this);
-            dlg.ShowDialog();
+            using (FormImages dlg = new FormImages(this))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         #region Draw
@@ -97,8 +99,7 @@ namespace DrawTools
             // m is the transform to restore. Every return made after g.Transform is changed puts
             // it back; the early Isprint returns happen before any change.
             Matrix m = g.Transform;
-            Matrix m1 = new Matrix();
-            m1 = g.Transform;
+            Matrix m1 = g.Transform;
             int Image_width = Convert.ToInt32(rectangle.Width * CZoom.getZoom());
             int Image_height = Convert.ToInt32(rectangle.Height * CZoom.getZoom());
             // The label size is converted here on every draw. It is the page extent used to mirror
@@ -120,6 +121,8 @@ namespace DrawTools
             {
                 if (!Isprint)
                 {
+                    m.Dispose();
+                    m1.Dispose();
                     return;
                 }
                 int angle = Rotation - direct;
@@ -221,6 +224,8 @@ namespace DrawTools
             {
                 if (!Isprint)
                 {
+                    m.Dispose();
+                    m1.Dispose();
                     return;
                 }
                 // Both branches yield direct's value, so the remap below follows direct. Math.Abs
@@ -340,9 +345,13 @@ namespace DrawTools
             // With no bitmap, an outline is drawn and the transform is restored before returning.
             if (TheImage == null)
             {
-                Pen pen = new Pen(Color.Black, -1);
-                g.DrawRectangle(pen, rectangle.X, rectangle.Y, rectangle.Width , rectangle.Height );
+                using (Pen pen = new Pen(Color.Black, -1))
+                {
+                    g.DrawRectangle(pen, 0, 0, Image_width, Image_height);
+                }
                 g.Transform = m;
+                m.Dispose();
+                m1.Dispose();
                 return;
             }
             // The clamp is stored back into rectangle but only affects later draws, because
@@ -364,6 +373,8 @@ namespace DrawTools
             }
             g.DrawImage(TheImage, new Rectangle(0, 0, Image_width, Image_height));
             g.Transform = m;
+            m.Dispose();
+            m1.Dispose();
 		}
         #endregion
         /// <summary>
@@ -464,6 +475,8 @@ namespace DrawTools
                     g.DrawEllipse(penHandle, GetHandleRectangle(i));
                 
             };
+            p.Dispose();
+            penHandle.Dispose();
           
         }
 
@@ -508,8 +521,8 @@ namespace DrawTools
                         // The larger side drives the resize and the other side follows the image's
                         // own ratio. Example: a 200x100 image dragged to 120x80 gives height =
                         // 100/200*120 = 60, and y0 moves so the bottom edge stays fixed. These
-                        // branches read TheImage's size, so they expect a bitmap to be present.
-                        if (baochibili)
+                        // branches read TheImage's size, so without a bitmap the drag size is kept.
+                        if (baochibili && TheImage != null)
                         {
                             if (width > height)
                             {
@@ -528,7 +541,7 @@ namespace DrawTools
                         y0 = ym;
                         width = xm - handlePoint.X;
                         height = handlePoint.Y - ym;
-                        if (baochibili)
+                        if (baochibili && TheImage != null)
                         {
                             if (width > height)
                             {
@@ -545,7 +558,7 @@ namespace DrawTools
                     {
                         width = xm - handlePoint.X;
                         height = ym - handlePoint.Y;
-                        if (baochibili)
+                        if (baochibili && TheImage != null)
                         {
                             if (width > height)
                             {
@@ -562,7 +575,7 @@ namespace DrawTools
                         x0 = xm;
                         width = handlePoint.X - xm;
                         height = ym - handlePoint.Y;
-                        if (baochibili)
+                        if (baochibili && TheImage != null)
                         {
                             if (width > height)
                             {
@@ -681,12 +694,19 @@ namespace DrawTools
 
         public override void LoadFromStream(SerializationInfo info, int orderNumber, int objectIndex)
         {
-            // A single try covers all three reads. If an entry is missing, the reads after it are
-            // skipped and the fields keep their current values, while the base fields still load
-            // below.
+            // The newer ratio flag has its own try, so a file without it keeps the default and
+            // still loads rectangle and image. If one of those two is missing, the read after it
+            // is skipped and the fields keep their current values, while the base fields still
+            // load below.
             try
             {
                 this.baochibili = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", "baochibili", orderNumber, objectIndex));
+            }
+            catch
+            {
+            }
+            try
+            {
                 this.rectangle = (Rectangle)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", DrawImage.entryRectangle, orderNumber, objectIndex), typeof(Rectangle));
                 this.TheImage = (Bitmap)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", DrawImage.entryImage, orderNumber, objectIndex), typeof(Bitmap));
             }

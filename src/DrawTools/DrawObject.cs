@@ -561,6 +561,7 @@ namespace DrawTools
             points[4] = GetHandle(1);
 
             g.DrawLines(blackPen, points);
+            blackPen.Dispose();
 
 
 			//绘制控制点
@@ -573,6 +574,7 @@ namespace DrawTools
 					g.DrawEllipse(bluePen, GetHandleRectangle(num));
 
 			}
+			bluePen.Dispose();
 		
 		}
 		

@@ -88,8 +88,11 @@ namespace DrawTools {
             // whole device units.
             if (IsPrint.Printing) {
                 // An object with Isprint false draws nothing on paper but still draws on screen.
-                if (!Isprint)
+                if (!Isprint) {
+                    _g.Dispose();
+                    pen.Dispose();
                     return;
+                }
                 g.PageScale = 1;
                 //
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -449,6 +452,8 @@ namespace DrawTools {
         }
 
         protected virtual void CreateObjects() {
+            // The objects of the previous call are released before new ones are built.
+            Invalidate();
             AreaPath = new System.Drawing.Drawing2D.GraphicsPath();
             // The hit area is at least 7 wide, so thin lines can still be picked.
             AreaPen = new System.Drawing.Pen(System.Drawing.Color.Black, (this.PenWidth < 7 ? 7 : this.PenWidth));

@@ -38,9 +38,6 @@ namespace DrawTools
             commandChangeState = null;
             Point downPoint = drawArea.BackTrackMouse(new Point(e.X, e.Y));
             int iActiveLayerIndex = drawArea.TheLayers.ActiveLayerIndex;
-            // Every click starts from an empty selection, but only this layer's objects are
-            // cleared.
-            drawArea.TheLayers[iActiveLayerIndex].Graphics.UnselectAll();
             int iAllObject = drawArea.TheLayers[iActiveLayerIndex].Graphics.Count;
             int iAllSelectedObject = drawArea.TheLayers[iActiveLayerIndex].Graphics.SelectionCount;
             DrawObject dObject = null;
@@ -65,6 +62,12 @@ namespace DrawTools
                     commandChangeState = new CommandChangeState(drawArea.TheLayers);
                     break;
                 }
+            }
+            // A click that hits no handle of a selected object starts from an empty selection,
+            // but only this layer's objects are cleared.
+            if (commandChangeState == null)
+            {
+                drawArea.TheLayers[iActiveLayerIndex].Graphics.UnselectAll();
             }
             dObject = null;
             // Index order decides which object wins, and at most one object is selected per click.

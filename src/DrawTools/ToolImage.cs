@@ -28,7 +28,7 @@ namespace DrawTools
 
         /// <summary>
         /// Adds an empty image object at the click point, asks for a file, and removes the object
-        /// again if the dialog is cancelled.
+        /// again if the dialog is cancelled or the file is no image.
         /// </summary>
         public override void OnMouseDown(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
         {
@@ -53,12 +53,21 @@ namespace DrawTools
             int i = drawArea.TheLayers.ActiveLayerIndex;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                // Bitmap.FromFile keeps the file locked while the image is alive.
-                Image Img = Bitmap.FromFile(fileDialog.FileName);
+                try
+                {
+                    // Bitmap.FromFile keeps the file locked while the image is alive.
+                    Image Img = Bitmap.FromFile(fileDialog.FileName);
 
-                Bitmap img = (Bitmap)Img;
-                ((DrawImage)drawArea.TheLayers[i].Graphics[0]).TheImage = img;
-                ((DrawImage)drawArea.TheLayers[i].Graphics[0]).setRectangle(100, 100);
+                    Bitmap img = (Bitmap)Img;
+                    ((DrawImage)drawArea.TheLayers[i].Graphics[0]).TheImage = img;
+                    ((DrawImage)drawArea.TheLayers[i].Graphics[0]).setRectangle(100, 100);
+                }
+                catch (Exception ex)
+                {
+                    // A file that is no image removes the object as a cancel does.
+                    drawArea.TheLayers[i].Graphics.RemoveAt(0);
+                    MessageBox.Show("无法读取图片：" + ex.Message, fileDialog.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
             else
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DrawTools;
 using Xunit;
@@ -112,6 +113,51 @@ namespace LannoLia.Tests
             Assert.Equal(new RectangleF(10, 10, 60, 40), r.getPoints());
             a.Undo();
             Assert.Equal(new RectangleF(10, 10, 40, 20), r.getPoints());
+
+            // a picture object still without its bitmap keeps its ratio flag on; the second drag resizes
+            Canvas b = new Canvas();
+            DrawImage empty = new DrawImage(10, 10) { Selected = true };
+            empty.setRectangle(40, 20);
+            b.List.Add(empty);
+            b.Drag(50, 30, 70, 50);
+            b.Drag(50, 30, 70, 50);
+            Assert.Equal(new RectangleF(10, 10, 60, 40), empty.getPoints());
+        }
+
+        [Fact]
+        public void FormatToolPressOnAHandleOfTheSelectionKeepsItSelectedForResizing()
+        {
+            Canvas a = new Canvas();
+            DrawRectangle r = new DrawRectangle(10, 10, 40, 20) { Selected = true };
+            a.List.Add(r);
+            ToolFormat tool = new ToolFormat();
+            tool.OnMouseDown(a, new MouseEventArgs(MouseButtons.Left, 1, 50, 30, 0));
+            Assert.Equal(5, tool.ResizedObjectHandle);
+            Assert.True(r.Selected);
+        }
+
+        [Fact]
+        public void ImageToolDropsItsObjectWhenTheChosenFileIsNoImage()
+        {
+            string bad = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "not-an-image.png");
+            System.IO.File.WriteAllText(bad, "text");
+            Canvas a = new Canvas { ActiveTool = DrawArea.DrawToolType.Image };
+            // answers the file dialog with the file, then the message with OK
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                foreach (Form f in new ArrayList(Application.OpenForms))
+                {
+                    ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text == "");
+                    if (name != null) name.Text = bad;
+                    f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "OK")?.PerformClick();
+                }
+            };
+            t.Start();
+            a.Drag(20, 20, 20, 20);
+            t.Dispose();
+            Assert.Equal(0, a.List.Count);
+            Assert.Equal(DrawArea.DrawToolType.Pointer, a.ActiveTool);
         }
 
         [Fact]
