@@ -519,8 +519,10 @@ namespace DrawTools
         public override void SetAttributes()
         {
            
-            FormPDF pdf = new FormPDF( this  );
-            pdf.ShowDialog();
+            using (FormPDF pdf = new FormPDF( this  ))
+            {
+                pdf.ShowDialog();
+            }
         }
 
 		public void SetRectangle(float x, float y, float width, float height)

@@ -696,8 +696,10 @@ namespace DrawTools
 
         public override void SetAttributes()
         {
-            FormQRCode dlg = new FormQRCode(this);
-            dlg.ShowDialog();
+            using (FormQRCode dlg = new FormQRCode(this))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -57,8 +57,9 @@ namespace DrawTools {
         }
 
         public override void SetAttributes() {
-            FormZhixian fd = new FormZhixian(this);
-            fd.ShowDialog();
+            using (FormZhixian fd = new FormZhixian(this)) {
+                fd.ShowDialog();
+            }
         }
 
         public override void Draw(Graphics g) {
