@@ -58,6 +58,8 @@ namespace DrawTools
                     }
                     catch
                     {
+                        // Neither provider opened the file: its real error goes to the caller.
+                        throw;
                     }
                 }
                 string strExcel = "";    //连接excel语句
@@ -158,21 +160,34 @@ namespace DrawTools
                     DataColumn column = new DataColumn(headerRow.GetCell(j).NumericCellValue + "");
                     data.Columns.Add(column);
                 }
+                else
+                {
+                    // Any other header cell (formula, boolean) is named by its text, so every
+                    // position gets a column; a blank one ends the columns as above.
+                    if ((headerRow.GetCell(j) + "").Trim() == "")
+                    {
+                        cellCount = j;
+                        break;
+                    }
+                    DataColumn column = new DataColumn(headerRow.GetCell(j) + "");
+                    data.Columns.Add(column);
+                }
 
             }
             // Data rows start one row after the sheet's first row, not after headerRowIndex.
-            // Reading stops at the first row whose first cell is missing or blank.
+            // Reading stops at the first row whose cell under the first header is missing or
+            // blank.
             for (int i = sheet.FirstRowNum + 1; i <= sheet.LastRowNum; i++)             {
                 HSSFRow dataRow = (HSSFRow)sheet.GetRow(i);
-                if (dataRow == null || dataRow.GetCell(0) == null || (dataRow.GetCell(0) + "").Trim() == "")        
+                if (dataRow == null || dataRow.GetCell(headerRow.FirstCellNum) == null || (dataRow.GetCell(headerRow.FirstCellNum) + "").Trim() == "")        
                  {
                     break;
                 }
                 DataRow row = data.NewRow();
-                for (int j = dataRow.FirstCellNum; j < cellCount; j++)
+                for (int j = headerRow.FirstCellNum; j < cellCount; j++)
                 {
-                    // Values are placed by cell position and hold the cell object.
-                    row[j] = dataRow.GetCell(j);
+                    // Values are placed under their header's column and hold the cell object.
+                    row[j - headerRow.FirstCellNum] = dataRow.GetCell(j);
                 }
                 data.Rows.Add(row);
             }
@@ -220,9 +235,11 @@ namespace DrawTools
                 return null;
             }
 
-            // The same header stopping rules apply only when flag is true.
+            // The same header stopping rules apply only when flag is true. Columns start at the
+            // header's first cell, or at column A without a header.
             int cellCount = headerRow.LastCellNum;
-            for (int j = headerRow.FirstCellNum; j < cellCount; j++)
+            int firstCell = flag ? headerRow.FirstCellNum : 0;
+            for (int j = firstCell; j < cellCount; j++)
             {
                 if (flag)
                 {
@@ -246,6 +263,18 @@ namespace DrawTools
                         DataColumn column = new DataColumn(headerRow.GetCell(j).NumericCellValue + "");
                         data.Columns.Add(column);
                     }
+                    else
+                    {
+                        // Any other header cell (formula, boolean) is named by its text, so every
+                        // position gets a column; a blank one ends the columns as above.
+                        if ((headerRow.GetCell(j) + "").Trim() == "")
+                        {
+                            cellCount = j;
+                            break;
+                        }
+                        DataColumn column = new DataColumn(headerRow.GetCell(j) + "");
+                        data.Columns.Add(column);
+                    }
                 }
 
                 else
@@ -260,26 +289,26 @@ namespace DrawTools
             if (!flag)
             {
                 DataRow row = data.NewRow();
-                for (int j = headerRow.FirstCellNum; j < cellCount; j++)
+                for (int j = firstCell; j < cellCount; j++)
                 {
-                    row[j] = headerRow.GetCell(j);
+                    row[j - firstCell] = headerRow.GetCell(j);
                 }
                 data.Rows.Add(row);
             }
 
-            // Rows after the sheet's first row are read until the first row whose first cell is
-            // missing or blank.
+            // Rows after the sheet's first row are read until the first row whose cell in the first
+            // column is missing or blank.
             for (int i = sheet.FirstRowNum + 1; i <= sheet.LastRowNum; i++)
             {
                 HSSFRow dataRow = (HSSFRow)sheet.GetRow(i);
-                if (dataRow == null || dataRow.GetCell(0) == null || (dataRow.GetCell(0) + "").Trim() == "")
+                if (dataRow == null || dataRow.GetCell(firstCell) == null || (dataRow.GetCell(firstCell) + "").Trim() == "")
                 {
                     break;
                 }
                 DataRow row = data.NewRow();
-                for (int j = dataRow.FirstCellNum; j < cellCount; j++)
+                for (int j = firstCell; j < cellCount; j++)
                 {
-                    row[j] = dataRow.GetCell(j);
+                    row[j - firstCell] = dataRow.GetCell(j);
                 }
                 data.Rows.Add(row);
             }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using DrawTools;
 using DrawTools.ClassUI;
 using NPOI.HSSF.UserModel;
@@ -50,6 +53,46 @@ namespace LannoLia.Tests
             Assert.Equal("Name", plain.Rows[0][0].ToString());
         }
 
+        // a sheet from rows of cells: null leaves the cell out, a bool or double makes a boolean or numeric cell
+        private static string Xls(params object[][] rows)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            HSSFWorkbook book = new HSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            for (int i = 0; i < rows.Length; i++)
+            {
+                var row = sheet.CreateRow(i);
+                for (int j = 0; j < rows[i].Length; j++)
+                {
+                    if (rows[i][j] is bool b) row.CreateCell(j).SetCellValue(b);
+                    else if (rows[i][j] is double d) row.CreateCell(j).SetCellValue(d);
+                    else if (rows[i][j] != null) row.CreateCell(j).SetCellValue((string)rows[i][j]);
+                }
+            }
+            using (FileStream fs = File.Create(path)) book.Write(fs);
+            return path;
+        }
+
+        // column names, then each row's values
+        private static string Text(DataTable t)
+        {
+            var lines = new List<string> { string.Join(",", t.Columns.Cast<DataColumn>().Select(c => c.ColumnName)) };
+            foreach (DataRow r in t.Rows) lines.Add(string.Join("|", r.ItemArray));
+            return string.Join(";", lines);
+        }
+
+        [Fact]
+        public void ExcelSheetKeepsEachValueUnderItsColumnWhenTheSheetStartsPastColumnA()
+        {
+            // a table from column B with a boolean header cell, read by sheet index (the data source) and by sheet name
+            string path = Xls(new object[] { null, "Name", true, "Code" }, new object[] { null, "item1", "x", 1001d });
+            Assert.Equal("Name,TRUE,Code;item1|x|1001", Text(excelinput2.DataSourceHelper.DataSourceToDataTable(path, 0, true)));
+            Assert.Equal("Name,TRUE,Code;item1|x|1001", Text(OpExcel.ImportDataTableFromExcel(path, "Sheet1", 0)));
+            // without header, a first row from column B
+            path = Xls(new object[] { null, "b", "c" }, new object[] { "d", "e", "f" });
+            Assert.Equal("F1,F2,F3;|b|c;d|e|f", Text(excelinput2.DataSourceHelper.DataSourceToDataTable(path, 0, false)));
+        }
+
         [Fact]
         public void NoAlphaConversionTurnsTransparentWhiteAndKeepsColours()
         {
@@ -59,6 +102,17 @@ namespace LannoLia.Tests
             Bitmap result = NODriverPrint.ConvertToNoAlpha(bmp);
             Assert.Equal(Color.White.ToArgb(), result.GetPixel(0, 0).ToArgb());
             Assert.Equal(Color.FromArgb(255, 10, 20, 30).ToArgb(), result.GetPixel(1, 0).ToArgb());
+        }
+
+        [Fact]
+        public void OneBitConversionKeepsTheLastPixelsOfARowWhoseWidthIsNotAMultipleOfEight()
+        {
+            Bitmap bmp = new Bitmap(15, 2);
+            using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+            bmp.SetPixel(13, 1, Color.Black);
+            Bitmap bit = NODriverPrint.GTo2Bit(NODriverPrint.RgbToGrayScale(bmp));
+            Assert.Equal(Color.Black.ToArgb(), bit.GetPixel(13, 1).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), bit.GetPixel(14, 1).ToArgb());
         }
     }
 }

@@ -84,6 +84,52 @@ namespace LannoLia.Tests
             Assert.Equal(3, bitmaps.Values.Distinct().Count());
         }
 
+        // 文件>打印 with the stand-in reporting type 1 and no printer chosen yet: 设置(P) in PrintDialogNew opens the
+        // settings of the printer shown in the list (Page Setup), not the message that no printer was found
+        [Fact]
+        public void PrintDialogSettingsOpenForTheListedPrinter()
+        {
+            Environment.SetEnvironmentVariable("WW_CONNECT_TYPE", "1");
+            string printer = Common.defaultPrinter;
+            Common.defaultPrinter = "";
+            MainForm form = new Shell();
+            string shown = null;
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                bool clicked = false;
+                EventHandler step = null;
+                step = delegate
+                {
+                    PrintDialogNew dlg = Application.OpenForms.OfType<PrintDialogNew>().FirstOrDefault();
+                    if (dlg == null) return;
+                    Form other = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f != dlg);
+                    if (other != null)
+                    {
+                        shown = other.Text;
+                        other.Close();
+                    }
+                    else if (!clicked)
+                    {
+                        clicked = true;
+                        ((Button)dlg.Controls.Find("btnAttribute", true)[0]).PerformClick();
+                        Application.Idle -= step;
+                        ((Button)dlg.Controls.Find("btnCancel", true)[0]).PerformClick();
+                    }
+                };
+                Application.Idle += step;
+                Call(form, "打印ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("Page Setup", shown);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("WW_CONNECT_TYPE", null);
+                Common.defaultPrinter = printer;
+                form.Dispose();
+            }
+        }
+
         [Fact]
         public void WriteToRFID_SendsHexContentToPrinter()
         {

@@ -99,9 +99,8 @@ namespace DrawTools.ClassUI
                 hexStr += temp;
             }
 
-            // Adds a zero byte when the character count is odd, so "ABC" sends 414243 followed by
-            // 00.
-            if (charContent.Length % 2 > 0)
+            // Adds a zero byte when the byte count is odd, so "ABC" sends 414243 followed by 00.
+            if (hexStr.Length / 2 % 2 > 0)
                 hexStr += "00";
 
             // Byte count of the payload in hex; "ABC" gives 4 bytes, so the string sent is
@@ -364,7 +363,8 @@ namespace DrawTools.ClassUI
 
         /// <summary>
         /// Applies a 3x3 sharpening kernel (centre 9, neighbours -1) into a new bitmap; the
-        /// one-pixel border of the source is never read as a centre.
+        /// one-pixel border of the source is never read as a centre, so that border of the result
+        /// stays unset.
         /// </summary>
         public static Bitmap SharpenImage(Bitmap bmp)
         {
@@ -410,9 +410,7 @@ namespace DrawTools.ClassUI
                     b = b > 255 ? 255 : b;
                     b = b < 0 ? 0 : b;
 
-                    // Output is shifted up-left by one pixel, so the last two columns and rows of
-                    // img2 stay unset.
-                    lockimg2.SetPixel(x - 1, y - 1, Color.FromArgb(r, g, b));
+                    lockimg2.SetPixel(x, y, Color.FromArgb(r, g, b));
                 }
             }
 
@@ -460,8 +458,7 @@ namespace DrawTools.ClassUI
                     b = rgbValues[index];
                     g = rgbValues[index + 1];
                     r = rgbValues[index + 2];
-                    // These weights add up to 0.96, so pure white gives 244, not 255.
-                    gray = (byte)(0.229 * r + 0.587 * g + 0.144 * b);
+                    gray = (byte)(0.299 * r + 0.587 * g + 0.114 * b);
                     rawValues[index2] = gray;
                     index = index + 3;
                     index2 = index2 + 1;
@@ -617,7 +614,7 @@ namespace DrawTools.ClassUI
                 // Flushes a partial last byte, shifted left so the leftover pixels sit in the high
                 // bits.
                 int temp2 = x % 8;
-                if (temp2 != 7)
+                if (temp2 != 0)
                 {
                     temp <<= (8 - temp2);
                     rawValues[index2] = (byte)temp;
@@ -656,7 +653,7 @@ namespace DrawTools.ClassUI
                 new Rectangle(0, 0, width, height),
                 ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
             int offset =
-                newBitmapData.Stride - newBitmapData.Width / 8;
+                newBitmapData.Stride - (newBitmapData.Width + 7) / 8;
             IntPtr newBitmapPtr = newBitmapData.Scan0;
             int pixelTotal = newBitmapData.Stride * newBitmapData.Height;
             byte[] grayValues = new byte[pixelTotal];
@@ -664,7 +661,7 @@ namespace DrawTools.ClassUI
             int index = 0;
             for (int y = 0; y < height; y++)
             {
-                for (int x = 0; x < newBitmapData.Width / 8; x++)
+                for (int x = 0; x < (newBitmapData.Width + 7) / 8; x++)
                 {
                     grayValues[index] = rawValues[index];
                     index++;
@@ -695,7 +692,7 @@ namespace DrawTools.ClassUI
         }
 
         /// <summary>
-        /// Saves a 1bpp BMP in which a pixel is white when G + R + A exceeds 500.
+        /// Saves a 1bpp BMP in which a pixel is white when B + G + R exceeds 500.
         /// </summary>
         public static void FormatImage(Bitmap pimage, String path)
         {
@@ -748,9 +745,8 @@ namespace DrawTools.ClassUI
                 maskBit = 128;
                 for (int jj = 0; jj < width; jj++)
                 {
-                    // Offsets +1..+3 are G, R and A in B, G, R, A order, so blue is not counted
-                    // and alpha is.
-                    RGB = rawValues[i + 1] + rawValues[i + 2] + rawValues[i + 3];
+                    // Offsets +0..+2 are B, G and R in B, G, R, A order; alpha is not counted.
+                    RGB = rawValues[i] + rawValues[i + 1] + rawValues[i + 2];
 
                     if (RGB > gray)
                     {
@@ -819,6 +815,7 @@ namespace DrawTools.ClassUI
             {
                 encoderParams.Param[0] = encoderParam1;
                 newImage.Save(filePath, codec, encoderParams);
+                newImage.Dispose();
                 // The returned bitmap keeps filePath open until it is disposed.
                 return new Bitmap(filePath);
             }

@@ -72,7 +72,7 @@ namespace DrawTools.WinForms
                 double length = Math.Round(((0x7f / (Common.dpiType == Common.DpiType.DPI300_300 ? 12d : 8d))), 1);
                 // Each item is formatted to one decimal so its text can match the string built
                 // from Common.CutterDeviation below.
-                for (double i = -length; i <= length; i += 0.1f)
+                for (double i = -length; i <= length; i += 0.1)
                 {
                     cutterDeviation.Items.Add(i.ToString("#0.0"));
                 }

@@ -704,8 +704,12 @@ namespace DrawTools.WinForms
         //打印机设置
         private void btnAttribute_Click(object sender, EventArgs e)
         {
-            // This checks the printer the document already holds; the dropdown choice is copied
-            // into the document only on OK.
+            // The dropdown's printer is copied into the document first, so the settings apply to
+            // it; the placeholder entry is no printer name and leaves the document as it is.
+            if (!dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            {
+                printDoc.PrinterSettings.PrinterName = dropName.SelectedItem.ToString();
+            }
             if (printDoc.PrinterSettings.IsValid)
             {
                 GetPrinterInfo.ShowDocumentPropertiesDialog(printDoc);
