@@ -236,9 +236,9 @@ namespace DrawTools
             }
 
             // The same header stopping rules apply only when flag is true. Columns start at the
-            // header's first cell, or at column A without a header.
+            // first row's first cell.
             int cellCount = headerRow.LastCellNum;
-            int firstCell = flag ? headerRow.FirstCellNum : 0;
+            int firstCell = headerRow.FirstCellNum;
             for (int j = firstCell; j < cellCount; j++)
             {
                 if (flag)
@@ -296,8 +296,8 @@ namespace DrawTools
                 data.Rows.Add(row);
             }
 
-            // Rows after the sheet's first row are read until the first row whose cell in the first
-            // column is missing or blank.
+            // Rows after the sheet's first row are read until the first row whose cell in the
+            // first column (firstCell) is missing or blank.
             for (int i = sheet.FirstRowNum + 1; i <= sheet.LastRowNum; i++)
             {
                 HSSFRow dataRow = (HSSFRow)sheet.GetRow(i);

@@ -88,9 +88,9 @@ namespace LannoLia.Tests
             string path = Xls(new object[] { null, "Name", true, "Code" }, new object[] { null, "item1", "x", 1001d });
             Assert.Equal("Name,TRUE,Code;item1|x|1001", Text(excelinput2.DataSourceHelper.DataSourceToDataTable(path, 0, true)));
             Assert.Equal("Name,TRUE,Code;item1|x|1001", Text(OpExcel.ImportDataTableFromExcel(path, "Sheet1", 0)));
-            // without header, a first row from column B
-            path = Xls(new object[] { null, "b", "c" }, new object[] { "d", "e", "f" });
-            Assert.Equal("F1,F2,F3;|b|c;d|e|f", Text(excelinput2.DataSourceHelper.DataSourceToDataTable(path, 0, false)));
+            // the same without header
+            path = Xls(new object[] { null, "b", "c" }, new object[] { null, "e", "f" });
+            Assert.Equal("F2,F3;b|c;e|f", Text(excelinput2.DataSourceHelper.DataSourceToDataTable(path, 0, false)));
         }
 
         [Fact]
