@@ -158,15 +158,16 @@ namespace DrawTools
             InitializeHelperObjects();
             drawArea.Initialize(this, docManager);
 
-            Application.Idle += delegate
+            idle = delegate
             {
                 MySetStateOfControls();
             };
+            Application.Idle += idle;
         }
 
         private void Main_FormClosed(object sender, FormClosedEventArgs e)
         {
-
+            Application.Idle -= idle;
         }
         private void Main_Paint(object sender, PaintEventArgs e)
         {
@@ -200,10 +201,10 @@ namespace DrawTools
             }
 
             Rectangle top = new Rectangle(15, 0, this.ClientSize.Width, 15);
-            graphic.FillRectangle(new SolidBrush(Color.White), top);
+            graphic.FillRectangle(Brushes.White, top);
 
             Rectangle left = new Rectangle(0, 15, 15, ClientSize.Height);
-            graphic.FillRectangle(new SolidBrush(Color.White), left);
+            graphic.FillRectangle(Brushes.White, left);
         }
 
         private void Ruler_init()
@@ -549,8 +550,10 @@ namespace DrawTools
         #region 菜单事件
         private void 标签属性设置ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Labelset n = new Labelset(this, frm);
-            n.ShowDialog();
+            using (Labelset n = new Labelset(this, frm))
+            {
+                n.ShowDialog();
+            }
             Zoomadapt();
         }
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
@@ -570,9 +573,9 @@ namespace DrawTools
                 {
                     drawArea.TheLayers[0].Graphics.DeleteSelection();
                     drawArea.isEdit = true;
+                    drawArea.AddCommandToHistory(commandDelete);
                 }
                 drawArea.Refresh();
-                drawArea.AddCommandToHistory(commandDelete);
             }
         }
         public void textformat()
@@ -687,7 +690,7 @@ namespace DrawTools
                 bool docHasGraphics = false;
                 for (int x = 0; x < drawArea.TheLayers.Count; x++)
                 {
-                    if (drawArea.TheLayers[x].Graphics.Count > 1)
+                    if (drawArea.TheLayers[x].Graphics.Count > 0)
                     {
                         docHasGraphics = true;
                         break;
@@ -727,7 +730,7 @@ namespace DrawTools
                 bool docHasGraphics = false;
                 for (int x = 0; x < drawArea.TheLayers.Count; x++)
                 {
-                    if (drawArea.TheLayers[x].Graphics.Count > 1)
+                    if (drawArea.TheLayers[x].Graphics.Count > 0)
                     {
                         docHasGraphics = true;
                         break;
@@ -779,8 +782,32 @@ namespace DrawTools
             docManager.OpenDocument(file);
         }
 
+        /// <summary>
+        /// 标签文件只含本程序的类型和下列框架类型（数据源 DataTable 带 System.Version）；其余类型一概不反序列化
+        /// </summary>
+        private sealed class LabelFileBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private static readonly string[] frameworkTypes = { "mscorlib System.Boolean", "mscorlib System.Int32", "mscorlib System.Single",
+                "mscorlib System.Double", "mscorlib System.String", "mscorlib System.Version", "mscorlib System.Collections.ArrayList",
+                "System.Data System.Data.DataTable", "System.Drawing System.Drawing.Bitmap", "System.Drawing System.Drawing.Point",
+                "System.Drawing System.Drawing.PointF", "System.Drawing System.Drawing.Rectangle", "System.Drawing System.Drawing.RectangleF" };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string assembly = new System.Reflection.AssemblyName(assemblyName).Name;
+                string own = typeof(Main).Assembly.GetName().Name;
+                if (assembly == own || Array.IndexOf(frameworkTypes, assembly + " " + typeName) >= 0
+                    || assembly == "mscorlib" && typeName.StartsWith("System.Collections.Generic.List`1[[DrawTools.Layer, " + own + ",", StringComparison.Ordinal))
+                {
+                    return null;
+                }
+                throw new System.Runtime.Serialization.SerializationException("标签文件中不应有的类型：" + typeName);
+            }
+        }
+
         private void docManager_LoadEvent(object sender, DocToolkit.SerializationEventArgs e)
         {
+            e.Formatter.Binder = new LabelFileBinder();
             try
             {
                 if (drawArea == null)
@@ -864,6 +891,7 @@ namespace DrawTools
             }
             catch (Exception exc)
             {
+                HandleLoadException(exc, e);
                 DrawTools.ClassUI.SystemLogs.RecordLogs(exc, "读取模板异常，" + exc.ToString());
             }
         }
@@ -1135,9 +1163,10 @@ namespace DrawTools
                 {
                     closed = true;
                     frm.SetDataBase();
+                    bool result;
                     if (Common.TempletType == 1)
                     {
-                        bool result = DocManager.SaveDocument(DocToolkit.DocManager.SaveType.SaveAs);
+                        result = DocManager.SaveDocument(DocToolkit.DocManager.SaveType.SaveAs);
                         if (result)
                         {
                             Common.TempletType = 0;
@@ -1145,7 +1174,14 @@ namespace DrawTools
                     }
                     else
                     {
-                        DocManager.SaveDocument(DocToolkit.DocManager.SaveType.Save);
+                        result = DocManager.SaveDocument(DocToolkit.DocManager.SaveType.Save);
+                    }
+                    // 未保存（另存为对话框被取消或保存失败）时不关闭，改动留在窗口中
+                    if (!result)
+                    {
+                        closed = false;
+                        Common.NoClose = true;
+                        e.Cancel = true;
                     }
                 }
                 else if (dr == System.Windows.Forms.DialogResult.No)
@@ -1294,6 +1330,7 @@ namespace DrawTools
             this.ShowInTaskbar = false;
             this.Text = "Main";
             this.FormClosing += new FormClosingEventHandler(this.Main_FormClosing);
+            this.FormClosed += new FormClosedEventHandler(this.Main_FormClosed);
             this.Load += new EventHandler(this.Main_Load);
             this.Paint += new PaintEventHandler(this.Main_Paint);
             this.MouseClick += new MouseEventHandler(this.Main_MouseClick);

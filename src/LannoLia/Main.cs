@@ -10,5 +10,6 @@ namespace DrawTools
         private StringFormat format;
         private Panel panel;
         private bool closed;
+        private System.EventHandler idle;
     }
 }

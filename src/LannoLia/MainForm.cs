@@ -373,18 +373,20 @@ namespace LannoLia
                 //正常
                 String filename = Path.Combine(System.Windows.Forms.Application.StartupPath, SaveFile);
 
-                // Each conversion's result replaces bit, and the resolution is set to xdpi by ydpi
-                // again after every step, so the file saved below carries the printer's two
-                // resolutions.
-                bit = DrawTools.ClassUI.NODriverPrint.ConvertToNoAlpha(bit);
+                // Each conversion's result replaces bit, which is disposed, and the resolution is set
+                // to xdpi by ydpi again after every step, so the file saved below carries the
+                // printer's two resolutions.
+                g.Dispose();
+                using (Bitmap drawn = bit) bit = DrawTools.ClassUI.NODriverPrint.ConvertToNoAlpha(drawn);
                 bit.SetResolution(xdpi, ydpi);
-                bit = NODriverPrint.RgbToGrayScale(bit);
+                using (Bitmap drawn = bit) bit = NODriverPrint.RgbToGrayScale(drawn);
                 bit.SetResolution(xdpi, ydpi);
-                bit = NODriverPrint.GTo2Bit(bit);
+                using (Bitmap drawn = bit) bit = NODriverPrint.GTo2Bit(drawn);
                 bit.SetResolution(xdpi, ydpi);
                 // The file goes into the application folder. clearTempBitmap deletes every .bmp
                 // there at start-up, on closing and before a quick print.
                 bit.Save(filename, ImageFormat.Bmp);
+                bit.Dispose();
                 if (File.Exists(filename))
                 {
                     //通过免驱预热，写入文本成功后才能打印
@@ -427,8 +429,8 @@ namespace LannoLia
                     }
 
                     // Any other non-zero result is logged and the user is asked whether to
-                    // continue. "No" returns at once, after restoring the rotation and the preview
-                    // flag.
+                    // continue. "No" leaves the loop at once, after restoring the rotation and the
+                    // preview flag, and the port is closed after it.
                     if (printlabel != 0)
                     {
                         DrawTools.ClassUI.NODriverPrint.LogWrite("[" + printlabel + "]" + conntype + "|" + filename + "|" + "currentpage=" + currentpage);
@@ -445,7 +447,7 @@ namespace LannoLia
                         {
                             this.drawArea.Rotation = originalRotation; //回转模板方向
                             preview = false;
-                            return;//不打印了
+                            break;//不打印了
                         }
                     }
                 }
@@ -1215,6 +1217,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1232,11 +1235,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-                // This has a side effect. With data present, PrintTotalCount becomes datacount +
-                // 1; for example, 51 rows gives datacount 50 and PrintTotalCount 51. With no data,
-                // PrintTotalCount keeps whatever value it last had, so callers that read
-                // PrintTotalCount call this first.
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1254,6 +1252,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1270,7 +1269,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1288,6 +1286,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1313,7 +1312,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1331,6 +1329,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1355,7 +1354,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1371,6 +1369,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1395,7 +1394,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1412,6 +1410,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             for (int i = 0; i < frm.drawArea.TheLayers[j].Graphics.Count; i++)
@@ -1434,7 +1433,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1451,6 +1449,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             // -1 means "not set yet", and the first selected object always replaces it.
@@ -1485,7 +1484,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1502,6 +1500,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float miny = -1;
@@ -1533,7 +1532,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1550,6 +1548,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float maxx = -1;
@@ -1584,7 +1583,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1600,6 +1598,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float maxy = -1;
@@ -1631,7 +1630,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1648,6 +1646,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float maxy = -1;
@@ -1687,7 +1686,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1704,6 +1702,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float maxx = -1;
@@ -1739,7 +1738,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1756,6 +1754,7 @@ namespace LannoLia
                 return;
             }
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isExcted = false;
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             float maxx = -1;
@@ -1794,7 +1793,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -1813,13 +1811,13 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
-            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
+            CommandOrder changestate = new CommandOrder(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             frm.drawArea.TheLayers[j].Graphics.MoveSelectionToFront();
+            changestate.NewState(drawArea.TheLayers);
             frm.drawArea.Invalidate();
         }
 
@@ -1836,13 +1834,13 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
-            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
+            CommandOrder changestate = new CommandOrder(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             frm.drawArea.TheLayers[j].Graphics.MoveSelectionToBack();
+            changestate.NewState(drawArea.TheLayers);
             frm.drawArea.Invalidate();
         }
 
@@ -1859,13 +1857,13 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
-            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
+            CommandOrder changestate = new CommandOrder(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             frm.drawArea.TheLayers[j].Graphics.MoveSelectionToFirstOne();
+            changestate.NewState(drawArea.TheLayers);
             frm.drawArea.Invalidate();
         }
 
@@ -1882,13 +1880,13 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
-            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
+            CommandOrder changestate = new CommandOrder(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
             int j = frm.drawArea.TheLayers.ActiveLayerIndex;
             frm.drawArea.TheLayers[j].Graphics.MoveSelectionToBackOne();
+            changestate.NewState(drawArea.TheLayers);
             frm.drawArea.Invalidate();
         }
 
@@ -1905,8 +1903,8 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
+            // Without NewState the command records the spaced state when it is undone (the objects end up deselected).
             CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
@@ -2043,8 +2041,8 @@ namespace LannoLia
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
 
             //添加命令项到撤销记录中
+            // Without NewState the command records the spaced state when it is undone (the objects end up deselected).
             CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
-            changestate.NewState(drawArea.TheLayers);
             drawArea.AddCommandToHistory(changestate);
 
 
@@ -2343,6 +2341,7 @@ namespace LannoLia
 
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             for (int i = 0; i < this.drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -2387,7 +2386,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2400,12 +2398,13 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             float fontSize = this.currTextSize;
-            // Sizes above 400 are rejected and the box goes back to the last accepted size.
+            // Sizes above 400, and 0 or less, are rejected and the box goes back to the last accepted size.
             if (float.TryParse(this.size.Text, out fontSize))
             {
-                if (fontSize > 400)
+                if (fontSize > 400 || fontSize <= 0)
                 {
                     size.Text = currTextSize.ToString();
                     return;
@@ -2461,7 +2460,6 @@ namespace LannoLia
                 // changed.
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
                 this.drawArea.Refresh();
@@ -2476,6 +2474,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             for (int i = 0; i < this.drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -2535,7 +2534,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2549,6 +2547,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             for (int i = 0; i < this.drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -2606,7 +2605,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2619,6 +2617,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             for (int i = 0; i < this.drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -2677,7 +2676,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2690,6 +2688,7 @@ namespace LannoLia
             {
                 return;
             }
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             for (int i = 0; i < this.drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -2709,7 +2708,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2723,6 +2721,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             ColorDialog colorDialog = new ColorDialog();
             if (colorDialog.ShowDialog() == DialogResult.OK)
@@ -2745,7 +2744,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2759,6 +2757,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             // Text alignment applies only when exactly one object is selected.
             if (this.drawArea.TheLayers[0].Graphics.SelectionCount == 1)
@@ -2795,7 +2794,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2810,6 +2808,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             if (this.drawArea.TheLayers[0].Graphics.SelectionCount == 1)
             {
@@ -2842,7 +2841,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2856,6 +2854,7 @@ namespace LannoLia
                 return;
             }
 
+            CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);//改变前的状态，供撤销
             bool isok = false;
             if (this.drawArea.TheLayers[0].Graphics.SelectionCount == 1)
             {
@@ -2888,7 +2887,6 @@ namespace LannoLia
                 this.drawArea.Refresh();
                 drawArea.isEdit = true;
                 //添加命令项到撤销记录中
-                CommandChangeState changestate = new CommandChangeState(drawArea.TheLayers);
                 changestate.NewState(drawArea.TheLayers);
                 drawArea.AddCommandToHistory(changestate);
             }
@@ -2986,6 +2984,56 @@ namespace LannoLia
 
         #endregion
 
+        /// <summary>
+        /// 层次移动的撤销命令：CommandChangeState 只记对象的状态，不记它们在图层中的次序，这里记下移动前后的次序
+        /// </summary>
+        private class CommandOrder : Command
+        {
+            private readonly List<DrawObject> before;
+            private List<DrawObject> after;
+
+            public CommandOrder(Layers layers)
+            {
+                before = Order(layers);
+            }
+
+            public void NewState(Layers layers)
+            {
+                after = Order(layers);
+            }
+
+            public override void Undo(Layers layers)
+            {
+                Restore(layers, before);
+            }
+
+            public override void Redo(Layers layers)
+            {
+                Restore(layers, after);
+            }
+
+            private static List<DrawObject> Order(Layers layers)
+            {
+                GraphicsList list = layers[layers.ActiveLayerIndex].Graphics;
+                List<DrawObject> order = new List<DrawObject>();
+                for (int i = 0; i < list.Count; i++)
+                {
+                    order.Add(list[i]);
+                }
+                return order;
+            }
+
+            private static void Restore(Layers layers, List<DrawObject> order)
+            {
+                GraphicsList list = layers[layers.ActiveLayerIndex].Graphics;
+                for (int i = 0; i < order.Count; i++)
+                {
+                    list.Remove(order[i]);
+                    list.Insert(i, order[i]);
+                }
+            }
+        }
+
         private void CommandSave()
         {
             if (ActiveMdiChild == null)
@@ -2994,9 +3042,8 @@ namespace LannoLia
             }
 
             DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
-            drawArea.isEdit = false;
-            // A document still marked as new is saved through Save As. It loses that mark only
-            // after a successful save.
+            // A document still marked as new is saved through Save As. It loses that mark, and the
+            // document its edited flag, only after a successful save.
             if (Common.TempletType == 1)
             {
                 //如果是新模版退出，则要先进行另存为不是直接进行保存
@@ -3004,11 +3051,12 @@ namespace LannoLia
                 if (issave)
                 {
                     Common.TempletType = 0;
+                    drawArea.isEdit = false;
                 }
             }
-            else
+            else if (frm.DocManager.SaveDocument(DocToolkit.DocManager.SaveType.Save))
             {
-                frm.DocManager.SaveDocument(DocToolkit.DocManager.SaveType.Save);
+                drawArea.isEdit = false;
             }
         }
 
@@ -3018,8 +3066,10 @@ namespace LannoLia
             {
                 return;
             }
-            drawArea.isEdit = false;
-            ((DrawTools.Main)ActiveMdiChild).DocManager.SaveDocument(DocToolkit.DocManager.SaveType.SaveAs);
+            if (((DrawTools.Main)ActiveMdiChild).DocManager.SaveDocument(DocToolkit.DocManager.SaveType.SaveAs))
+            {
+                drawArea.isEdit = false;
+            }
         }
 
         private void CommandMobanSaveAs()
@@ -3054,6 +3104,12 @@ namespace LannoLia
         private void CommandOpen(string type)
         {
             DrawTools.Main end = null;
+            // The open document is closed first, asking to save its changes; if it stays open, nothing is opened.
+            ActiveMdiChild?.Close();
+            if (ActiveMdiChild != null)
+            {
+                return;
+            }
             if (ActiveMdiChild == null)
             {
                 end = CommandNewWithReturn();
@@ -3062,13 +3118,12 @@ namespace LannoLia
             bool isok = false;
             try
             {
-                // If opening throws, the active child is closed and the open is tried again.
+                // If opening throws, the new document is closed.
                 isok = end.DocManager.OpenDocument(type);
             }
             catch
             {
-                this.ActiveMdiChild.Close();
-                CommandOpen(type);
+                this.ActiveMdiChild?.Close();
                 return;
             }
             if (!isok)
@@ -3309,6 +3364,9 @@ namespace LannoLia
         }
 
         //是否使用数据源设置
+        // This has a side effect. With data present, PrintTotalCount becomes datacount + 1; for
+        // example, 51 rows gives datacount 50 and PrintTotalCount 51. With no data it goes back
+        // to 1, so callers that read PrintTotalCount call this first.
         public bool isUseDataSource(DrawTools.Main frm)
         {
             bool reVal = false;
@@ -3318,6 +3376,10 @@ namespace LannoLia
                 reVal = true;
                 //总发送份数为数据源总条数+1
                 PrintTotalCount = datacount + 1;
+            }
+            else
+            {
+                PrintTotalCount = 1;
             }
 
             return reVal;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -20,6 +21,33 @@ namespace LannoLia.Tests
             main.drawArea = new DrawArea(main);
             main.drawArea.Initialize(main, null);
             return main;
+        }
+
+        private static object Call(MainForm form, string method, params object[] args)
+        {
+            return typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, Array.ConvertAll(args, a => a == null ? typeof(object) : a.GetType()), null).Invoke(form, args);
+        }
+
+        // runs action while the message boxes and dialogs it shows are answered in turn; one more than given is answered No and fails
+        private static void Answering(Action action, params DialogResult[] answers)
+        {
+            Queue<DialogResult> left = new Queue<DialogResult>(answers);
+            List<Form> asked = new List<Form>();
+            EventHandler answer = delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal && !asked.Contains(f))
+                    {
+                        asked.Add(f);
+                        f.DialogResult = left.Count > 0 ? left.Dequeue() : DialogResult.No;
+                        return;
+                    }
+                }
+            };
+            Application.Idle += answer;
+            try { action(); } finally { Application.Idle -= answer; }
+            Assert.Equal(answers.Length, asked.Count);
         }
 
         private static void Workbook(string path, string name)
@@ -103,6 +131,160 @@ namespace LannoLia.Tests
                 Common.DataSource = null;
                 form.Dispose();
                 File.Delete(path);
+            }
+        }
+
+        // a label file holds only the program's own types and the few framework ones it saves: the shipped template opens, a foreign type is refused
+        [Fact]
+        public void LabelFileOpensOnlyWithTheTypesLabelsHold()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ctm");
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                Main doc = (Main)form.ActiveMdiChild;
+                Assert.True(doc.DocManager.OpenDocument(Path.Combine(Path.GetDirectoryName(typeof(Main).Assembly.Location), "Templates", "示例标签.ctm")));
+                Assert.Equal(3, doc.drawArea.TheLayers[0].Graphics.Count);
+                DrawText text = new DrawText(10, 10, 80, 20, "x", new Font("DejaVu Sans", 12f), Color.Black);
+                text.ValueColumnList.Add(new System.Text.StringBuilder("Name"));
+                doc.drawArea.TheLayers[0].Graphics.Add(text);
+                typeof(DocToolkit.DocManager).GetField("fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(doc.DocManager, path);
+                Assert.True(doc.DocManager.SaveDocument(DocToolkit.DocManager.SaveType.Save));
+                bool opened = true;
+                Answering(() => opened = doc.DocManager.OpenDocument(path), DialogResult.OK);
+                Assert.False(opened);
+            }
+            finally
+            {
+                Common.DataSource = null;
+                form.Dispose();
+                File.Delete(path);
+            }
+        }
+
+        // 文件>保存 and closing with 是 (save), each with the Save As dialog cancelled: the label stays edited and open
+        [Fact]
+        public void CancelledSaveKeepsTheLabelEditedAndOpen()
+        {
+            MainForm form = new NativePrintTests.Shell();
+            Main doc = null;
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                doc = (Main)form.ActiveMdiChild;
+                doc.drawArea.isEdit = true;
+                Common.TempletType = 1;
+                Answering(() => Call(form, "CommandSave"), DialogResult.Cancel);
+                Assert.True(doc.drawArea.isEdit);
+                Answering(() => doc.Close(), DialogResult.Yes, DialogResult.Cancel);
+                Assert.False(doc.IsDisposed);
+                Assert.Same(doc, form.ActiveMdiChild);
+            }
+            finally
+            {
+                Common.TempletType = 0;
+                Common.NoClose = false;
+                doc.drawArea.isEdit = false;
+                form.Dispose();
+            }
+        }
+
+        // opening a template over an edited label asks once to save it; 取消 keeps it and opens nothing
+        [Fact]
+        public void OpeningOverAnEditedLabelAsksOnceAndCancelKeepsIt()
+        {
+            MainForm form = new NativePrintTests.Shell();
+            Main doc = null;
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                doc = (Main)form.ActiveMdiChild;
+                doc.drawArea.isEdit = true;
+                Answering(() => Call(form, "CommandOpen", Path.Combine(Path.GetDirectoryName(typeof(Main).Assembly.Location), "Templates", "示例标签.ctm")), DialogResult.Cancel);
+                Assert.Same(doc, form.ActiveMdiChild);
+                Assert.Single(form.MdiChildren);
+            }
+            finally
+            {
+                Common.NoClose = false;
+                doc.drawArea.isEdit = false;
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CancelledDeleteLeavesNothingToUndo()
+        {
+            Main main = NewDocument();
+            main.drawArea.TheLayers[0].Graphics.Add(new DrawRectangle(10, 10, 40, 20) { Selected = true });
+            Answering(main.delcommand, DialogResult.Cancel);
+            Assert.Equal(1, main.drawArea.TheLayers[0].Graphics.Count);
+            Assert.False(main.drawArea.CanUndo);
+        }
+
+        // 排版: aligning to the top edge, spacing evenly and moving to the front, each undone and redone
+        [Theory]
+        [InlineData("toptoolStripButton_Click", false)]
+        [InlineData("wequidistantButton_Click", false)]
+        [InlineData("firstButton_Click", true)]
+        public void LayoutCommandsUndoAndRedo(string handler, bool lastOnly)
+        {
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                DrawArea area = ((Main)form.ActiveMdiChild).drawArea;
+                GraphicsList g = area.TheLayers[0].Graphics;
+                foreach (int x in new[] { 100, 30, 0 })
+                {
+                    g.Add(new DrawRectangle(x, x / 2 + 5, x == 100 ? 20 : 10, 10) { Selected = !lastOnly || x == 100 });
+                }
+                Func<string> state = delegate
+                {
+                    string s = "";
+                    for (int i = 0; i < g.Count; i++) s += g[i].getPoints() + ";";
+                    return s;
+                };
+                string before = state();
+                Call(form, handler, null, EventArgs.Empty);
+                string after = state();
+                Assert.NotEqual(before, after);
+                area.Undo();
+                Assert.Equal(before, state());
+                area.Redo();
+                Assert.Equal(after, state());
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        // a font size of 0 typed into the toolbar box is refused like one over 400
+        [Fact]
+        public void ZeroFontSizeIsRefused()
+        {
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                DrawText text = new DrawText(10, 10, 80, 20, "x", new Font("DejaVu Sans", 12f), Color.Black) { Selected = true };
+                form.drawArea.TheLayers[0].Graphics.Add(text);
+                ToolStripComboBox size = (ToolStripComboBox)typeof(MainForm).GetField("size", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                size.Text = "0";
+                typeof(MainForm).GetMethod("fontfamily_Size", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(12f, text.TheFont.Size);
+                Assert.Equal("12", size.Text);
+            }
+            finally
+            {
+                form.Dispose();
             }
         }
 

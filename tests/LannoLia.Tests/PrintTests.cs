@@ -64,6 +64,26 @@ namespace LannoLia.Tests
             }
         }
 
+        // a label whose data-bound object was deleted prints and pages one record again
+        [Fact]
+        public void RemovingTheDataBoundObjectLeavesOneRecord()
+        {
+            Form form = new Form();
+            form.Show();
+            form.CommandNew();
+            Main doc = (Main)form.ActiveMdiChild;
+            DataTable rows = new DataTable();
+            rows.Columns.Add("Name");
+            foreach (string s in new[] { "Alpha", "Bravo", "Charlie" }) rows.Rows.Add(s);
+            Text text = new Text { GetTextType = DrawObject.TextType.database, DataSource = rows };
+            doc.drawArea.TheLayers[0].Graphics.Add(text);
+            Assert.True(form.isUseDataSource(doc));
+            doc.drawArea.TheLayers[0].Graphics.Remove(text);
+            Assert.False(form.isUseDataSource(doc));
+            form.Dispose();
+            Assert.Equal(1, form.PrintTotalCount);
+        }
+
         // 打印机的 Graphics（CUPS，打印到 PostScript 文件，用 gs 栅格化）：图片与二维码按框的大小出纸
         [Fact]
         public void PicturesAndTwoDimensionalCodesPrintAtTheirBoxSize()
