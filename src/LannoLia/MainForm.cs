@@ -3110,10 +3110,7 @@ namespace LannoLia
             {
                 return;
             }
-            if (ActiveMdiChild == null)
-            {
-                end = CommandNewWithReturn();
-            }
+            end = CommandNewWithReturn();
             Common.NumStart = 1;
             bool isok = false;
             try
@@ -3128,11 +3125,6 @@ namespace LannoLia
             }
             if (!isok)
             {
-                if (end == null)
-                {
-                    return;
-                }
-
                 end.Close();
             }
         }
