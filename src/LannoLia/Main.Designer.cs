@@ -667,7 +667,6 @@ namespace DrawTools
 
             mobanManager.SaveEvent += new DocToolkit.SaveEventHandler(this.docManager_SaveEvent);
             mobanManager.LoadEvent += new DocToolkit.LoadEventHandler(this.docManager_LoadEvent);
-            // Step 2: register event handlers
             docManager.OpenEvent += new DocToolkit.OpenFileEventHandler((sender, e) =>
                 {
                     if (e.Succeeded)
@@ -706,7 +705,6 @@ namespace DrawTools
             docManager.NewDocument();
 
 
-            // Step 2: register event handlers
             mobanManager.OpenEvent += new DocToolkit.OpenFileEventHandler((sender, e) =>
             {
                 if (e.Succeeded)
