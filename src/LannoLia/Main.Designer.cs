@@ -498,7 +498,7 @@ namespace DrawTools
                 GraphicsList gl = drawArea.TheLayers[m].Graphics;
                 for (int i = 0; i < gl.Count; i++)
                 {
-                    drawArea.TheLayers[m].Graphics[i].DrawAreaWH = new int[2] { Dpi.MToDX(drawArea.W), Dpi.MToDX(drawArea.H) }; ;
+                    drawArea.TheLayers[m].Graphics[i].DrawAreaWH = new int[2] { Dpi.MToDX(drawArea.W), Dpi.MToDX(drawArea.H) };
                     try
                     {
                         gl[i].direct = drawArea.direct;
@@ -562,7 +562,6 @@ namespace DrawTools
         }
         public void delcommand()//删除操作
         {
-            _ = drawArea.TheLayers.ActiveLayerIndex;
             CommandDelete commandDelete = new CommandDelete(drawArea.TheLayers);
             // delete selected objects
             if (drawArea.TheLayers[0].Graphics.SelectionCount > 0)
@@ -580,7 +579,6 @@ namespace DrawTools
         }
         public void textformat()
         {
-            int index = drawArea.TheLayers.ActiveLayerIndex;
             CommandChangeState commandmove = new CommandChangeState(drawArea.TheLayers);
             for (int i = 0; i < drawArea.TheLayers[0].Graphics.Count; i++)
             {
@@ -864,7 +862,7 @@ namespace DrawTools
                         if (drawArea.RfidNumberList != null && drawArea.RfidNumberList.Columns.Contains("xuliehao")
                             && drawArea.RfidNumberList.Rows.Count > CurrentRecord)
                         {
-                            drawArea.RfidString = drawArea.RfidNumberList.Rows[CurrentRecord]["xuliehao"].ToString(); ;
+                            drawArea.RfidString = drawArea.RfidNumberList.Rows[CurrentRecord]["xuliehao"].ToString();
                         }
                     }
                 }
@@ -974,7 +972,7 @@ namespace DrawTools
         //主体功能：这里用来设置工具栏的状态
         public void MySetStateOfControls()
         {
-            if (closed == false)
+            if (!closed)
             {
                 frm.setStatus(true);
             }
@@ -1017,49 +1015,49 @@ namespace DrawTools
                             if (obj is DrawLine)
                             {
                                 DrawLine dt = (DrawLine)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawZhixian)
                             {
                                 DrawZhixian dt = (DrawZhixian)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawRectangle)
                             {
                                 DrawRectangle dt = (DrawRectangle)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawImage)
                             {
                                 DrawImage dt = (DrawImage)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawTools.DrawBarcode)
                             {
                                 DrawTools.DrawBarcode dt = (DrawTools.DrawBarcode)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawTools.DrawQRCode)
                             {
                                 DrawTools.DrawQRCode dt = (DrawTools.DrawQRCode)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawTools.DrawText)
                             {
                                 DrawTools.DrawText dt = (DrawTools.DrawText)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                             else if (obj is DrawTools.DrawPDF417)
                             {
                                 DrawTools.DrawPDF417 dt = (DrawTools.DrawPDF417)obj;
-                                if (dt.Locked == true) dt.Locked = false;
+                                if (dt.Locked) dt.Locked = false;
                                 else dt.Locked = true;
                             }
                         }
@@ -1154,7 +1152,7 @@ namespace DrawTools
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (drawArea.isEdit == true)
+            if (drawArea.isEdit)
             {
                 DialogResult dr = MessageBox.Show("是否要保存该模版?", "操作提示", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dr == System.Windows.Forms.DialogResult.Yes)
