@@ -412,7 +412,7 @@ namespace LannoLia
                     // the same number because the increment at the end of the loop is skipped.
                     DrawTools.ClassUI.NODriverPrint.setCurrentInd(piecenum);
                     //切刀偏差与标签检测模式
-                    if ((conntype == 5 || conntype == 2 || conntype == 6))
+                    if (conntype == 5 || conntype == 2 || conntype == 6)
                     {
                         DrawTools.ClassUI.NODriverPrint.setCutterDeviation(Common.CutterDeviation);
                         DrawTools.ClassUI.NODriverPrint.setLableOfGapOrBlack(Common.TestLabelMode);
@@ -814,7 +814,7 @@ namespace LannoLia
                 dlgPrintPreview.UseAntiAlias = true;
                 // The default printer is only applied when one has been stored. Otherwise the
                 // document keeps the system default.
-                if (((DrawTools.Main)ActiveMdiChild) != null && !Common.defaultPrinter.Trim().Equals(""))
+                if (ActiveMdiChild != null && !Common.defaultPrinter.Trim().Equals(""))
                 {
                     pd.PrinterSettings.PrinterName = Common.defaultPrinter;
                 }
@@ -950,9 +950,8 @@ namespace LannoLia
                 {
                     return;
                 }
-                DataTable table = new DataTable();
                 // Reloads sheet 0 from the workbook the document was bound to.
-                table = DataSourceHelper.DataSourceToDataTable(frm.ExcelPath, 0, frm.IsCellName);
+                DataTable table = DataSourceHelper.DataSourceToDataTable(frm.ExcelPath, 0, frm.IsCellName);
                 // An empty or failed reload keeps the previous data.
                 if (table == null || table.Rows.Count == 0)
                 {
@@ -1099,7 +1098,7 @@ namespace LannoLia
 
         private void pageset_Click(object sender, EventArgs e)
         {
-            DrawTools.Main frm = (DrawTools.Main)(ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 DrawTools.Labelset print = new DrawTools.Labelset(frm, this);/*设置默认参数*/
@@ -3221,7 +3220,7 @@ namespace LannoLia
             toolStripButton2.Enabled = status;
 
             //当被加入数据源时，控制菜单项是否可用
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             // The data-source menu items are enabled only with an open document and a non-empty
             // Common.DataSource.
             if (frm != null && Common.DataSource != null && Common.DataSource.Rows.Count > 0)
@@ -3681,7 +3680,7 @@ namespace LannoLia
         //撤销 
         private void toolStripButton3_Click_3(object sender, EventArgs e)
         {
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 frm.drawArea.Undo();
@@ -3691,7 +3690,7 @@ namespace LannoLia
         //重做 
         private void toolStripButton4_Click_2(object sender, EventArgs e)
         {
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 frm.drawArea.Redo();
