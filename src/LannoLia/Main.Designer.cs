@@ -1073,9 +1073,9 @@ namespace DrawTools
             }
         }
 
-        private void Show(bool flag)
+        private void ShowLocked(bool locked)
         {
-            if (flag)
+            if (locked)
                 位置锁定ToolStripMenuItem.Text = "位置锁定(已锁定)";
             else
                 位置锁定ToolStripMenuItem.Text = "位置锁定(未锁定)";
@@ -1096,42 +1096,42 @@ namespace DrawTools
                             if (obj is DrawLine)
                             {
                                 DrawLine dt = (DrawLine)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawZhixian)
                             {
                                 DrawZhixian dt = (DrawZhixian)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawRectangle)
                             {
                                 DrawRectangle dt = (DrawRectangle)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawImage)
                             {
                                 DrawImage dt = (DrawImage)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawTools.DrawBarcode)
                             {
                                 DrawTools.DrawBarcode dt = (DrawTools.DrawBarcode)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawTools.DrawQRCode)
                             {
                                 DrawTools.DrawQRCode dt = (DrawTools.DrawQRCode)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawTools.DrawPDF417)
                             {
                                 DrawTools.DrawPDF417 dt = (DrawTools.DrawPDF417)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                             else if (obj is DrawTools.DrawText)
                             {
                                 DrawTools.DrawText dt = (DrawTools.DrawText)obj;
-                                Show(dt.Locked);
+                                ShowLocked(dt.Locked);
                             }
                         }
                         catch
