@@ -3082,40 +3082,40 @@ namespace LannoLia
 
         private void CommandOpen()
         {
-            DrawTools.Main end = null;
+            DrawTools.Main doc = null;
             if (ActiveMdiChild == null)
             {
-                end = CommandNewWithReturn();
+                doc = CommandNewWithReturn();
             }
             Common.NumStart = 1;
-            bool isok = end.DocManager.OpenDocument("");
+            bool isok = doc.DocManager.OpenDocument("");
             if (!isok)
             {
-                if (end == null)
+                if (doc == null)
                 {
                     return;
                 }
 
-                end.Close();
+                doc.Close();
             }
         }
 
-        private void CommandOpen(string type)
+        private void CommandOpen(string file)
         {
-            DrawTools.Main end = null;
+            DrawTools.Main doc = null;
             // The open document is closed first, asking to save its changes; if it stays open, nothing is opened.
             ActiveMdiChild?.Close();
             if (ActiveMdiChild != null)
             {
                 return;
             }
-            end = CommandNewWithReturn();
+            doc = CommandNewWithReturn();
             Common.NumStart = 1;
             bool isok = false;
             try
             {
                 // If opening throws, the new document is closed.
-                isok = end.DocManager.OpenDocument(type);
+                isok = doc.DocManager.OpenDocument(file);
             }
             catch
             {
@@ -3124,7 +3124,7 @@ namespace LannoLia
             }
             if (!isok)
             {
-                end.Close();
+                doc.Close();
             }
         }
 
