@@ -779,7 +779,7 @@ namespace LannoLia
             this.prev.Name = "prev";
             this.prev.Size = new System.Drawing.Size(40, 40);
             this.prev.Text = "上一条(Ctrl+←或PageUp键)";
-            this.prev.Click += new System.EventHandler(this.toolStripButton4_Click);
+            this.prev.Click += new System.EventHandler(this.prev_Click);
             // 
             // next
             // 
@@ -792,7 +792,7 @@ namespace LannoLia
             this.next.Name = "next";
             this.next.Size = new System.Drawing.Size(40, 40);
             this.next.Text = "下一条(Ctrl+→或PageDown键)";
-            this.next.Click += new System.EventHandler(this.toolStripButton3_Click);
+            this.next.Click += new System.EventHandler(this.next_Click);
             // 
             // last
             // 
@@ -805,7 +805,7 @@ namespace LannoLia
             this.last.Name = "last";
             this.last.Size = new System.Drawing.Size(40, 40);
             this.last.Text = "最后一条(Ctrl+↓或End键)";
-            this.last.Click += new System.EventHandler(this.toolStripButton3_Click_1);
+            this.last.Click += new System.EventHandler(this.last_Click);
             // 
             // toolStripSeparator2
             // 

@@ -1146,7 +1146,7 @@ namespace LannoLia
         }
 
         //上一条
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void prev_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -1169,7 +1169,7 @@ namespace LannoLia
         }
 
         //下一条
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void next_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -1191,7 +1191,7 @@ namespace LannoLia
         }
 
         //最后一条记录
-        private void toolStripButton3_Click_1(object sender, EventArgs e)
+        private void last_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -3642,7 +3642,7 @@ namespace LannoLia
                     // Navigation keys work only while a data source is in use.
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton3_Click_1(sender, e);
+                        last_Click(sender, e);
                     }
                 }
 
@@ -3660,7 +3660,7 @@ namespace LannoLia
                 {
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton4_Click(sender, e);
+                        prev_Click(sender, e);
                     }
                 }
 
@@ -3669,7 +3669,7 @@ namespace LannoLia
                 {
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton3_Click(sender, e);
+                        next_Click(sender, e);
                     }
                 }
 
