@@ -4,7 +4,6 @@ namespace DrawTools
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Microsoft.Win32;
-    using DrawTools;
     partial class Main
     {
         private StringFormat format;
