@@ -412,7 +412,7 @@ namespace LannoLia
                     // the same number because the increment at the end of the loop is skipped.
                     DrawTools.ClassUI.NODriverPrint.setCurrentInd(piecenum);
                     //切刀偏差与标签检测模式
-                    if ((conntype == 5 || conntype == 2 || conntype == 6))
+                    if (conntype == 5 || conntype == 2 || conntype == 6)
                     {
                         DrawTools.ClassUI.NODriverPrint.setCutterDeviation(Common.CutterDeviation);
                         DrawTools.ClassUI.NODriverPrint.setLableOfGapOrBlack(Common.TestLabelMode);
@@ -814,7 +814,7 @@ namespace LannoLia
                 dlgPrintPreview.UseAntiAlias = true;
                 // The default printer is only applied when one has been stored. Otherwise the
                 // document keeps the system default.
-                if (((DrawTools.Main)ActiveMdiChild) != null && !Common.defaultPrinter.Trim().Equals(""))
+                if (ActiveMdiChild != null && !Common.defaultPrinter.Trim().Equals(""))
                 {
                     pd.PrinterSettings.PrinterName = Common.defaultPrinter;
                 }
@@ -950,9 +950,8 @@ namespace LannoLia
                 {
                     return;
                 }
-                DataTable table = new DataTable();
                 // Reloads sheet 0 from the workbook the document was bound to.
-                table = DataSourceHelper.DataSourceToDataTable(frm.ExcelPath, 0, frm.IsCellName);
+                DataTable table = DataSourceHelper.DataSourceToDataTable(frm.ExcelPath, 0, frm.IsCellName);
                 // An empty or failed reload keeps the previous data.
                 if (table == null || table.Rows.Count == 0)
                 {
@@ -1099,7 +1098,7 @@ namespace LannoLia
 
         private void pageset_Click(object sender, EventArgs e)
         {
-            DrawTools.Main frm = (DrawTools.Main)(ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 DrawTools.Labelset print = new DrawTools.Labelset(frm, this);/*设置默认参数*/
@@ -1147,7 +1146,7 @@ namespace LannoLia
         }
 
         //上一条
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void prev_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -1170,7 +1169,7 @@ namespace LannoLia
         }
 
         //下一条
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void next_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -1192,7 +1191,7 @@ namespace LannoLia
         }
 
         //最后一条记录
-        private void toolStripButton3_Click_1(object sender, EventArgs e)
+        private void last_Click(object sender, EventArgs e)
         {
             if (ActiveMdiChild == null)
             {
@@ -3083,40 +3082,40 @@ namespace LannoLia
 
         private void CommandOpen()
         {
-            DrawTools.Main end = null;
+            DrawTools.Main doc = null;
             if (ActiveMdiChild == null)
             {
-                end = CommandNewWithReturn();
+                doc = CommandNewWithReturn();
             }
             Common.NumStart = 1;
-            bool isok = end.DocManager.OpenDocument("");
+            bool isok = doc.DocManager.OpenDocument("");
             if (!isok)
             {
-                if (end == null)
+                if (doc == null)
                 {
                     return;
                 }
 
-                end.Close();
+                doc.Close();
             }
         }
 
-        private void CommandOpen(string type)
+        private void CommandOpen(string file)
         {
-            DrawTools.Main end = null;
+            DrawTools.Main doc = null;
             // The open document is closed first, asking to save its changes; if it stays open, nothing is opened.
             ActiveMdiChild?.Close();
             if (ActiveMdiChild != null)
             {
                 return;
             }
-            end = CommandNewWithReturn();
+            doc = CommandNewWithReturn();
             Common.NumStart = 1;
             bool isok = false;
             try
             {
                 // If opening throws, the new document is closed.
-                isok = end.DocManager.OpenDocument(type);
+                isok = doc.DocManager.OpenDocument(file);
             }
             catch
             {
@@ -3125,7 +3124,7 @@ namespace LannoLia
             }
             if (!isok)
             {
-                end.Close();
+                doc.Close();
             }
         }
 
@@ -3221,7 +3220,7 @@ namespace LannoLia
             toolStripButton2.Enabled = status;
 
             //当被加入数据源时，控制菜单项是否可用
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             // The data-source menu items are enabled only with an open document and a non-empty
             // Common.DataSource.
             if (frm != null && Common.DataSource != null && Common.DataSource.Rows.Count > 0)
@@ -3643,7 +3642,7 @@ namespace LannoLia
                     // Navigation keys work only while a data source is in use.
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton3_Click_1(sender, e);
+                        last_Click(sender, e);
                     }
                 }
 
@@ -3661,7 +3660,7 @@ namespace LannoLia
                 {
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton4_Click(sender, e);
+                        prev_Click(sender, e);
                     }
                 }
 
@@ -3670,7 +3669,7 @@ namespace LannoLia
                 {
                     if (isUseDataSource(frm))
                     {
-                        toolStripButton3_Click(sender, e);
+                        next_Click(sender, e);
                     }
                 }
 
@@ -3681,7 +3680,7 @@ namespace LannoLia
         //撤销 
         private void toolStripButton3_Click_3(object sender, EventArgs e)
         {
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 frm.drawArea.Undo();
@@ -3691,7 +3690,7 @@ namespace LannoLia
         //重做 
         private void toolStripButton4_Click_2(object sender, EventArgs e)
         {
-            DrawTools.Main frm = ((DrawTools.Main)ActiveMdiChild == null ? null : (DrawTools.Main)ActiveMdiChild);
+            DrawTools.Main frm = (DrawTools.Main)ActiveMdiChild;
             if (frm != null)
             {
                 frm.drawArea.Redo();
