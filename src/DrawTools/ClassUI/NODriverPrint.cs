@@ -89,7 +89,7 @@ namespace DrawTools.ClassUI
                 if (hexStr.Length / 2 >= 128)
                     break;
 
-                asciicode = System.Convert.ToInt32(c);
+                asciicode = Convert.ToInt32(c);
                 string temp = string.Format("{0:X}", asciicode);
                 // Pads odd-length hex to whole bytes; a character above 0xFF gives four or more
                 // digits and so counts as two or more bytes.
@@ -175,15 +175,15 @@ namespace DrawTools.ClassUI
             {
                 for (int w = 0; w < height; w++)
                 {
-                    System.Drawing.Color color = lockimg1.GetPixel(h, w);
+                    Color color = lockimg1.GetPixel(h, w);
                     Int32 argb = color.ToArgb();
                     // The arithmetic shift keeps the sign, so a fully opaque alpha comes out as -1
                     // here, not 255.
-                    a = (argb & (int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber))) >> 24;
+                    a = (argb & (int.Parse("FF000000", NumberStyles.HexNumber))) >> 24;
 
-                    int r = (argb & ((int.Parse("00FF0000", System.Globalization.NumberStyles.HexNumber)))) >> 16;
-                    int g = (argb & ((int.Parse("0000FF00", System.Globalization.NumberStyles.HexNumber)))) >> 8;
-                    int b = argb & int.Parse("000000FF", System.Globalization.NumberStyles.HexNumber);
+                    int r = (argb & ((int.Parse("00FF0000", NumberStyles.HexNumber)))) >> 16;
+                    int g = (argb & ((int.Parse("0000FF00", NumberStyles.HexNumber)))) >> 8;
+                    int b = argb & int.Parse("000000FF", NumberStyles.HexNumber);
 
                     // Reassembles the original ARGB value so it can be compared with pure white
                     // and full transparency.
@@ -194,13 +194,13 @@ namespace DrawTools.ClassUI
                     // become white, and any other colour keeps its RGB with alpha forced to 255.
                     if (argb == -1 || argb == 0)  //白色或者透明
                     {
-                        lockimg2.SetPixel(h, w, System.Drawing.Color.FromArgb(255, 255, 255, 255));
+                        lockimg2.SetPixel(h, w, Color.FromArgb(255, 255, 255, 255));
                     }
                     else//其他颜色
                     {
                         a = unchecked((Int32)0xFF000000);
                         argb = a | (r << 16) | (g << 8) | b;
-                        lockimg2.SetPixel(h, w, System.Drawing.Color.FromArgb(argb));
+                        lockimg2.SetPixel(h, w, Color.FromArgb(argb));
                     }
 
                 }
@@ -210,7 +210,7 @@ namespace DrawTools.ClassUI
             return img2;
         }
         //灰度处理
-        public unsafe static Bitmap OtsuThreshold(System.Drawing.Bitmap b)
+        public unsafe static Bitmap OtsuThreshold(Bitmap b)
         {
             int w = b.Width;
             int h = b.Height;
@@ -226,7 +226,7 @@ namespace DrawTools.ClassUI
             double sumForeGround, avg1, avg2, variance;
 
             // Locks the image as 32bpp ARGB, so each pixel is 4 bytes in B, G, R, A order.
-            BitmapData data = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            BitmapData data = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             byte* pr = (byte*)(void*)data.Scan0;
             // Padding at the end of each row, skipped after every row so the pointer lands on the
             // next row's first pixel.
@@ -291,12 +291,12 @@ namespace DrawTools.ClassUI
         /// <param name="b"></param>
         /// <param name="threshold"></param>
         /// <returns></returns>
-        public unsafe static Bitmap Threshoding(System.Drawing.Bitmap b, byte threshold)
+        public unsafe static Bitmap Threshoding(Bitmap b, byte threshold)
         {
             int w = b.Width;
             int h = b.Height;
 
-            BitmapData data = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            BitmapData data = b.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             byte* pr = (byte*)(void*)data.Scan0;
             int offset = data.Stride - w * 4;
 
@@ -334,7 +334,7 @@ namespace DrawTools.ClassUI
         /// Writes a luminance grey into the R, G and B of each pixel in place through a 24bpp lock,
         /// then returns the same bitmap.
         /// </summary>
-        public unsafe static Bitmap Gray(System.Drawing.Bitmap b)
+        public unsafe static Bitmap Gray(Bitmap b)
         {
             BitmapData sourceData = b.LockBits(new Rectangle
                 (0, 0, b.Width, b.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
@@ -540,7 +540,7 @@ namespace DrawTools.ClassUI
                 return null;
             }
             Rectangle rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
-            BitmapData bitmapData = bmp.LockBits(rect, ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            BitmapData bitmapData = bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format8bppIndexed);
             int checkByte;//个字节
             int num1 = 0;
             int scanWidth = bitmapData.Width;
@@ -712,13 +712,13 @@ namespace DrawTools.ClassUI
             }
             else
                 bitmap = pimage;
-            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(
+            BitmapData bitmapData = bitmap.LockBits(
             new Rectangle(0, 0, bitmap.Width, bitmap.Height),
             ImageLockMode.ReadOnly,
             PixelFormat.Format32bppArgb);
             int pixelCount = bitmapData.Stride * bitmapData.Height;
             byte[] rawValues = new byte[pixelCount];
-            System.Runtime.InteropServices.Marshal.Copy(bitmapData.Scan0, rawValues, 0, pixelCount);
+            Marshal.Copy(bitmapData.Scan0, rawValues, 0, pixelCount);
             bitmap.UnlockBits(bitmapData);
             Bitmap b = new Bitmap(bitmap.Width,
             bitmap.Height, PixelFormat.Format1bppIndexed);
