@@ -170,12 +170,12 @@ namespace DrawTools.ClassUI
             lockimg2.LockBits();
             Int32 a = unchecked((Int32)0xff000000);
 
-            // Here h runs over columns and w over rows, so GetPixel(h, w) reads column h, row w.
-            for (int h = 0; h < width; h++)
+            // Here x runs over columns and y over rows, so GetPixel(x, y) reads column x, row y.
+            for (int x = 0; x < width; x++)
             {
-                for (int w = 0; w < height; w++)
+                for (int y = 0; y < height; y++)
                 {
-                    Color color = lockimg1.GetPixel(h, w);
+                    Color color = lockimg1.GetPixel(x, y);
                     Int32 argb = color.ToArgb();
                     // The arithmetic shift keeps the sign, so a fully opaque alpha comes out as -1
                     // here, not 255.
@@ -194,13 +194,13 @@ namespace DrawTools.ClassUI
                     // become white, and any other colour keeps its RGB with alpha forced to 255.
                     if (argb == -1 || argb == 0)  //白色或者透明
                     {
-                        lockimg2.SetPixel(h, w, Color.FromArgb(255, 255, 255, 255));
+                        lockimg2.SetPixel(x, y, Color.FromArgb(255, 255, 255, 255));
                     }
                     else//其他颜色
                     {
                         a = unchecked((Int32)0xFF000000);
                         argb = a | (r << 16) | (g << 8) | b;
-                        lockimg2.SetPixel(h, w, Color.FromArgb(argb));
+                        lockimg2.SetPixel(x, y, Color.FromArgb(argb));
                     }
 
                 }
@@ -218,7 +218,7 @@ namespace DrawTools.ClassUI
 
             int[] histogram = new int[256];
             int pixelTotal = 0;
-            int pointerPixels = 0;
+            int pixelForeGround = 0;
             int pixelBackGround = 0;
             double bestVariance;
             double sum = 0;
@@ -257,11 +257,11 @@ namespace DrawTools.ClassUI
             for (int i = 0; i < 256; i++)
             {
                 pixelBackGround += histogram[i];
-                pointerPixels = pixelTotal - pixelBackGround;
+                pixelForeGround = pixelTotal - pixelBackGround;
 
                 // Once every pixel is on the background side no foreground is left and the score
                 // would divide by zero, so the search stops.
-                if (pointerPixels == 0)
+                if (pixelForeGround == 0)
                 {
                     break;
                 }
@@ -270,10 +270,10 @@ namespace DrawTools.ClassUI
                 sumForeGround = sum - sumBackGround;
 
                 avg1 = sumBackGround / pixelBackGround;
-                avg2 = sumForeGround / pointerPixels;
+                avg2 = sumForeGround / pixelForeGround;
                 // Maximising this sum is the same as maximising between-class variance, because
                 // the total sum and pixel count stay fixed.
-                variance = pixelBackGround * avg1 * avg1 + pointerPixels * avg2 * avg2;
+                variance = pixelBackGround * avg1 * avg1 + pixelForeGround * avg2 * avg2;
 
                 if (variance > bestVariance)
                 {
@@ -389,11 +389,11 @@ namespace DrawTools.ClassUI
                     int g = 0;
                     int b = 0;
                     int Index = 0;
-                    for (int col = -1; col <= 1; col++)
+                    for (int dy = -1; dy <= 1; dy++)
                     {
-                        for (int row = -1; row <= 1; row++)
+                        for (int dx = -1; dx <= 1; dx++)
                         {
-                            pixel = lockimg1.GetPixel(x + row, y + col);
+                            pixel = lockimg1.GetPixel(x + dx, y + dy);
                             r += pixel.R * templates[Index];
                             g += pixel.G * templates[Index];
                             b += pixel.B * templates[Index];
@@ -541,8 +541,8 @@ namespace DrawTools.ClassUI
             }
             Rectangle rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
             BitmapData bitmapData = bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format8bppIndexed);
-            int checkByte;//个字节
-            int num1 = 0;
+            int rowBytes;//个字节
+            int rowPadding = 0;
             int scanWidth = bitmapData.Width;
             int height = bitmapData.Height;
             int stride = bitmapData.Stride;//扫描线的宽度
@@ -550,22 +550,22 @@ namespace DrawTools.ClassUI
             IntPtr intPtr = bitmapData.Scan0;
             int pixelCount = stride * height;
 
-            // checkByte is the bytes per output row, rounded to a multiple of 4; for width 100, 12
-            // + (4 - 0) = 16 bytes, and num1 = 4 padding bytes.
+            // rowBytes is the bytes per output row, rounded to a multiple of 4; for width 100, 12
+            // + (4 - 0) = 16 bytes, and rowPadding = 4 padding bytes.
             if (scanWidth % 32 == 0)
             {
-                checkByte = scanWidth / 8;
+                rowBytes = scanWidth / 8;
             }
             else
             {
-                checkByte = scanWidth / 8 + (4 - scanWidth / 8 % 4);
+                rowBytes = scanWidth / 8 + (4 - scanWidth / 8 % 4);
                 if (scanWidth % 8 != 0)
                 {
-                    num1 = checkByte - scanWidth / 8;
+                    rowPadding = rowBytes - scanWidth / 8;
                 }
                 else
                 {
-                    num1 = checkByte - scanWidth / 8;
+                    rowPadding = rowBytes - scanWidth / 8;
                 }
             }
 
@@ -579,7 +579,7 @@ namespace DrawTools.ClassUI
             Marshal.Copy(intPtr, rgbValues, 0, pixelCount);
 
             //灰度值数据
-            byte[] rawValues = new byte[checkByte * height];
+            byte[] rawValues = new byte[rowBytes * height];
             byte gray;
             int temp = 0;
 
@@ -621,7 +621,7 @@ namespace DrawTools.ClassUI
                 }
 
                 index = index + offset;
-                index2 = index2 + num1;
+                index2 = index2 + rowPadding;
 
             }
 
