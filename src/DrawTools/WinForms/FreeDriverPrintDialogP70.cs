@@ -18,7 +18,7 @@ namespace DrawTools.WinForms
 
         #region 私有常量定义
 
-        private string tempStr = "尚未接入打印机";
+        private string noPrinterText = "尚未接入打印机";
 
         #endregion
         /// <summary>
@@ -291,7 +291,7 @@ namespace DrawTools.WinForms
         {
             // The placeholder entry means no printer, so the dialog closes as cancelled without
             // saving any settings.
-            if (dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            if (dropName.SelectedItem.ToString().Trim().Equals(noPrinterText))
             {
                 DialogResult = DialogResult.Cancel;
             }

@@ -49,7 +49,7 @@ namespace DrawTools.WinForms
         private Label label9;
         private NumericUpDown numStart;
         private PrintDocument printDoc = new PrintDocument();
-        private string tempStr = "尚未接入打印机";
+        private string noPrinterText = "尚未接入打印机";
         private LannoLia.MainForm mainForm;
         /// <summary>
         /// The caller's document replaces the field's own instance and receives the settings on OK.
@@ -478,7 +478,7 @@ namespace DrawTools.WinForms
                 }
                 else
                 {
-                    dropName.Items.Add(tempStr);
+                    dropName.Items.Add(noPrinterText);
                 }
 
                 //如果默认打印机存在，则展示默认打印机
@@ -706,7 +706,7 @@ namespace DrawTools.WinForms
         {
             // The dropdown's printer is copied into the document first, so the settings apply to
             // it; the placeholder entry is no printer name and leaves the document as it is.
-            if (!dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            if (!dropName.SelectedItem.ToString().Trim().Equals(noPrinterText))
             {
                 printDoc.PrinterSettings.PrinterName = dropName.SelectedItem.ToString();
             }
@@ -728,7 +728,7 @@ namespace DrawTools.WinForms
         {
             // The placeholder entry means no local printer was found; OK then cancels without
             // writing any print settings.
-            if (dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            if (dropName.SelectedItem.ToString().Trim().Equals(noPrinterText))
             {
                 DialogResult = DialogResult.Cancel;
             }
