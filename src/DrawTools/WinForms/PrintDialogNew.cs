@@ -640,20 +640,17 @@ namespace DrawTools.WinForms
             {
                 if (rdSelect.Checked)
                 {
-                    decimal total = numEnd.Value;
-                    Common.totalPages = int.Parse(total.ToString());
+                    Common.totalPages = int.Parse(numEnd.Value.ToString());
                 }
                 else
                 {
-                    decimal total = numCount.Value;
-                    Common.totalPages = int.Parse(total.ToString());
+                    Common.totalPages = int.Parse(numCount.Value.ToString());
                 }
                 printDoc.PrinterSettings.Copies = copies;
             }
             else
             {
-                decimal total = numEnd.Value;
-                Common.totalPages = int.Parse(total.ToString());
+                Common.totalPages = int.Parse(numEnd.Value.ToString());
 
                 printDoc.PrinterSettings.Copies = copies;
 
@@ -661,8 +658,7 @@ namespace DrawTools.WinForms
             printDoc.PrinterSettings.PrintRange = rdAll.Checked ? PrintRange.AllPages : PrintRange.SomePages;
 
             Common.printDocument = printDoc;
-            decimal start = numStart.Value;
-            Common.startPage = int.Parse(start.ToString());
+            Common.startPage = int.Parse(numStart.Value.ToString());
             // 免驱打印不读 Copies：数量经 againCount（位图文件名）交给打印机
             decimal AgainValue = numAgain.Value * totalCopy;
             Common.againCount = int.Parse(AgainValue.ToString());
