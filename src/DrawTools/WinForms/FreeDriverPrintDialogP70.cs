@@ -69,7 +69,7 @@ namespace DrawTools.WinForms
                 // The limit is 0x7f offset units, matching the clamp in SetPrintDocument, shown in
                 // millimetres at 12 units per mm for DPI300_300 and 8 otherwise: 127 / 8 = 15.875
                 // gives ±15.9, and 127 / 12 = 10.58 gives ±10.6.
-                double length = Math.Round(((0x7f / (Common.dpiType == Common.DpiType.DPI300_300 ? 12d : 8d))), 1);
+                double length = Math.Round(0x7f / (Common.dpiType == Common.DpiType.DPI300_300 ? 12d : 8d), 1);
                 // Each item is formatted to one decimal so its text can match the string built
                 // from Common.CutterDeviation below.
                 for (double i = -length; i <= length; i += 0.1)
@@ -78,7 +78,7 @@ namespace DrawTools.WinForms
                 }
                 // For example, a stored offset of 20 shows as 2.5 at 8 units per mm and as 1.7 at
                 // 12 units per mm, because 20 / 12 = 1.67.
-                string df=(Math.Round(((decimal)Common.CutterDeviation / (Common.dpiType == Common.DpiType.DPI300_300 ? 12 : 8)), 1, MidpointRounding.AwayFromZero)).ToString("#0.0");
+                string df=Math.Round((decimal)Common.CutterDeviation / (Common.dpiType == Common.DpiType.DPI300_300 ? 12 : 8), 1, MidpointRounding.AwayFromZero).ToString("#0.0");
                 // Text is set before SelectedItem so the stored value is displayed even when no
                 // list item has exactly that string.
                 cutterDeviation.Text = df;
@@ -92,16 +92,16 @@ namespace DrawTools.WinForms
                 // Stays 0 when there is no active MDI child.
                 int count = 0;
 
-                if (mainForm != null && (mainForm.ActiveMdiChild) != null)
+                if (mainForm != null && mainForm.ActiveMdiChild != null)
                 {
-                    count = this.mainForm.getDataTotalCount((Main)(mainForm.ActiveMdiChild)) + 1;
+                    count = this.mainForm.getDataTotalCount((Main)mainForm.ActiveMdiChild) + 1;
                 }
 
-                if (mainForm.isUseDataSource((Main)(mainForm.ActiveMdiChild)))
+                if (mainForm.isUseDataSource((Main)mainForm.ActiveMdiChild))
                 {
 
 					label8.Visible = true;
-                    label8.Text = label8.Text.Replace("%N%", ("" + count));
+                    label8.Text = label8.Text.Replace("%N%", count.ToString());
                     rdSelect.Enabled = true;
                     rdSelect.Checked = true;
                     rdAll.Enabled = false;
@@ -207,7 +207,7 @@ namespace DrawTools.WinForms
             {
                 // For example, ddfJX 2 with 5 copies gives 2005. A result above 32767 makes
                 // short.Parse throw.
-                num = short.Parse(Common.ddfJX * 1000 + num + "");
+                num = short.Parse((Common.ddfJX * 1000 + num).ToString());
                 Common.ddfCount = num;
             }
             // rdSelect is enabled only when a data source is used. Without one, totalPages comes
@@ -229,7 +229,7 @@ namespace DrawTools.WinForms
             }
             // rdAll is unchecked in Load whenever a data source is used, so those jobs always get
             // SomePages.
-            printDoc.PrinterSettings.PrintRange = rdAll.Checked ? System.Drawing.Printing.PrintRange.AllPages : System.Drawing.Printing.PrintRange.SomePages;
+            printDoc.PrinterSettings.PrintRange = rdAll.Checked ? PrintRange.AllPages : PrintRange.SomePages;
             Common.printDocument = printDoc;
 
             Common.startPage  = int.Parse(numStart.Value.ToString());
@@ -279,7 +279,7 @@ namespace DrawTools.WinForms
         {
             if (printDoc.PrinterSettings.IsValid ) // 是否有效的打印机
             {
-                PrinterHelper.GetPrinterInfo .ShowDocumentPropertiesDialog(printDoc);
+                PrinterHelper.GetPrinterInfo.ShowDocumentPropertiesDialog(printDoc);
             }
             else
             {
