@@ -78,11 +78,11 @@ namespace DrawTools.WinForms
                 }
                 // For example, a stored offset of 20 shows as 2.5 at 8 units per mm and as 1.7 at
                 // 12 units per mm, because 20 / 12 = 1.67.
-                string df=Math.Round((decimal)Common.CutterDeviation / (Common.dpiType == Common.DpiType.DPI300_300 ? 12 : 8), 1, MidpointRounding.AwayFromZero).ToString("#0.0");
+                string offsetText=Math.Round((decimal)Common.CutterDeviation / (Common.dpiType == Common.DpiType.DPI300_300 ? 12 : 8), 1, MidpointRounding.AwayFromZero).ToString("#0.0");
                 // Text is set before SelectedItem so the stored value is displayed even when no
                 // list item has exactly that string.
-                cutterDeviation.Text = df;
-                cutterDeviation.SelectedItem = df;
+                cutterDeviation.Text = offsetText;
+                cutterDeviation.SelectedItem = offsetText;
                 // For other connection types the box is disabled, but SetPrintDocument still
                 // parses its text and saves the result.
                 if (Common.ConnectPrinterType != 5 && Common.ConnectPrinterType != 2 && Common.ConnectPrinterType!=6)
@@ -181,15 +181,15 @@ namespace DrawTools.WinForms
                 Common.CutMode = 4;//B3<
             }
             //接收切刀偏移量
-            float ff=0;
-            float.TryParse(cutterDeviation.Text, out ff);
+            float offsetMm=0;
+            float.TryParse(cutterDeviation.Text, out offsetMm);
             if (Common.dpiType == Common.DpiType.DPI300_300)
             {
-                Common.CutterDeviation = (int)Math.Round(ff * 12, MidpointRounding.AwayFromZero);
+                Common.CutterDeviation = (int)Math.Round(offsetMm * 12, MidpointRounding.AwayFromZero);
             }
             else
             {
-                Common.CutterDeviation = (int)Math.Round(ff * 8, MidpointRounding.AwayFromZero);
+                Common.CutterDeviation = (int)Math.Round(offsetMm * 8, MidpointRounding.AwayFromZero);
             }
             if (Common.CutterDeviation > 0x7f)
             {
@@ -200,15 +200,15 @@ namespace DrawTools.WinForms
                 Common.CutterDeviation =-0x7f;
             }
             //常规打印设计
-            short num;
-            num = short.Parse(numAgain.Value.ToString());
+            short copies;
+            copies = short.Parse(numAgain.Value.ToString());
             //dd方式打印会传入份数
             if (Common.isDDF)
             {
                 // For example, ddfJX 2 with 5 copies gives 2005. A result above 32767 makes
                 // short.Parse throw.
-                num = short.Parse((Common.ddfJX * 1000 + num).ToString());
-                Common.ddfCount = num;
+                copies = short.Parse((Common.ddfJX * 1000 + copies).ToString());
+                Common.ddfCount = copies;
             }
             // rdSelect is enabled only when a data source is used. Without one, totalPages comes
             // from the disabled end box.
@@ -221,11 +221,11 @@ namespace DrawTools.WinForms
                 {
                     Common.totalPages=int.Parse(numAgain.Value.ToString());
                 }
-                printDoc.PrinterSettings.Copies = num;
+                printDoc.PrinterSettings.Copies = copies;
             }else
             {
                 Common.totalPages=int.Parse(numEnd.Value.ToString());
-                printDoc.PrinterSettings.Copies = num;
+                printDoc.PrinterSettings.Copies = copies;
             }
             // rdAll is unchecked in Load whenever a data source is used, so those jobs always get
             // SomePages.
@@ -376,12 +376,12 @@ namespace DrawTools.WinForms
             // Reading Value first takes in any typed text. The value then moves to a different
             // bound and back, so it really changes twice and the shown text is rewritten from it.
             // The start is then kept at or below the end.
-            decimal opv = this.numStart.Value;
-            if (opv != this.numStart.Minimum)
+            decimal value = this.numStart.Value;
+            if (value != this.numStart.Minimum)
                 this.numStart.Value = this.numStart.Minimum;
             else
                 this.numStart.Value = this.numStart.Maximum;
-            this.numStart.Value = opv;
+            this.numStart.Value = value;
             if (this.numStart.Value > this.numEnd.Value)
                 this.numStart.Value = this.numEnd.Value;
         }
@@ -389,24 +389,24 @@ namespace DrawTools.WinForms
         void numEnd_LostFocus(object sender, EventArgs e)
         {
             // Same round trip as for numStart, followed by the same start-not-above-end rule.
-            decimal opv = this.numEnd.Value;
-            if (opv != this.numEnd.Minimum)
+            decimal value = this.numEnd.Value;
+            if (value != this.numEnd.Minimum)
                 this.numEnd.Value = this.numEnd.Minimum;
             else
                 this.numEnd.Value = this.numEnd.Maximum;
-            this.numEnd.Value = opv;
+            this.numEnd.Value = value;
             if (this.numStart.Value > this.numEnd.Value)
                 this.numStart.Value = this.numEnd.Value;
         }
 
         void numAgain_LostFocus(object sender, EventArgs e)
         {
-            decimal opv = this.numAgain.Value;
-            if (opv != this.numAgain.Minimum)
+            decimal value = this.numAgain.Value;
+            if (value != this.numAgain.Minimum)
                 this.numAgain.Value = this.numAgain.Minimum;
             else
                 this.numAgain.Value = this.numAgain.Maximum;
-            this.numAgain.Value = opv;
+            this.numAgain.Value = value;
         }
 
         private void numAgain_ValueChanged(object sender, EventArgs e)
