@@ -17,22 +17,22 @@ namespace DrawTools
         /// 读取excel文件数据并返回到datagridview
         /// </summary>
         /// <param name="tablename">tablename为""为默认第一个表，否则就为当前表1</param>
-        /// <param name="bourhead">是否有标题flag为真表示excel里第一行为列名，假则不是为数据</param>
-        public DataSet EcxelToDataGridView(string filePath, string tablename, Boolean bourhead)
+        /// <param name="hasHeader">是否有标题flag为真表示excel里第一行为列名，假则不是为数据</param>
+        public DataSet EcxelToDataGridView(string filePath, string tablename, Boolean hasHeader)
         {
-            string flag = "YES";
-            if (bourhead)
+            string hdr = "YES";
+            if (hasHeader)
             {
-                flag = "YES";
+                hdr = "YES";
             }
             else
             {
-                flag = "NO";
+                hdr = "NO";
             }
-            // HDR follows bourhead and IMEX=1 makes the provider read mixed-type columns as text;
+            // HDR follows hasHeader and IMEX=1 makes the provider read mixed-type columns as text;
             // the ACE provider opens both .xls and .xlsx.
-            string str = "Provider=Microsoft.Ace.OleDb.12.0;" + "data source=" + filePath + ";Extended Properties='Excel 12.0;HDR=" + flag + "; IMEX=1'"; //此连接可以操作.xls与.xlsx文件
-            System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(str);
+            string str = "Provider=Microsoft.Ace.OleDb.12.0;" + "data source=" + filePath + ";Extended Properties='Excel 12.0;HDR=" + hdr + "; IMEX=1'"; //此连接可以操作.xls与.xlsx文件
+            OleDbConnection conn = new OleDbConnection(str);
             try
             {
                 try
@@ -47,8 +47,8 @@ namespace DrawTools
                     // When ACE cannot open the file, the first connection is released before
                     // retrying with the Jet provider, which reads only .xls (Excel 8.0).
                     conn.Dispose();
-                    str = "Provider=Microsoft.Jet.oleDb.4.0;" + "data source=" + filePath + ";Extended Properties='Excel 8.0;HDR=" + flag + ";IMEX=1'";
-                    conn = new System.Data.OleDb.OleDbConnection(str);
+                    str = "Provider=Microsoft.Jet.oleDb.4.0;" + "data source=" + filePath + ";Extended Properties='Excel 8.0;HDR=" + hdr + ";IMEX=1'";
+                    conn = new OleDbConnection(str);
                     try
                     {
                         if (conn.State != ConnectionState.Open)
@@ -63,7 +63,7 @@ namespace DrawTools
                     }
                 }
                 string strExcel = "";    //连接excel语句
-                System.Data.OleDb.OleDbDataAdapter myCommand = null;
+                OleDbDataAdapter myCommand = null;
                 DataSet ds = null;
                 //取得连接excel的所有表格
                 DataTable dtExcel = conn.GetSchema("Tables");
@@ -222,7 +222,7 @@ namespace DrawTools
         /// <param name="sheetIndex">sheet索引</param>
         /// <param name="headerRowIndex">标题索引</param>
         /// <returns>datatable数据表</returns>
-        public static DataTable ImportDataTableFromExcel(Stream excelFileStream, int sheetIndex, int headerRowIndex, Boolean flag)
+        public static DataTable ImportDataTableFromExcel(Stream excelFileStream, int sheetIndex, int headerRowIndex, Boolean hasHeader)
         {
             HSSFWorkbook workbook = new HSSFWorkbook(excelFileStream);
             // The sheet is chosen by its zero-based position in the workbook.
@@ -235,13 +235,13 @@ namespace DrawTools
                 return null;
             }
 
-            // The same header stopping rules apply only when flag is true. Columns start at the
+            // The same header stopping rules apply only when hasHeader is true. Columns start at the
             // first row's first cell.
             int cellCount = headerRow.LastCellNum;
             int firstCell = headerRow.FirstCellNum;
             for (int j = firstCell; j < cellCount; j++)
             {
-                if (flag)
+                if (hasHeader)
                 {
                     if (headerRow.GetCell(j) == null)
                     {
@@ -286,7 +286,7 @@ namespace DrawTools
                 }
             }
             // Without a header, the header row's values become the first data row.
-            if (!flag)
+            if (!hasHeader)
             {
                 DataRow row = data.NewRow();
                 for (int j = firstCell; j < cellCount; j++)
@@ -319,11 +319,11 @@ namespace DrawTools
             sheet = null;
             return data;
         }
-        public static DataTable ImportDataTableFromExcel(string excelFilePath, int sheetIndex, int headerRowIndex, Boolean flag)
+        public static DataTable ImportDataTableFromExcel(string excelFilePath, int sheetIndex, int headerRowIndex, Boolean hasHeader)
         {
             using (FileStream stream = File.OpenRead(excelFilePath))
             {
-                return ImportDataTableFromExcel(stream, sheetIndex, headerRowIndex, flag);
+                return ImportDataTableFromExcel(stream, sheetIndex, headerRowIndex, hasHeader);
             }
         }
     }
