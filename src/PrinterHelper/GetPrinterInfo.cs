@@ -28,17 +28,17 @@ namespace PrinterHelper
             return printers;
         }
 
-        public static PRINTER_INFO_2[] EnumPrinters(PrinterEnumFlags f)
+        public static PRINTER_INFO_2[] EnumPrinters(PrinterEnumFlags flags)
         {
             List<PRINTER_INFO_2> list = new List<PRINTER_INFO_2>();
             foreach (string name in GetLocalPrinter())
             {
-                Dictionary<string, string> o = Options(name);
+                Dictionary<string, string> options = Options(name);
                 list.Add(new PRINTER_INFO_2
                 {
                     pPrinterName = name,
-                    pDriverName = o.TryGetValue("printer-make-and-model", out string driver) ? driver : string.Empty,
-                    pPortName = o.TryGetValue("device-uri", out string port) ? port : string.Empty
+                    pDriverName = options.TryGetValue("printer-make-and-model", out string driver) ? driver : string.Empty,
+                    pPortName = options.TryGetValue("device-uri", out string port) ? port : string.Empty
                 });
             }
             return list.ToArray();
@@ -47,9 +47,9 @@ namespace PrinterHelper
         // CUPS printer-state：3 空闲，4 打印中，5 已停止；printer-state-reasons 含 offline 为脱机
         public static string GetPrinterStatus(string name)
         {
-            Dictionary<string, string> o = Options(name);
-            o.TryGetValue("printer-state", out string state);
-            if (o.TryGetValue("printer-state-reasons", out string reasons) && reasons.Contains("offline"))
+            Dictionary<string, string> options = Options(name);
+            options.TryGetValue("printer-state", out string state);
+            if (options.TryGetValue("printer-state-reasons", out string reasons) && reasons.Contains("offline"))
             {
                 return "脱机";
             }
