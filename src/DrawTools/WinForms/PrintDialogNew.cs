@@ -49,7 +49,7 @@ namespace DrawTools.WinForms
         private Label label9;
         private NumericUpDown numStart;
         private PrintDocument printDoc = new PrintDocument();
-        private string tempStr = "尚未接入打印机";
+        private string noPrinterText = "尚未接入打印机";
         private LannoLia.MainForm mainForm;
         /// <summary>
         /// The caller's document replaces the field's own instance and receives the settings on OK.
@@ -478,7 +478,7 @@ namespace DrawTools.WinForms
                 }
                 else
                 {
-                    dropName.Items.Add(tempStr);
+                    dropName.Items.Add(noPrinterText);
                 }
 
                 //如果默认打印机存在，则展示默认打印机
@@ -640,20 +640,17 @@ namespace DrawTools.WinForms
             {
                 if (rdSelect.Checked)
                 {
-                    decimal total = numEnd.Value;
-                    Common.totalPages = int.Parse(total.ToString());
+                    Common.totalPages = int.Parse(numEnd.Value.ToString());
                 }
                 else
                 {
-                    decimal total = numCount.Value;
-                    Common.totalPages = int.Parse(total.ToString());
+                    Common.totalPages = int.Parse(numCount.Value.ToString());
                 }
                 printDoc.PrinterSettings.Copies = copies;
             }
             else
             {
-                decimal total = numEnd.Value;
-                Common.totalPages = int.Parse(total.ToString());
+                Common.totalPages = int.Parse(numEnd.Value.ToString());
 
                 printDoc.PrinterSettings.Copies = copies;
 
@@ -661,8 +658,7 @@ namespace DrawTools.WinForms
             printDoc.PrinterSettings.PrintRange = rdAll.Checked ? PrintRange.AllPages : PrintRange.SomePages;
 
             Common.printDocument = printDoc;
-            decimal start = numStart.Value;
-            Common.startPage = int.Parse(start.ToString());
+            Common.startPage = int.Parse(numStart.Value.ToString());
             // 免驱打印不读 Copies：数量经 againCount（位图文件名）交给打印机
             decimal AgainValue = numAgain.Value * totalCopy;
             Common.againCount = int.Parse(AgainValue.ToString());
@@ -706,7 +702,7 @@ namespace DrawTools.WinForms
         {
             // The dropdown's printer is copied into the document first, so the settings apply to
             // it; the placeholder entry is no printer name and leaves the document as it is.
-            if (!dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            if (!dropName.SelectedItem.ToString().Trim().Equals(noPrinterText))
             {
                 printDoc.PrinterSettings.PrinterName = dropName.SelectedItem.ToString();
             }
@@ -728,7 +724,7 @@ namespace DrawTools.WinForms
         {
             // The placeholder entry means no local printer was found; OK then cancels without
             // writing any print settings.
-            if (dropName.SelectedItem.ToString().Trim().Equals(tempStr))
+            if (dropName.SelectedItem.ToString().Trim().Equals(noPrinterText))
             {
                 DialogResult = DialogResult.Cancel;
             }
