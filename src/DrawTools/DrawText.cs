@@ -70,7 +70,7 @@ namespace DrawTools
 
         [Description("文本")]
         [Localizable(true)]
-        [Editor(typeof(TextEditorBridge), typeof(UITypeEditor))]
+        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         [Bindable(true)]
         [DisplayName("文本")]
         public string TheText
