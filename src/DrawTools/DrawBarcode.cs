@@ -801,7 +801,7 @@ namespace DrawTools
         {
             try
             {
-                rectangle = (RectangleF)(Rectangle)info.GetValue(String.Format(
+                rectangle = (Rectangle)info.GetValue(String.Format(
                     System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}",
                     entryRectangle, orderNumber, objectIndex), typeof(Rectangle));
 

@@ -31,7 +31,7 @@ namespace DrawTools
 		}
 
         //绘制PDF417码
-        public void createCode(Graphics sg)
+        public void createCode(Graphics canvas)
 	    {
 		    try
 		    {
@@ -123,7 +123,6 @@ namespace DrawTools
                 // with hs = 2 give a width of 200.
                 int bitmapWidth = pdf417.BitColumns * hs;
                 int bitmapHeight = pdf417.CodeRows * ws;
-                Graphics canvas = sg;
                 sbyte[] outbits = pdf417.OutBits;
 
                 // Each code row is padded to whole bytes. For example, 17 bit columns take (17 -
@@ -322,15 +321,14 @@ namespace DrawTools
             // direct, then rotates by the difference from Rotation.
             if (IsPrint.IsNOdriverPrint && Common.IsFree_drive_print())
             {
-                if (this.Isprint == false) { return; }
+                if (!this.Isprint) { return; }
 
                 int Awidth = DrawAreaWH[0];
                 int Aheight = DrawAreaWH[1];
                 // x1 is the extra turn on top of the page orientation. For example, Rotation 270
                 // with direct 90 gives 180.
                 int x1 = Rotation - direct;
-                int angle = direct;
-                switch (angle)
+                switch (direct)
                 {
                     case 90:
                         float temp1 = x;
@@ -345,16 +343,16 @@ namespace DrawTools
                             case 0:
                                 // After the rotation, each Translate shifts the code by width or
                                 // height so that it lands back in its rectangle.
-                                temp.Translate(x - width, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - width, y, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                temp.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                temp.Translate(x, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                temp.Translate(x - height, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - height, y - width, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -366,16 +364,16 @@ namespace DrawTools
                         switch (this.Rotation)
                         {
                             case 0:
-                                temp.Translate(x - width, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - width, y - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                temp.Translate(x - height, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - height, y, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                temp.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                temp.Translate(x, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y - width, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -388,16 +386,16 @@ namespace DrawTools
                         switch (this.Rotation)
                         {
                             case 0:
-                                temp.Translate(x, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                temp.Translate(x - height, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - height, y - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                temp.Translate(x - width, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - width, y, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                temp.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -406,16 +404,16 @@ namespace DrawTools
                         switch (this.Rotation)
                         {
                             case 0:
-                                temp.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                temp.Translate(x, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x, y - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                temp.Translate(x - width, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - width, y - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                temp.Translate(x - height, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                temp.Translate(x - height, y, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -623,11 +621,11 @@ namespace DrawTools
 
 		public override void DrawTracker(Graphics g)
 		{
-            if (this.Selected == true && !del)
+            if (this.Selected && !del)
             {
                 //绘制外边选中区域
                 Pen aPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
-                aPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
+                aPen.DashStyle = DashStyle.Custom;
                 aPen.DashPattern = new float[] { 2.0F, 2.0F };
 
                 PointF[] p = new PointF[5];
@@ -871,7 +869,7 @@ namespace DrawTools
             // defaults, and the base data is still loaded.
             try
             {
-                rectangle = (RectangleF)(System.Drawing.Rectangle)info.GetValue(string.Format( CultureInfo.InvariantCulture, "{0}{1}-{2}", entryRectangle, orderNumber, objectIndex ), typeof(System.Drawing.Rectangle));
+                rectangle = (System.Drawing.Rectangle)info.GetValue(string.Format( CultureInfo.InvariantCulture, "{0}{1}-{2}", entryRectangle, orderNumber, objectIndex ), typeof(System.Drawing.Rectangle));
                 _image = (Bitmap)info.GetValue(string.Format( CultureInfo.InvariantCulture, "{0}{1}-{2}", entryImage, orderNumber, objectIndex ), typeof(Bitmap));
                 ws     = info.GetInt32(string.Format( CultureInfo.InvariantCulture, "{0}{1}-{2}", entryWidth, orderNumber, objectIndex ));
                 hs     = info.GetInt32(string.Format( CultureInfo.InvariantCulture, "{0}{1}-{2}", entryHeight, orderNumber, objectIndex ));

@@ -336,8 +336,7 @@ namespace DrawTools
             tem[1] = Dpi.MToDX(Common.LableHeight);
             DrawAreaWH = tem;
 
-            Matrix ctms = new Matrix();
-            ctms = g.Transform;
+            Matrix ctms = g.Transform;
 
             float aptemx = rectangle.X;
             float aptemy = rectangle.Y;
@@ -568,7 +567,7 @@ namespace DrawTools
 
             // Undoes the zoom that was multiplied into positions and sizes, so the final drawing
             // is in label units at the current zoom.
-            ctms.Scale((float)1 / CZoom.getZoom(), (float)1 / CZoom.getZoom());
+            ctms.Scale(1f / CZoom.getZoom(), 1f / CZoom.getZoom());
             g.Transform = ctms;
 
             // 读取数据库字段
@@ -772,14 +771,14 @@ namespace DrawTools
         /// </summary>
         public override void DrawTracker(Graphics g)
         {
-            if ((!this.Selected || del == true))
+            if (!this.Selected || del)
             {
                 return;
             }
 
             // Pen width is divided by zoom so the outline stays about half a unit thick on screen
             // at any zoom.
-            Pen TrackerPen = new Pen(Color.Red, (float)0.5 / CZoom.getZoom());
+            Pen TrackerPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
 
             TrackerPen.DashStyle = DashStyle.Custom;
             TrackerPen.DashPattern = new float[] { 2f, 2f };
@@ -826,12 +825,12 @@ namespace DrawTools
         /// </summary>
         public override void MoveHandleTo(PointF point, int handleNumber)
         {
-            if (this.Locked == true) return;
+            if (this.Locked) return;
 
             
             float left = Rectangle.Left;
             float top = Rectangle.Top;
-            float right = Rectangle.Right; ;
+            float right = Rectangle.Right;
             float bottom = Rectangle.Bottom;
 
             float new_x = point.X;
@@ -1104,7 +1103,7 @@ namespace DrawTools
 
         public override void Move(float deltaX, float deltaY)
         {
-            if (this.Locked == true) return;
+            if (this.Locked) return;
 
             rectangle.X += deltaX;
             rectangle.Y += deltaY;
@@ -1124,10 +1123,10 @@ namespace DrawTools
         public override void Dump()
         {
             base.Dump();
-            Trace.WriteLine("rectangle.X = " + rectangle.X.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Y = " + rectangle.Y.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Width = " + rectangle.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Height = " + rectangle.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.X = " + rectangle.X.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Y = " + rectangle.Y.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Width = " + rectangle.Width.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Height = " + rectangle.Height.ToString(CultureInfo.InvariantCulture));
         }
 
         public override void Normalize()
@@ -1136,7 +1135,7 @@ namespace DrawTools
         }
 
         //序列化数据
-        public override void SaveToStream(System.Runtime.Serialization.SerializationInfo info, int orderNumber, int objectIndex)
+        public override void SaveToStream(SerializationInfo info, int orderNumber, int objectIndex)
         {
             // The rectangle is stored with integer coordinates, so fractional positions round on
             // save.
@@ -1154,7 +1153,7 @@ namespace DrawTools
         }
 
         //还原数据
-        public override void LoadFromStream(System.Runtime.Serialization.SerializationInfo info, int orderNumber, int objectIndex)
+        public override void LoadFromStream(SerializationInfo info, int orderNumber, int objectIndex)
         {
             // One catch covers every read but Height's. Once another key is missing, that field and
             // all later ones keep their current values, and the base data still loads.

@@ -84,7 +84,7 @@ namespace DrawTools
                 {
                     if ((i > 0) && (this.dtype == 1))
                     {
-                        text = text + '\r'.ToString() + '\n'.ToString();
+                        text = text + "\r\n";
                     }
                     text = text + this._theText[i];
                 }
@@ -92,7 +92,6 @@ namespace DrawTools
             }
             set
             {
-                String newText = value;
                 // Splitting follows dtype at the moment of assignment; changing dtype later does
                 // not re-split the stored lines.
                 if (this.dtype == 1)
@@ -100,13 +99,13 @@ namespace DrawTools
                     // This splits on CR and LF separately and drops empty pieces, so CRLF yields
                     // no blank line and blank lines vanish. An empty value leaves no lines at all,
                     // and Draw then paints nothing.
-                    this._theText = newText.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    this._theText = value.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {
                     // Single-line mode keeps exactly one entry with every CRLF removed, so
                     // "AB\r\nCD" becomes "ABCD".
-                    this._theText = new string[] { newText.Replace(Environment.NewLine, string.Empty) };
+                    this._theText = new string[] { value.Replace(Environment.NewLine, string.Empty) };
                 }
             }
         }
@@ -160,7 +159,7 @@ namespace DrawTools
         public void setInitRoation(float r)
         {
             // This truncates toward zero: 89.9 gives 89 and -0.5 gives 0.
-            this.Rotation = int.Parse("" + (int)r);
+            this.Rotation = (int)r;
         }
 
         public override RectangleF Rectangle
@@ -985,7 +984,7 @@ namespace DrawTools
                 // The pen width is divided by the view zoom so the dashed outline keeps its look
                 // at any zoom.
                 Pen trackerPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
-                trackerPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
+                trackerPen.DashStyle = DashStyle.Custom;
                 trackerPen.DashPattern = new float[] { 2, 2 };
                 // The outline runs through corner handles 1, 3, 5 and 7 and back to 1.
                 PointF[] pointFArray = new PointF[] {
@@ -1711,8 +1710,7 @@ namespace DrawTools
             {
                 textsize = 1024f;
             }
-            Font newFont = new Font(TheFont.FontFamily, textsize, this.TheFont.Style);
-            TheFont = newFont;
+            TheFont = new Font(TheFont.FontFamily, textsize, this.TheFont.Style);
         }
 
         public override void Dump()
@@ -1821,7 +1819,7 @@ namespace DrawTools
                 isScaleHandle = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryScaleHandle, orderNumber, objectIndex));
                 this.xzoom = info.GetSingle(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryXZoom, orderNumber, objectIndex));
                 this.yzoom = info.GetSingle(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryYZoom, orderNumber, objectIndex));
-                this.ValueColumnList = (System.Collections.ArrayList)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDataList, orderNumber, objectIndex), typeof(System.Collections.ArrayList));
+                this.ValueColumnList = (ArrayList)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDataList, orderNumber, objectIndex), typeof(ArrayList));
 
             }
             catch { }
