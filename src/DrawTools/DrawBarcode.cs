@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Diagnostics;
 using System.Collections;
 using DrawTools.ClassUI;  
-using Zxing = BarcodeLib;
 using DrawTools;
 
 namespace DrawTools
@@ -36,7 +35,7 @@ namespace DrawTools
         const string entryDataList = "DataList"; 
         private bool code = true; 
         private String text = "12345678"; 
-        private BarcodeLib.TYPE type = Zxing.TYPE.QR; 
+        private BarcodeLib.TYPE type = BarcodeLib.TYPE.QR; 
         private RectangleF rectangle;
         private Image _image;
         private Font _font;
@@ -206,19 +205,19 @@ namespace DrawTools
                 Text = text;
 
                 //------- 二维码 图片
-                Zxing.Barcode QR = new Zxing.Barcode();
+                BarcodeLib.Barcode barcode = new BarcodeLib.Barcode();
 
                 if (Text.IndexOf("0:00:00") >= 0)
                 {
                     Text = Common.UpdateTime(Text);
                 }
 
-                QR.IncludeLabel = Code;
+                barcode.IncludeLabel = Code;
                 Image _textImage = null;
 
                 try
                 {
-                    _textImage = QR.Encode(Type,
+                    _textImage = barcode.Encode(Type,
                            Text
                            , Color.Black , Color.Transparent , TheFont , BARWIDTH , BARHEIGHT , g , rectangle.X ,rectangle.Y );
                     if (_textImage != null)
@@ -242,11 +241,11 @@ namespace DrawTools
         //判断可否调整大小
         public bool isResizeFontSize()
         {
-            if (Type == Zxing.TYPE.ITF ||
-                Type == Zxing.TYPE.CODABAR || Type == Zxing.TYPE.CODE128
-                || Type == Zxing.TYPE.CODE_128_A || Type == Zxing.TYPE.QR
-                || Type == Zxing.TYPE.DM || Type == Zxing.TYPE.PDF_417 
-                || Type == Zxing.TYPE.MaxiCode || Type == Zxing.TYPE.AZTEC
+            if (Type == BarcodeLib.TYPE.ITF ||
+                Type == BarcodeLib.TYPE.CODABAR || Type == BarcodeLib.TYPE.CODE128
+                || Type == BarcodeLib.TYPE.CODE_128_A || Type == BarcodeLib.TYPE.QR
+                || Type == BarcodeLib.TYPE.DM || Type == BarcodeLib.TYPE.PDF_417 
+                || Type == BarcodeLib.TYPE.MaxiCode || Type == BarcodeLib.TYPE.AZTEC
                  )
             {
                 return false;
@@ -620,10 +619,10 @@ namespace DrawTools
 
             if (TheFont != null)
             {
-                int H = TextRenderer.MeasureText(this.Text, TheFont).Width;
-                if (minWidth < H)
+                int textWidth = TextRenderer.MeasureText(this.Text, TheFont).Width;
+                if (minWidth < textWidth)
                 {
-                    minWidth = H;
+                    minWidth = textWidth;
                 }
                 minHeight = TheFont.Height + 5;
 

@@ -325,9 +325,9 @@ namespace DrawTools
 
                 int Awidth = DrawAreaWH[0];
                 int Aheight = DrawAreaWH[1];
-                // x1 is the extra turn on top of the page orientation. For example, Rotation 270
+                // turnAngle is the extra turn on top of the page orientation. For example, Rotation 270
                 // with direct 90 gives 180.
-                int x1 = Rotation - direct;
+                int turnAngle = Rotation - direct;
                 switch (direct)
                 {
                     case 90:
@@ -336,7 +336,7 @@ namespace DrawTools
                         // At direct 90 the page turns a quarter: the new x is the old y, and the
                         // new y is measured from the bottom edge.
                         y = Aheight - temp1 - width;
-                        temp.RotateAt(x1, new PointF(x, y), MatrixOrder.Prepend);
+                        temp.RotateAt(turnAngle, new PointF(x, y), MatrixOrder.Prepend);
 
                         switch (this.Rotation)
                         {
@@ -359,7 +359,7 @@ namespace DrawTools
                     case 180:
                         x = Awidth - x - width;
                         y = Aheight - y - height;
-                        temp.RotateAt(x1, new PointF(x, y), MatrixOrder.Prepend);
+                        temp.RotateAt(turnAngle, new PointF(x, y), MatrixOrder.Prepend);
 
                         switch (this.Rotation)
                         {
@@ -381,7 +381,7 @@ namespace DrawTools
                         float t1 = x;
                         x = Awidth - y - height;
                         y = t1;
-                        temp.RotateAt(x1, new PointF(x, y), MatrixOrder.Prepend);
+                        temp.RotateAt(turnAngle, new PointF(x, y), MatrixOrder.Prepend);
 
                         switch (this.Rotation)
                         {
@@ -400,7 +400,7 @@ namespace DrawTools
                         }
                         break;
                     default:
-                        temp.RotateAt(x1, new PointF(x, y), MatrixOrder.Prepend);
+                        temp.RotateAt(turnAngle, new PointF(x, y), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:

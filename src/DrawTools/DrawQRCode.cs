@@ -200,16 +200,16 @@ namespace DrawTools
             {
                 for (int y = 0; y < h; y++)
                 {
-                    Color a;
+                    Color color;
                     if (matrix[x, y])
                     {
-                        a = colorBlack;
+                        color = colorBlack;
                     }
                     else
                     {
-                        a = colorWhite;
+                        color = colorWhite;
                     }
-                    bitmap.SetPixel(x, y, a);
+                    bitmap.SetPixel(x, y, color);
                 }
             }
             return bitmap;
@@ -340,8 +340,8 @@ namespace DrawTools
 
             float aptemx = rectangle.X;
             float aptemy = rectangle.Y;
-            float apX = rectangle.Width;
-            float apY = rectangle.Height;
+            float width = rectangle.Width;
+            float height = rectangle.Height;
 
             //非虚拟打正常不翻转
             if (IsPrint.IsNOdriverPrint && Common.IsFree_drive_print())
@@ -362,7 +362,7 @@ namespace DrawTools
                         // label 400 high, a box at (10, 20) that is 50 wide maps to (20, 340).
                         float tempx = aptemx;
                         aptemx = aptemy;
-                        aptemy = newH - tempx - apX;
+                        aptemy = newH - tempx - width;
 
                         // Prepended operations apply to the element's coordinates before the
                         // existing device transform. The per-rotation translate below then moves
@@ -372,16 +372,16 @@ namespace DrawTools
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx - apX, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 90:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx - apY, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy - width, MatrixOrder.Prepend);
                                 break;
                         }
 
@@ -389,24 +389,24 @@ namespace DrawTools
                     case 180:
                         // Half turn: both axes are mirrored, and the box's own size is subtracted
                         // so the far corner becomes the origin.
-                        aptemx = newW - aptemx - apX;
-                        aptemy = newH - aptemy - apY;
+                        aptemx = newW - aptemx - width;
+                        aptemy = newH - aptemy - height;
 
                         ctms.RotateAt(newRotation, new PointF(aptemx, aptemy), MatrixOrder.Prepend);
 
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx - apX, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx - apY, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 180:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - width, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -414,7 +414,7 @@ namespace DrawTools
                         float temx = aptemx;
                         // Three-quarter turn, the mirror image of the 90 case: x' = W - y - h and
                         // y' = x.
-                        aptemx = newW - aptemy - apY;
+                        aptemx = newW - aptemy - height;
                         aptemy = temx;
 
                         ctms.RotateAt(newRotation, new PointF(aptemx, aptemy), MatrixOrder.Prepend);
@@ -422,13 +422,13 @@ namespace DrawTools
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx - apY, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx - apX, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 270:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
@@ -445,13 +445,13 @@ namespace DrawTools
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx - apX, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx - apY, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy, MatrixOrder.Prepend);
                                 break;
                         }
 
@@ -485,17 +485,17 @@ namespace DrawTools
                     {
                         float temx = aptemx;
                         aptemx = aptemy;
-                        aptemy = newH - temx - apX;
+                        aptemy = newH - temx - width;
                     }
                     if (Math.Abs(rt) == 180)
                     {
-                        aptemx = newW - aptemx - apX;
-                        aptemy = newH - aptemy - apY;
+                        aptemx = newW - aptemx - width;
+                        aptemy = newH - aptemy - height;
                     }
                     if (Math.Abs(rt) == 270)
                     {
                         float temx = aptemx;
-                        aptemx = newW - aptemy - apY;
+                        aptemx = newW - aptemy - height;
                         aptemy = temx;
                     }
 
@@ -511,27 +511,27 @@ namespace DrawTools
 
                         if (direct == 90)
                         {
-                            if (Rotation == 0) ctms.Translate(0, apX, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(apY, 0, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(apY, apX, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(0, width, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(height, 0, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(height, width, MatrixOrder.Append);
                         }
                         else if (direct == 180)
                         {
-                            if (Rotation == 0) ctms.Translate(apX, apY, MatrixOrder.Append);
-                            if (Rotation == 90) ctms.Translate(0, apY, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(apX, 0, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(width, height, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(0, height, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(width, 0, MatrixOrder.Append);
                         }
                         else if (direct == 270)
                         {
-                            if (Rotation == 0) ctms.Translate(apY, 0, MatrixOrder.Append);
-                            if (Rotation == 90) ctms.Translate(apY, apX, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(0, apX, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(height, 0, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(height, width, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(0, width, MatrixOrder.Append);
                         }
                         else
                         {
-                            if (Rotation == 90) ctms.Translate(apX, 0, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(apX, apY, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(0, apY, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(width, 0, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(width, height, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(0, height, MatrixOrder.Append);
                         }
                     }
                 }
@@ -546,20 +546,20 @@ namespace DrawTools
                     // quarter turn.
                     ctms.RotateAt(Rotation, new PointF(0, 0), MatrixOrder.Prepend);
 
-                    apX = apX * CZoom.getZoom();
-                    apY = apY * CZoom.getZoom();
+                    width = width * CZoom.getZoom();
+                    height = height * CZoom.getZoom();
 
                     if (Rotation == 90)
                     {
-                        ctms.Translate(apX, 0, MatrixOrder.Append);
+                        ctms.Translate(width, 0, MatrixOrder.Append);
                     }
                     if (Rotation == 180)
                     {
-                        ctms.Translate(apX, apY, MatrixOrder.Append);
+                        ctms.Translate(width, height, MatrixOrder.Append);
                     }
                     if (Rotation == 270)
                     {
-                        ctms.Translate(0, apY, MatrixOrder.Append);
+                        ctms.Translate(0, height, MatrixOrder.Append);
                     }
                 }
             }

@@ -326,14 +326,14 @@ namespace DrawTools
             // This is the angle still to turn on a page turned by direct degrees, brought into
             // 0..359 with a single wrap. For example, Rotation 90 with direct 270 gives -180,
             // which becomes 180.
-            int rotationSpeed = this.Rotation - this.direct;
-            if (rotationSpeed >= 360)
+            int turnAngle = this.Rotation - this.direct;
+            if (turnAngle >= 360)
             {
-                rotationSpeed -= 360;
+                turnAngle -= 360;
             }
-            if (rotationSpeed < 0)
+            if (turnAngle < 0)
             {
-                rotationSpeed += 360;
+                turnAngle += 360;
             }
             Matrix m = g.Transform;
             float rx = rectangle.X;
@@ -375,7 +375,7 @@ namespace DrawTools
                 int h2 = DrawAreaWH[1];
                 // Here the angle is not wrapped; a negative value turns the same as its
                 // 360-complement, e.g. -90 as 270.
-                rotationSpeed = this.Rotation - this.direct;
+                turnAngle = this.Rotation - this.direct;
                 switch (direct)
                 {
                     // On a page turned 90 degrees, (x, y) maps to (y, h2 - x - width).
@@ -383,7 +383,7 @@ namespace DrawTools
                         float temp = rx;
                         rx = ry;
                         ry = h2 - temp - rectangle.Width;
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -407,7 +407,7 @@ namespace DrawTools
                         // height).
                         rx = w2 - rx - rectangle.Width;
                         ry = h2 - ry - rectangle.Height;
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -433,7 +433,7 @@ namespace DrawTools
                         rx = w2 - ry - rectangle.Height;
                         ry = temp1;
 
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -453,7 +453,7 @@ namespace DrawTools
                         }
                         break;
                     default:
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -495,25 +495,25 @@ namespace DrawTools
                         // This uses the same corner mapping as the driverless path, corrected for
                         // the remaining angle because the box is turned about its centre (w/2,
                         // h/2), not its corner.
-                        if (rotationSpeed == 0)
+                        if (turnAngle == 0)
                             m.Translate(ry, h2 - w - rx, MatrixOrder.Append);//先平移之前的形状方向的参数
-                        else if (rotationSpeed == 90 || rotationSpeed == 270)
+                        else if (turnAngle == 90 || turnAngle == 270)
                             m.Translate(ry - (w - h) / 2, h2 - w - rx + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         else
                             m.Translate(ry - (w - h), h2 - h - rx, MatrixOrder.Append);//先平移之前的形状方向的参数
                         break;
                     case 270:
-                        if (rotationSpeed == 0)
+                        if (turnAngle == 0)
                             m.Translate(w2 - ry - w + (w - h), rx, MatrixOrder.Append);
-                        else if (rotationSpeed == 180)
+                        else if (turnAngle == 180)
                             m.Translate(w2 - ry - w, rx + (w - h), MatrixOrder.Append);
                         else
                             m.Translate(w2 - ry - w + (w - h) / 2, rx + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         break;
                     case 180:
-                        if (rotationSpeed == 0 || rotationSpeed == 180)
+                        if (turnAngle == 0 || turnAngle == 180)
                             m.Translate(w2 - rx - w, h2 - ry - h, MatrixOrder.Append);//先平移之前的形状方向的参数
-                        else if (rotationSpeed == 90)
+                        else if (turnAngle == 90)
                             m.Translate(w2 - rx - w + (w - h) / 2, h2 - ry - h + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         else
                             m.Translate(w2 - rx - w - (w - h) / 2, h2 - ry - h - (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
@@ -524,7 +524,7 @@ namespace DrawTools
                 }
                 // This is prepended, so the turn about the box centre happens before the page
                 // offset appended above.
-                m.RotateAt(rotationSpeed, new PointF(w / 2, h / 2), MatrixOrder.Prepend);//打印的时候反转回去
+                m.RotateAt(turnAngle, new PointF(w / 2, h / 2), MatrixOrder.Prepend);//打印的时候反转回去
             }
             else
             {
