@@ -1458,7 +1458,6 @@ namespace DrawTools
             // This re-derives the rectangle from the text. Wrapping text (dtype 1) and justified
             // single-line text keep lineWidth as their line length; other text is sized to its
             // longest line. A result of size 0, as with no text, leaves the rectangle unchanged.
-            Font f = font;
             float width = 0;//填充框的宽度
             float height = 0;//填充框的高度
             String[] temp = _theText;
@@ -1487,13 +1486,13 @@ namespace DrawTools
                 for (int i = 0; i < targetString.Length; i++)
                 {
                     string tempStr = targetString.Substring(disalign, (i - disalign + 1));
-                    Size mystringsize = TextRenderer.MeasureText(tempStr, f);
+                    Size mystringsize = TextRenderer.MeasureText(tempStr, font);
                     string strItem = targetString.Substring(i, 1);
                     Size mystringsize1 = TextRenderer.MeasureText(strItem, this.TheFont);
                     if (ISvertical)
                     {
                         tempWidth = mystringsize.Height * (i - disalign + 1) * yzoom + (align == 3 ? 0 : (setWordDistance * (i - disalign)));
-                        Size mystringsize2 = TextRenderer.MeasureText(targetString.Substring(i, 1), f);
+                        Size mystringsize2 = TextRenderer.MeasureText(targetString.Substring(i, 1), font);
                         if (mystringsize2.Width * xzoom > tempHeight) tempHeight = mystringsize2.Width * xzoom;
                         widthspace = widthspace > mystringsize1.Height * yzoom ? widthspace : mystringsize1.Height * yzoom;
                     }
@@ -1515,7 +1514,7 @@ namespace DrawTools
                         {
                             if (ISvertical)
                             {
-                                mystringsize = TextRenderer.MeasureText(tempStr.Substring(tempStr.Length - 1, 1), f);
+                                mystringsize = TextRenderer.MeasureText(tempStr.Substring(tempStr.Length - 1, 1), font);
                                 tempStr = tempStr.Substring(0, tempStr.Length - 1);
                                 i--;
                                 tempWidth -= mystringsize.Height * yzoom + (align == 3 ? 0 : setWordDistance);
@@ -1523,7 +1522,7 @@ namespace DrawTools
                             else
                             {
                                 tempStr = tempStr.Substring(0, tempStr.Length - 1);
-                                mystringsize = TextRenderer.MeasureText(tempStr, f);
+                                mystringsize = TextRenderer.MeasureText(tempStr, font);
                                 i--;
                                 tempWidth = mystringsize.Width * xzoom + (align == 3 ? 0 : (setWordDistance * (i - disalign)));
                             }
