@@ -200,16 +200,16 @@ namespace DrawTools
             {
                 for (int y = 0; y < h; y++)
                 {
-                    Color a;
+                    Color color;
                     if (matrix[x, y])
                     {
-                        a = colorBlack;
+                        color = colorBlack;
                     }
                     else
                     {
-                        a = colorWhite;
+                        color = colorWhite;
                     }
-                    bitmap.SetPixel(x, y, a);
+                    bitmap.SetPixel(x, y, color);
                 }
             }
             return bitmap;
@@ -336,13 +336,12 @@ namespace DrawTools
             tem[1] = Dpi.MToDX(Common.LableHeight);
             DrawAreaWH = tem;
 
-            Matrix ctms = new Matrix();
-            ctms = g.Transform;
+            Matrix ctms = g.Transform;
 
             float aptemx = rectangle.X;
             float aptemy = rectangle.Y;
-            float apX = rectangle.Width;
-            float apY = rectangle.Height;
+            float width = rectangle.Width;
+            float height = rectangle.Height;
 
             //非虚拟打正常不翻转
             if (IsPrint.IsNOdriverPrint && Common.IsFree_drive_print())
@@ -363,7 +362,7 @@ namespace DrawTools
                         // label 400 high, a box at (10, 20) that is 50 wide maps to (20, 340).
                         float tempx = aptemx;
                         aptemx = aptemy;
-                        aptemy = newH - tempx - apX;
+                        aptemy = newH - tempx - width;
 
                         // Prepended operations apply to the element's coordinates before the
                         // existing device transform. The per-rotation translate below then moves
@@ -373,16 +372,16 @@ namespace DrawTools
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx - apX, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 90:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx - apY, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy - width, MatrixOrder.Prepend);
                                 break;
                         }
 
@@ -390,24 +389,24 @@ namespace DrawTools
                     case 180:
                         // Half turn: both axes are mirrored, and the box's own size is subtracted
                         // so the far corner becomes the origin.
-                        aptemx = newW - aptemx - apX;
-                        aptemy = newH - aptemy - apY;
+                        aptemx = newW - aptemx - width;
+                        aptemy = newH - aptemy - height;
 
                         ctms.RotateAt(newRotation, new PointF(aptemx, aptemy), MatrixOrder.Prepend);
 
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx - apX, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx - apY, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 180:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - width, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -415,7 +414,7 @@ namespace DrawTools
                         float temx = aptemx;
                         // Three-quarter turn, the mirror image of the 90 case: x' = W - y - h and
                         // y' = x.
-                        aptemx = newW - aptemy - apY;
+                        aptemx = newW - aptemy - height;
                         aptemy = temx;
 
                         ctms.RotateAt(newRotation, new PointF(aptemx, aptemy), MatrixOrder.Prepend);
@@ -423,13 +422,13 @@ namespace DrawTools
                         switch (Rotation)
                         {
                             case 0:
-                                ctms.Translate(aptemx, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx - apY, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx - apX, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 270:
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
@@ -446,13 +445,13 @@ namespace DrawTools
                                 ctms.Translate(aptemx, aptemy, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                ctms.Translate(aptemx, aptemy - apX, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx, aptemy - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                ctms.Translate(aptemx - apX, aptemy - apY, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - width, aptemy - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                ctms.Translate(aptemx - apY, aptemy, MatrixOrder.Prepend);
+                                ctms.Translate(aptemx - height, aptemy, MatrixOrder.Prepend);
                                 break;
                         }
 
@@ -486,17 +485,17 @@ namespace DrawTools
                     {
                         float temx = aptemx;
                         aptemx = aptemy;
-                        aptemy = newH - temx - apX;
+                        aptemy = newH - temx - width;
                     }
                     if (Math.Abs(rt) == 180)
                     {
-                        aptemx = newW - aptemx - apX;
-                        aptemy = newH - aptemy - apY;
+                        aptemx = newW - aptemx - width;
+                        aptemy = newH - aptemy - height;
                     }
                     if (Math.Abs(rt) == 270)
                     {
                         float temx = aptemx;
-                        aptemx = newW - aptemy - apY;
+                        aptemx = newW - aptemy - height;
                         aptemy = temx;
                     }
 
@@ -512,27 +511,27 @@ namespace DrawTools
 
                         if (direct == 90)
                         {
-                            if (Rotation == 0) ctms.Translate(0, apX, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(apY, 0, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(apY, apX, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(0, width, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(height, 0, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(height, width, MatrixOrder.Append);
                         }
                         else if (direct == 180)
                         {
-                            if (Rotation == 0) ctms.Translate(apX, apY, MatrixOrder.Append);
-                            if (Rotation == 90) ctms.Translate(0, apY, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(apX, 0, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(width, height, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(0, height, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(width, 0, MatrixOrder.Append);
                         }
                         else if (direct == 270)
                         {
-                            if (Rotation == 0) ctms.Translate(apY, 0, MatrixOrder.Append);
-                            if (Rotation == 90) ctms.Translate(apY, apX, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(0, apX, MatrixOrder.Append);
+                            if (Rotation == 0) ctms.Translate(height, 0, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(height, width, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(0, width, MatrixOrder.Append);
                         }
                         else
                         {
-                            if (Rotation == 90) ctms.Translate(apX, 0, MatrixOrder.Append);
-                            if (Rotation == 180) ctms.Translate(apX, apY, MatrixOrder.Append);
-                            if (Rotation == 270) ctms.Translate(0, apY, MatrixOrder.Append);
+                            if (Rotation == 90) ctms.Translate(width, 0, MatrixOrder.Append);
+                            if (Rotation == 180) ctms.Translate(width, height, MatrixOrder.Append);
+                            if (Rotation == 270) ctms.Translate(0, height, MatrixOrder.Append);
                         }
                     }
                 }
@@ -547,20 +546,20 @@ namespace DrawTools
                     // quarter turn.
                     ctms.RotateAt(Rotation, new PointF(0, 0), MatrixOrder.Prepend);
 
-                    apX = apX * CZoom.getZoom();
-                    apY = apY * CZoom.getZoom();
+                    width = width * CZoom.getZoom();
+                    height = height * CZoom.getZoom();
 
                     if (Rotation == 90)
                     {
-                        ctms.Translate(apX, 0, MatrixOrder.Append);
+                        ctms.Translate(width, 0, MatrixOrder.Append);
                     }
                     if (Rotation == 180)
                     {
-                        ctms.Translate(apX, apY, MatrixOrder.Append);
+                        ctms.Translate(width, height, MatrixOrder.Append);
                     }
                     if (Rotation == 270)
                     {
-                        ctms.Translate(0, apY, MatrixOrder.Append);
+                        ctms.Translate(0, height, MatrixOrder.Append);
                     }
                 }
             }
@@ -568,7 +567,7 @@ namespace DrawTools
 
             // Undoes the zoom that was multiplied into positions and sizes, so the final drawing
             // is in label units at the current zoom.
-            ctms.Scale((float)1 / CZoom.getZoom(), (float)1 / CZoom.getZoom());
+            ctms.Scale(1f / CZoom.getZoom(), 1f / CZoom.getZoom());
             g.Transform = ctms;
 
             // 读取数据库字段
@@ -772,14 +771,14 @@ namespace DrawTools
         /// </summary>
         public override void DrawTracker(Graphics g)
         {
-            if ((!this.Selected || del == true))
+            if (!this.Selected || del)
             {
                 return;
             }
 
             // Pen width is divided by zoom so the outline stays about half a unit thick on screen
             // at any zoom.
-            Pen TrackerPen = new Pen(Color.Red, (float)0.5 / CZoom.getZoom());
+            Pen TrackerPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
 
             TrackerPen.DashStyle = DashStyle.Custom;
             TrackerPen.DashPattern = new float[] { 2f, 2f };
@@ -826,12 +825,12 @@ namespace DrawTools
         /// </summary>
         public override void MoveHandleTo(PointF point, int handleNumber)
         {
-            if (this.Locked == true) return;
+            if (this.Locked) return;
 
             
             float left = Rectangle.Left;
             float top = Rectangle.Top;
-            float right = Rectangle.Right; ;
+            float right = Rectangle.Right;
             float bottom = Rectangle.Bottom;
 
             float new_x = point.X;
@@ -1104,7 +1103,7 @@ namespace DrawTools
 
         public override void Move(float deltaX, float deltaY)
         {
-            if (this.Locked == true) return;
+            if (this.Locked) return;
 
             rectangle.X += deltaX;
             rectangle.Y += deltaY;
@@ -1124,10 +1123,10 @@ namespace DrawTools
         public override void Dump()
         {
             base.Dump();
-            Trace.WriteLine("rectangle.X = " + rectangle.X.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Y = " + rectangle.Y.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Width = " + rectangle.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Trace.WriteLine("rectangle.Height = " + rectangle.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.X = " + rectangle.X.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Y = " + rectangle.Y.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Width = " + rectangle.Width.ToString(CultureInfo.InvariantCulture));
+            Trace.WriteLine("rectangle.Height = " + rectangle.Height.ToString(CultureInfo.InvariantCulture));
         }
 
         public override void Normalize()
@@ -1136,7 +1135,7 @@ namespace DrawTools
         }
 
         //序列化数据
-        public override void SaveToStream(System.Runtime.Serialization.SerializationInfo info, int orderNumber, int objectIndex)
+        public override void SaveToStream(SerializationInfo info, int orderNumber, int objectIndex)
         {
             // The rectangle is stored with integer coordinates, so fractional positions round on
             // save.
@@ -1154,7 +1153,7 @@ namespace DrawTools
         }
 
         //还原数据
-        public override void LoadFromStream(System.Runtime.Serialization.SerializationInfo info, int orderNumber, int objectIndex)
+        public override void LoadFromStream(SerializationInfo info, int orderNumber, int objectIndex)
         {
             // One catch covers every read but Height's. Once another key is missing, that field and
             // all later ones keep their current values, and the base data still loads.

@@ -70,7 +70,7 @@ namespace DrawTools
 
         [Description("文本")]
         [Localizable(true)]
-        [Editor(typeof(TextEditorBridge), typeof(UITypeEditor))]
+        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         [Bindable(true)]
         [DisplayName("文本")]
         public string TheText
@@ -84,7 +84,7 @@ namespace DrawTools
                 {
                     if ((i > 0) && (this.dtype == 1))
                     {
-                        text = text + '\r'.ToString() + '\n'.ToString();
+                        text = text + "\r\n";
                     }
                     text = text + this._theText[i];
                 }
@@ -92,7 +92,6 @@ namespace DrawTools
             }
             set
             {
-                String newText = value;
                 // Splitting follows dtype at the moment of assignment; changing dtype later does
                 // not re-split the stored lines.
                 if (this.dtype == 1)
@@ -100,13 +99,13 @@ namespace DrawTools
                     // This splits on CR and LF separately and drops empty pieces, so CRLF yields
                     // no blank line and blank lines vanish. An empty value leaves no lines at all,
                     // and Draw then paints nothing.
-                    this._theText = newText.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    this._theText = value.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {
                     // Single-line mode keeps exactly one entry with every CRLF removed, so
                     // "AB\r\nCD" becomes "ABCD".
-                    this._theText = new string[] { newText.Replace(Environment.NewLine, string.Empty) };
+                    this._theText = new string[] { value.Replace(Environment.NewLine, string.Empty) };
                 }
             }
         }
@@ -160,7 +159,7 @@ namespace DrawTools
         public void setInitRoation(float r)
         {
             // This truncates toward zero: 89.9 gives 89 and -0.5 gives 0.
-            this.Rotation = int.Parse("" + (int)r);
+            this.Rotation = (int)r;
         }
 
         public override RectangleF Rectangle
@@ -327,14 +326,14 @@ namespace DrawTools
             // This is the angle still to turn on a page turned by direct degrees, brought into
             // 0..359 with a single wrap. For example, Rotation 90 with direct 270 gives -180,
             // which becomes 180.
-            int rotationSpeed = this.Rotation - this.direct;
-            if (rotationSpeed >= 360)
+            int turnAngle = this.Rotation - this.direct;
+            if (turnAngle >= 360)
             {
-                rotationSpeed -= 360;
+                turnAngle -= 360;
             }
-            if (rotationSpeed < 0)
+            if (turnAngle < 0)
             {
-                rotationSpeed += 360;
+                turnAngle += 360;
             }
             Matrix m = g.Transform;
             float rx = rectangle.X;
@@ -376,7 +375,7 @@ namespace DrawTools
                 int h2 = DrawAreaWH[1];
                 // Here the angle is not wrapped; a negative value turns the same as its
                 // 360-complement, e.g. -90 as 270.
-                rotationSpeed = this.Rotation - this.direct;
+                turnAngle = this.Rotation - this.direct;
                 switch (direct)
                 {
                     // On a page turned 90 degrees, (x, y) maps to (y, h2 - x - width).
@@ -384,7 +383,7 @@ namespace DrawTools
                         float temp = rx;
                         rx = ry;
                         ry = h2 - temp - rectangle.Width;
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -408,7 +407,7 @@ namespace DrawTools
                         // height).
                         rx = w2 - rx - rectangle.Width;
                         ry = h2 - ry - rectangle.Height;
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -434,7 +433,7 @@ namespace DrawTools
                         rx = w2 - ry - rectangle.Height;
                         ry = temp1;
 
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -454,7 +453,7 @@ namespace DrawTools
                         }
                         break;
                     default:
-                        m.RotateAt(rotationSpeed, new PointF(rx, ry), MatrixOrder.Prepend);
+                        m.RotateAt(turnAngle, new PointF(rx, ry), MatrixOrder.Prepend);
                         switch (this.Rotation)
                         {
                             case 0:
@@ -496,25 +495,25 @@ namespace DrawTools
                         // This uses the same corner mapping as the driverless path, corrected for
                         // the remaining angle because the box is turned about its centre (w/2,
                         // h/2), not its corner.
-                        if (rotationSpeed == 0)
+                        if (turnAngle == 0)
                             m.Translate(ry, h2 - w - rx, MatrixOrder.Append);//先平移之前的形状方向的参数
-                        else if (rotationSpeed == 90 || rotationSpeed == 270)
+                        else if (turnAngle == 90 || turnAngle == 270)
                             m.Translate(ry - (w - h) / 2, h2 - w - rx + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         else
                             m.Translate(ry - (w - h), h2 - h - rx, MatrixOrder.Append);//先平移之前的形状方向的参数
                         break;
                     case 270:
-                        if (rotationSpeed == 0)
+                        if (turnAngle == 0)
                             m.Translate(w2 - ry - w + (w - h), rx, MatrixOrder.Append);
-                        else if (rotationSpeed == 180)
+                        else if (turnAngle == 180)
                             m.Translate(w2 - ry - w, rx + (w - h), MatrixOrder.Append);
                         else
                             m.Translate(w2 - ry - w + (w - h) / 2, rx + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         break;
                     case 180:
-                        if (rotationSpeed == 0 || rotationSpeed == 180)
+                        if (turnAngle == 0 || turnAngle == 180)
                             m.Translate(w2 - rx - w, h2 - ry - h, MatrixOrder.Append);//先平移之前的形状方向的参数
-                        else if (rotationSpeed == 90)
+                        else if (turnAngle == 90)
                             m.Translate(w2 - rx - w + (w - h) / 2, h2 - ry - h + (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
                         else
                             m.Translate(w2 - rx - w - (w - h) / 2, h2 - ry - h - (w - h) / 2, MatrixOrder.Append);//先平移之前的形状方向的参数
@@ -525,7 +524,7 @@ namespace DrawTools
                 }
                 // This is prepended, so the turn about the box centre happens before the page
                 // offset appended above.
-                m.RotateAt(rotationSpeed, new PointF(w / 2, h / 2), MatrixOrder.Prepend);//打印的时候反转回去
+                m.RotateAt(turnAngle, new PointF(w / 2, h / 2), MatrixOrder.Prepend);//打印的时候反转回去
             }
             else
             {
@@ -985,7 +984,7 @@ namespace DrawTools
                 // The pen width is divided by the view zoom so the dashed outline keeps its look
                 // at any zoom.
                 Pen trackerPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
-                trackerPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
+                trackerPen.DashStyle = DashStyle.Custom;
                 trackerPen.DashPattern = new float[] { 2, 2 };
                 // The outline runs through corner handles 1, 3, 5 and 7 and back to 1.
                 PointF[] pointFArray = new PointF[] {
@@ -1459,7 +1458,6 @@ namespace DrawTools
             // This re-derives the rectangle from the text. Wrapping text (dtype 1) and justified
             // single-line text keep lineWidth as their line length; other text is sized to its
             // longest line. A result of size 0, as with no text, leaves the rectangle unchanged.
-            Font f = font;
             float width = 0;//填充框的宽度
             float height = 0;//填充框的高度
             String[] temp = _theText;
@@ -1488,13 +1486,13 @@ namespace DrawTools
                 for (int i = 0; i < targetString.Length; i++)
                 {
                     string tempStr = targetString.Substring(disalign, (i - disalign + 1));
-                    Size mystringsize = TextRenderer.MeasureText(tempStr, f);
+                    Size mystringsize = TextRenderer.MeasureText(tempStr, font);
                     string strItem = targetString.Substring(i, 1);
                     Size mystringsize1 = TextRenderer.MeasureText(strItem, this.TheFont);
                     if (ISvertical)
                     {
                         tempWidth = mystringsize.Height * (i - disalign + 1) * yzoom + (align == 3 ? 0 : (setWordDistance * (i - disalign)));
-                        Size mystringsize2 = TextRenderer.MeasureText(targetString.Substring(i, 1), f);
+                        Size mystringsize2 = TextRenderer.MeasureText(targetString.Substring(i, 1), font);
                         if (mystringsize2.Width * xzoom > tempHeight) tempHeight = mystringsize2.Width * xzoom;
                         widthspace = widthspace > mystringsize1.Height * yzoom ? widthspace : mystringsize1.Height * yzoom;
                     }
@@ -1516,7 +1514,7 @@ namespace DrawTools
                         {
                             if (ISvertical)
                             {
-                                mystringsize = TextRenderer.MeasureText(tempStr.Substring(tempStr.Length - 1, 1), f);
+                                mystringsize = TextRenderer.MeasureText(tempStr.Substring(tempStr.Length - 1, 1), font);
                                 tempStr = tempStr.Substring(0, tempStr.Length - 1);
                                 i--;
                                 tempWidth -= mystringsize.Height * yzoom + (align == 3 ? 0 : setWordDistance);
@@ -1524,7 +1522,7 @@ namespace DrawTools
                             else
                             {
                                 tempStr = tempStr.Substring(0, tempStr.Length - 1);
-                                mystringsize = TextRenderer.MeasureText(tempStr, f);
+                                mystringsize = TextRenderer.MeasureText(tempStr, font);
                                 i--;
                                 tempWidth = mystringsize.Width * xzoom + (align == 3 ? 0 : (setWordDistance * (i - disalign)));
                             }
@@ -1711,8 +1709,7 @@ namespace DrawTools
             {
                 textsize = 1024f;
             }
-            Font newFont = new Font(TheFont.FontFamily, textsize, this.TheFont.Style);
-            TheFont = newFont;
+            TheFont = new Font(TheFont.FontFamily, textsize, this.TheFont.Style);
         }
 
         public override void Dump()
@@ -1821,7 +1818,7 @@ namespace DrawTools
                 isScaleHandle = info.GetBoolean(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryScaleHandle, orderNumber, objectIndex));
                 this.xzoom = info.GetSingle(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryXZoom, orderNumber, objectIndex));
                 this.yzoom = info.GetSingle(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryYZoom, orderNumber, objectIndex));
-                this.ValueColumnList = (System.Collections.ArrayList)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDataList, orderNumber, objectIndex), typeof(System.Collections.ArrayList));
+                this.ValueColumnList = (ArrayList)info.GetValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}-{2}", entryDataList, orderNumber, objectIndex), typeof(ArrayList));
 
             }
             catch { }
