@@ -16,9 +16,9 @@ namespace DrawTools
         {
             int dpiX = 96;
             int dpiY = 96;
-            System.Drawing.Graphics gcScreen;
-            System.Drawing.Bitmap bmpTest = new System.Drawing.Bitmap(100, 100);
-            gcScreen = System.Drawing.Graphics.FromImage(bmpTest);
+            Graphics gcScreen;
+            Bitmap bmpTest = new Bitmap(100, 100);
+            gcScreen = Graphics.FromImage(bmpTest);
             // The cast drops any fraction of the resolution; GetDPI_Float keeps it. Index 0 is
             // horizontal and index 1 vertical.
             dpiX = (int)gcScreen.DpiX;
@@ -35,9 +35,9 @@ namespace DrawTools
         {
             float dpiX = 96;
             float dpiY = 96;
-            System.Drawing.Graphics gcScreen;
-            System.Drawing.Bitmap bmpTest = new System.Drawing.Bitmap(100, 100);
-            gcScreen = System.Drawing.Graphics.FromImage(bmpTest);
+            Graphics gcScreen;
+            Bitmap bmpTest = new Bitmap(100, 100);
+            gcScreen = Graphics.FromImage(bmpTest);
             // The 96 defaults are always replaced by the values read here.
             dpiX = gcScreen.DpiX;
             dpiY = gcScreen.DpiY;

@@ -134,22 +134,22 @@ namespace DrawTools
                         d = x;
                         x = y;
                         y = Printheight - d - width;
-                        m1.RotateAt(angle, new PointF(x, y), System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        m1.RotateAt(angle, new PointF(x, y), MatrixOrder.Prepend);
                         // Each offset moves the rotated image's footprint back to the remapped
                         // corner. A Rotation other than 0, 90, 180 or 270 gets no offset.
                         switch (Rotation)
                         {
                             case 0:
-                                m1.Translate(x - width, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - width, y, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                m1.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                m1.Translate(x, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                m1.Translate(x - height, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - height, y - width, MatrixOrder.Prepend);
                                 break;
                         }
 
@@ -159,20 +159,20 @@ namespace DrawTools
                         // = 540.
                         x = Printlength - x - width;
                         y = Printheight - y - height;
-                        m1.RotateAt(angle, new PointF(x, y), System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        m1.RotateAt(angle, new PointF(x, y), MatrixOrder.Prepend);
                         switch (Rotation)
                         {
                             case 0:
-                                m1.Translate(x - width, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - width, y - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                m1.Translate(x - height, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - height, y, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                m1.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                m1.Translate(x, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y - width, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -181,38 +181,38 @@ namespace DrawTools
                         // The origin moves to (Printlength - y - height, x).
                         x = Printlength - y - height;
                         y = d;
-                        m1.RotateAt(angle, new PointF(x, y), System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        m1.RotateAt(angle, new PointF(x, y), MatrixOrder.Prepend);
                         switch (Rotation)
                         {
                             case 0:
-                                m1.Translate(x, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y - height, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                m1.Translate(x - height, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - height, y - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                m1.Translate(x - width, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - width, y, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                m1.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
                     default:
-                        m1.RotateAt(angle, new PointF(x, y), System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        m1.RotateAt(angle, new PointF(x, y), MatrixOrder.Prepend);
                         switch (Rotation)
                         {
                             case 0:
-                                m1.Translate(x, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y, MatrixOrder.Prepend);
                                 break;
                             case 90:
-                                m1.Translate(x, y - width, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x, y - width, MatrixOrder.Prepend);
                                 break;
                             case 180:
-                                m1.Translate(x - width, y - height, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - width, y - height, MatrixOrder.Prepend);
                                 break;
                             case 270:
-                                m1.Translate(x - height, y, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                                m1.Translate(x - height, y, MatrixOrder.Prepend);
                                 break;
                         }
                         break;
@@ -323,19 +323,19 @@ namespace DrawTools
                 m1.Translate(rectangle.X * CZoom.getZoom(), rectangle.Y * CZoom.getZoom(), MatrixOrder.Append);//缩放改动点3    
                 
                 // 设定当前运行方向
-                m1.RotateAt(Rotation, new PointF(0, 0), System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                m1.RotateAt(Rotation, new PointF(0, 0), MatrixOrder.Prepend);
                 // 则需要进行定位才能输出内容
                 if (Rotation == 90)
                 {
-                    m1.Translate(Image_width, 0, System.Drawing.Drawing2D.MatrixOrder.Append);
+                    m1.Translate(Image_width, 0, MatrixOrder.Append);
                 }
                 if (Rotation == 180)
                 {
-                    m1.Translate(Image_width, Image_height, System.Drawing.Drawing2D.MatrixOrder.Append);
+                    m1.Translate(Image_width, Image_height, MatrixOrder.Append);
                 }
                 if (Rotation == 270)
                 {
-                    m1.Translate(0, Image_height, System.Drawing.Drawing2D.MatrixOrder.Append);
+                    m1.Translate(0, Image_height, MatrixOrder.Append);
                 }
             }
             // The destination rectangle is in zoomed units (Image_width = Width * zoom). This
@@ -361,7 +361,7 @@ namespace DrawTools
             if (rectangle.Height < 0)
                 rectangle.Height = 1;
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            g.SmoothingMode = SmoothingMode.AntiAlias;
             // For 90 and 270 the destination sides are swapped, so that after rotation the image
             // still covers rectangle.Width x Height. The source's width then lies along the
             // rectangle's height.

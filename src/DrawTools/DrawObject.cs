@@ -51,7 +51,7 @@ namespace DrawTools
         /// <summary>
         /// 输出文字
         /// </summary>
-        public System.Drawing.Size size = new System.Drawing.Size(0, 0);
+        public Size size = new Size(0, 0);
         public string oldText = "";
 		/// <summary>
 		/// 标识对象是否已删除

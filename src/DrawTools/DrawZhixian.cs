@@ -44,7 +44,7 @@ namespace DrawTools {
             Initialize();
         }
 
-        public DrawZhixian(int x1, int y1, int x2, int y2, System.Drawing.Color lineColor, float lineWidth) {
+        public DrawZhixian(int x1, int y1, int x2, int y2, Color lineColor, float lineWidth) {
             startPoint.X = x1;
             startPoint.Y = y1;
             endPoint.X = x2;
@@ -73,13 +73,13 @@ namespace DrawTools {
             SmoothingMode sm = g.SmoothingMode;
             float gPageScale = g.PageScale;
 
-            System.Drawing.Pen pen;
+            Pen pen;
             if (DrawPen == null) {
-                pen = new System.Drawing.Pen(Color.A == 0 ? System.Drawing.Color.Black : Color, XianWidth);
+                pen = new Pen(Color.A == 0 ? Color.Black : Color, XianWidth);
             }
             else {
                 // Cloned so the print width change never alters DrawPen itself.
-                pen = (System.Drawing.Pen)DrawPen.Clone();
+                pen = (Pen)DrawPen.Clone();
             }
 
             GraphicsPath _g = new GraphicsPath();
@@ -96,7 +96,7 @@ namespace DrawTools {
                 }
                 g.PageScale = 1;
                 //
-                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                g.SmoothingMode = SmoothingMode.AntiAlias;
                 float tpx = startPoint.X;
                 float tpy = startPoint.Y;
                 float tpxe = endPoint.X;
@@ -415,8 +415,8 @@ namespace DrawTools {
             // Points are rounded to whole numbers when saved, so fractional positions from
             // rotating or resizing are lost on reload. Keys use the invariant culture so they
             // match under any locale.
-            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), new System.Drawing.Point((int)Math.Round(startPoint.X), (int)Math.Round(startPoint.Y)));
-            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), new System.Drawing.Point((int)Math.Round(endPoint.X), (int)Math.Round(endPoint.Y)));
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), new Point((int)Math.Round(startPoint.X), (int)Math.Round(startPoint.Y)));
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), new Point((int)Math.Round(endPoint.X), (int)Math.Round(endPoint.Y)));
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", "xianWidth", orderNumber, objectIndex), XianWidth);
             base.SaveToStream(info, orderNumber, objectIndex);
         }
@@ -425,8 +425,8 @@ namespace DrawTools {
             // Any read failure is swallowed. Values read before it stay, the rest keep their
             // current values, and the base fields are still loaded.
             try {
-                startPoint = (System.Drawing.Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), typeof(System.Drawing.Point));
-                endPoint = (System.Drawing.Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), typeof(System.Drawing.Point));
+                startPoint = (Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), typeof(Point));
+                endPoint = (Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), typeof(Point));
                 XianWidth = info.GetSingle(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", "xianWidth", orderNumber, objectIndex));
             }
             catch {
@@ -455,9 +455,9 @@ namespace DrawTools {
         protected virtual void CreateObjects() {
             // The objects of the previous call are released before new ones are built.
             Invalidate();
-            AreaPath = new System.Drawing.Drawing2D.GraphicsPath();
+            AreaPath = new GraphicsPath();
             // The hit area is at least 7 wide, so thin lines can still be picked.
-            AreaPen = new System.Drawing.Pen(System.Drawing.Color.Black, (this.PenWidth < 7 ? 7 : this.PenWidth));
+            AreaPen = new Pen(Color.Black, (this.PenWidth < 7 ? 7 : this.PenWidth));
             // A zero-length line widens to nothing, so the end point itself moves by (1, 1). This
             // changes the stored line, not only the hit area.
             if (startPoint.Equals(endPoint)) {
@@ -468,7 +468,7 @@ namespace DrawTools {
             float hw = AreaPen.Width / 2;
             AreaPath.AddRectangle(RectangleF.FromLTRB(Math.Min(startPoint.X, endPoint.X) - hw, Math.Min(startPoint.Y, endPoint.Y) - hw,
                 Math.Max(startPoint.X, endPoint.X) + hw, Math.Max(startPoint.Y, endPoint.Y) + hw));
-            AreaRegion = new System.Drawing.Region(AreaPath);
+            AreaRegion = new Region(AreaPath);
         }
 
         protected GraphicsPath AreaPath {

@@ -10,15 +10,15 @@ namespace DrawTools
     /// </summary>
     static class Clipboards
     {
-        public static System.Collections.ArrayList list = new System.Collections.ArrayList();
+        public static ArrayList list = new ArrayList();
     }
     internal class ToolFormat : Tool
     {
-        public System.Drawing.Point lastPoint = new System.Drawing.Point(0, 0);
-        private System.Drawing.Point startPoint = new System.Drawing.Point(0, 0);
+        public Point lastPoint = new Point(0, 0);
+        private Point startPoint = new Point(0, 0);
         private DrawObject resizedObject;
         private int resizedObjectHandle;
-        private ToolTip toolTip = new System.Windows.Forms.ToolTip();
+        private ToolTip toolTip = new ToolTip();
         private CommandChangeState commandChangeState;
 
         #region Properties

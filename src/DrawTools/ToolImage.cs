@@ -23,14 +23,14 @@ namespace DrawTools
     {
         public ToolImage()
         {
-            Cursor = new System.Windows.Forms.Cursor(GetType(), "im.cur");
+            Cursor = new Cursor(GetType(), "im.cur");
         }
 
         /// <summary>
         /// Adds an empty image object at the click point, asks for a file, and removes the object
         /// again if the dialog is cancelled or the file is no image.
         /// </summary>
-        public override void OnMouseDown(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
         {
             Point ptPos = drawArea.BackTrackMouse(new Point(e.X, e.Y));
 
@@ -81,12 +81,12 @@ namespace DrawTools
             drawArea.isEdit = true;
         }
 
-        public override void OnMouseMove(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseMove(DrawArea drawArea, MouseEventArgs e)
         {
             drawArea.Cursor = Cursor;
         }
 
-        public override void OnMouseUp(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseUp(DrawArea drawArea, MouseEventArgs e)
         {
         }
     }
