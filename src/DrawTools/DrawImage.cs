@@ -483,7 +483,7 @@ namespace DrawTools
         //调整大小点
 		public override void MoveHandleTo(DrawArea drawArea, PointF movePoint, int handleNumber, PointF handlePoint, PointF selectHandlePoint)
 		{
-            if(Locked == true)return;
+            if(Locked)return;
             float x0 = Rectangle.Left;
             float y0 = Rectangle.Top;
             float x1 = Rectangle.Right;
@@ -634,7 +634,7 @@ namespace DrawTools
         //移动矩阵
         public override void Move(float deltaX, float deltaY)
         {
-            if(Locked == true)return;
+            if(Locked)return;
             
             rectangle.X += deltaX;
             rectangle.Y += deltaY;

@@ -684,9 +684,7 @@ namespace DrawTools
 		/// <returns>鼠标 </returns>
 		private Cursor RotateCursor( int handleNumber )
 		{
-			int cursNum=handleNumber;
-			
-			switch(cursNum)
+			switch(handleNumber)
 			{
 				case 1:
 					return Cursors.SizeNWSE;

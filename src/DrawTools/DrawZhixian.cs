@@ -393,7 +393,7 @@ namespace DrawTools {
                     tpxe = tpxe + diifHeight / 2;
                 }
             }
-            setpoints((float)tpx, (float)tpy, (float)tpxe, (float)tpye);
+            setpoints(tpx, tpy, tpxe, tpye);
         }
 
         public void setLineLocation(float startx, float starty) {
@@ -403,10 +403,10 @@ namespace DrawTools {
         }
 
         public void setpoints(float startx, float starty, float endx, float endy) {
-            startPoint.X = (float)startx;
-            startPoint.Y = (float)starty;
-            endPoint.X = (float)endx;
-            endPoint.Y = (float)endy;
+            startPoint.X = startx;
+            startPoint.Y = starty;
+            endPoint.X = endx;
+            endPoint.Y = endy;
             Dirty = true;
             Invalidate();
         }

@@ -53,7 +53,7 @@ namespace DrawTools
                     drawArea.TheLayers[iActiveLayerIndex].Graphics.UnselectAll();
                     if (dObject.moban == 0)
                     {
-                        if (dObject.unselect == false || MainForm.unselect)
+                        if (!dObject.unselect || MainForm.unselect)
                         {
                             dObject.Selected = true;
                         }
@@ -81,7 +81,7 @@ namespace DrawTools
                     if (dObject != null && dObject.moban == 0)
                     {
                         // 不可选中条形码，表格
-                        if(dObject.unselect == true && MainForm.unselect == false)
+                        if(dObject.unselect && !MainForm.unselect)
                         {
                             // Stops the search instead of skipping, so a hit on a locked barcode
                             // or table also keeps anything after it from being selected.

@@ -56,9 +56,7 @@ namespace DrawTools
                 try
                 {
                     // Bitmap.FromFile keeps the file locked while the image is alive.
-                    Image Img = Bitmap.FromFile(fileDialog.FileName);
-
-                    Bitmap img = (Bitmap)Img;
+                    Bitmap img = (Bitmap)Bitmap.FromFile(fileDialog.FileName);
                     ((DrawImage)drawArea.TheLayers[i].Graphics[0]).TheImage = img;
                     ((DrawImage)drawArea.TheLayers[i].Graphics[0]).setRectangle(100, 100);
                 }
