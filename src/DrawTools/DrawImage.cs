@@ -367,9 +367,9 @@ namespace DrawTools
             // rectangle's height.
             if (Rotation == 90 || Rotation == 270)
             {
-                int kk = Image_width;
+                int tmp = Image_width;
                 Image_width = Image_height;
-                Image_height = kk;
+                Image_height = tmp;
             }
             g.DrawImage(TheImage, new Rectangle(0, 0, Image_width, Image_height));
             g.Transform = m;

@@ -470,38 +470,37 @@ namespace DrawTools
 		{
             RectangleF rectangle = getPoints();
             float x, y;
-            float halfwidth;
-            float halfheight;
-            // Despite the names, these hold the centre coordinates, not half sizes.
-            halfwidth = rectangle.X + rectangle.Width / 2;
-            halfheight = rectangle.Y + rectangle.Height / 2;
+            float centerX;
+            float centerY;
+            centerX = rectangle.X + rectangle.Width / 2;
+            centerY = rectangle.Y + rectangle.Height / 2;
             x = rectangle.X;
             y = rectangle.Y;
             switch (handleNumber)
             {
                 case 2:
-                    x=halfwidth;
+                    x=centerX;
                     break;
                 case 3:
                     x+=rectangle.Width;
                     break;
                 case 4:
                     x+=rectangle.Width;
-                    y=halfheight;
+                    y=centerY;
                     break;
                 case 5:
                     x+=rectangle.Width;
                     y+=rectangle.Height;
                     break;
                 case 6:
-                    x=halfwidth;
+                    x=centerX;
                     y+=rectangle.Height;
                     break;
                 case 7:
                     y+=rectangle.Height;
                     break;
                 case 8:
-                    y=halfheight;
+                    y=centerY;
                     break;
             }
             return new PointF(x,y);
@@ -544,10 +543,10 @@ namespace DrawTools
 				return;
             // The width is divided by the zoom so the dashed frame keeps a similar on-screen
             // thickness. At zoom 2 the pen is 0.25 wide.
-            Pen blackPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
-            blackPen.DashStyle = DashStyle.Custom;
+            Pen redPen = new Pen(Color.Red, 0.5f / CZoom.getZoom());
+            redPen.DashStyle = DashStyle.Custom;
 			
-			blackPen.DashPattern = new float[] { 2,2 };
+			redPen.DashPattern = new float[] { 2,2 };
 			//绘制图形按照旋转值旋转后的矩形
 
             PointF[] points;
@@ -560,8 +559,8 @@ namespace DrawTools
             points[3] = GetHandle(7);
             points[4] = GetHandle(1);
 
-            g.DrawLines(blackPen, points);
-            blackPen.Dispose();
+            g.DrawLines(redPen, points);
+            redPen.Dispose();
 
 
 			//绘制控制点

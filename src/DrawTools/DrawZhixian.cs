@@ -82,7 +82,7 @@ namespace DrawTools {
                 pen = (Pen)DrawPen.Clone();
             }
 
-            GraphicsPath _g = new GraphicsPath();
+            GraphicsPath path = new GraphicsPath();
 
             // When printing, the page scale is set to 1. Every coordinate and the pen width are
             // then multiplied by the old page scale and rounded by hand, so the line lands on
@@ -90,7 +90,7 @@ namespace DrawTools {
             if (IsPrint.Printing) {
                 // An object with Isprint false draws nothing on paper but still draws on screen.
                 if (!Isprint) {
-                    _g.Dispose();
+                    path.Dispose();
                     pen.Dispose();
                     return;
                 }
@@ -107,33 +107,33 @@ namespace DrawTools {
                 if (direct > 0) {
                     PointF start = new PointF(startPoint.X, startPoint.Y);
                     PointF end = new PointF(endPoint.X, endPoint.Y);
-                    _g.AddLine(start, end);
+                    path.AddLine(start, end);
 
                     float wy = DrawAreaWH[0];
                     float hw = DrawAreaWH[1];
 
-                    using (Matrix _tengcw = new Matrix()) {
+                    using (Matrix matrix = new Matrix()) {
                         if (direct == 90) {
-                            _tengcw.Translate(0, hw, MatrixOrder.Prepend);
+                            matrix.Translate(0, hw, MatrixOrder.Prepend);
                         }
                         else if (direct == 180) {
-                            _tengcw.Translate(wy, hw, MatrixOrder.Prepend);
+                            matrix.Translate(wy, hw, MatrixOrder.Prepend);
                         }
                         else {
-                            _tengcw.Translate(wy, 0, MatrixOrder.Prepend);
+                            matrix.Translate(wy, 0, MatrixOrder.Prepend);
                         }
                         // Prepend makes the rotation act on the points before the translation. For
                         // 90, (x, y) becomes (y, hw - x), so with hw 500 the point (10, 20) prints
                         // at (20, 490). For 180 it becomes (wy - x, hw - y). Any other nonzero
                         // direct takes the (wy, 0) shift.
-                        _tengcw.RotateAt(-direct, new PointF(0, 0), MatrixOrder.Prepend);
-                        _tengcw.Translate(0, 0, MatrixOrder.Prepend);
-                        _g.Transform(_tengcw);
+                        matrix.RotateAt(-direct, new PointF(0, 0), MatrixOrder.Prepend);
+                        matrix.Translate(0, 0, MatrixOrder.Prepend);
+                        path.Transform(matrix);
                     }
 
-                    start = _g.PathPoints[0];
-                    end = _g.PathPoints[1];
-                    _g.Reset();
+                    start = path.PathPoints[0];
+                    end = path.PathPoints[1];
+                    path.Reset();
                     //add
                     start.X = (float)Math.Round(start.X * gPageScale, 0, MidpointRounding.AwayFromZero);
                     start.Y = (float)Math.Round(start.Y * gPageScale, 0, MidpointRounding.AwayFromZero);
@@ -141,7 +141,7 @@ namespace DrawTools {
                     end.X = (float)Math.Round(end.X * gPageScale, 0, MidpointRounding.AwayFromZero);
                     end.Y = (float)Math.Round(end.Y * gPageScale, 0, MidpointRounding.AwayFromZero);
 
-                    _g.AddLine(start, end);
+                    path.AddLine(start, end);
                 }
                 else {
                     // The scaled values go into the fields only for this call. The lines after the
@@ -152,7 +152,7 @@ namespace DrawTools {
 
                     endPoint.X = (float)Math.Round(tpxe * gPageScale, 0, MidpointRounding.AwayFromZero);
                     endPoint.Y = (float)Math.Round(tpye * gPageScale, 0, MidpointRounding.AwayFromZero);
-                    _g.AddLine(startPoint, endPoint);
+                    path.AddLine(startPoint, endPoint);
                 }
                 startPoint.X = tpx;
                 startPoint.Y = tpy;
@@ -160,16 +160,16 @@ namespace DrawTools {
                 endPoint.Y = tpye;
             }
             else {
-                _g.AddLine(startPoint, endPoint);
+                path.AddLine(startPoint, endPoint);
             }
 
-            g.DrawPath(pen, _g);
+            g.DrawPath(pen, path);
 
             // Puts back the caller's page scale and smoothing, which the print branch changed.
             g.PageScale = gPageScale;
             g.SmoothingMode = sm;
 
-            _g.Dispose();
+            path.Dispose();
             pen.Dispose();
         }
         public override void setRectangle(float width, float height) {
@@ -220,12 +220,12 @@ namespace DrawTools {
             // its end. Returns the handle number, 0 on the line and -1 elsewhere.
             if (Selected) {
                 for (int i = 1; i <= HandleCount; i++) {
-                    GraphicsPath _g = new GraphicsPath();
+                    GraphicsPath path = new GraphicsPath();
                     PointF pf = GetHandle(i);
                     RectangleF recf = new RectangleF(pf.X - XianWidth / 2, pf.Y - XianWidth / 2, XianWidth, XianWidth);
-                    _g.AddRectangle(recf);
-                    bool bContains = _g.IsVisible(point);
-                    _g.Dispose();
+                    path.AddRectangle(recf);
+                    bool bContains = path.IsVisible(point);
+                    path.Dispose();
                     if (bContains) {
                         return i;
                     }
@@ -333,8 +333,8 @@ namespace DrawTools {
 
 
         public void setLineDirect() {
-            using (GraphicsPath _g = new GraphicsPath()) {
-                _g.AddLine(startPoint, endPoint);
+            using (GraphicsPath path = new GraphicsPath()) {
+                path.AddLine(startPoint, endPoint);
                 float wy = DrawAreaWH[0];
                 float hw = DrawAreaWH[1];
 
@@ -343,18 +343,18 @@ namespace DrawTools {
                     hw = DrawAreaWH[0];
                 }
 
-                using (Matrix _tengcw = new Matrix()) {
+                using (Matrix matrix = new Matrix()) {
                     // The path turns 90 degrees about the origin and then shifts by wy, so (x, y)
                     // becomes (wy - y, x). wy is the label width, or the height when direct is 90
                     // or 270.
-                    _tengcw.Translate(wy, 0, MatrixOrder.Prepend);
-                    _tengcw.RotateAt(90, new PointF(0, 0), MatrixOrder.Prepend);
-                    _tengcw.Translate(0, 0, MatrixOrder.Prepend);
-                    _g.Transform(_tengcw);
+                    matrix.Translate(wy, 0, MatrixOrder.Prepend);
+                    matrix.RotateAt(90, new PointF(0, 0), MatrixOrder.Prepend);
+                    matrix.Translate(0, 0, MatrixOrder.Prepend);
+                    path.Transform(matrix);
                 }
 
-                this.startPoint = _g.PathPoints[0];
-                this.endPoint = _g.PathPoints[1];
+                this.startPoint = path.PathPoints[0];
+                this.endPoint = path.PathPoints[1];
             }
         }
 

@@ -43,12 +43,12 @@ namespace DrawTools
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "选择图片";
             fileDialog.Filter = "图片文件(*.bmp, *.jpg,*.png,*.gif,*.ico)|*.bmp;*.jpg;*.png;*.gif;*.ico";
-            string FilePath = Path.Combine(Environment.CurrentDirectory, "logo");
-            if (!Directory.Exists(FilePath))
+            string folder = Path.Combine(Environment.CurrentDirectory, "logo");
+            if (!Directory.Exists(folder))
             {
-                Directory.CreateDirectory(FilePath);
+                Directory.CreateDirectory(folder);
             }
-            fileDialog.InitialDirectory = FilePath;
+            fileDialog.InitialDirectory = folder;
             // Index 0 of the active layer is taken to be the object just added.
             int i = drawArea.TheLayers.ActiveLayerIndex;
             if (fileDialog.ShowDialog() == DialogResult.OK)
