@@ -320,7 +320,7 @@ namespace DrawTools
             }
             else
             {
-                m1.Translate(rectangle.X * CZoom.getZoom(), rectangle.Y * CZoom.getZoom(), MatrixOrder.Append);//缩放改动点3    
+                m1.Translate(rectangle.X * CZoom.getZoom(), rectangle.Y * CZoom.getZoom(), MatrixOrder.Append);
                 
                 // 设定当前运行方向
                 m1.RotateAt(Rotation, new PointF(0, 0), MatrixOrder.Prepend);
