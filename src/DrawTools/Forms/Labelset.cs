@@ -40,7 +40,7 @@ namespace DrawTools
             numW.Value = Math.Max(1, Math.Min(1000, area.W));
             numH.Value = Math.Max(1, Math.Min(1000, area.H));
             cmbDirect.Items.AddRange(new object[] { "0", "90", "180", "270" });
-            cmbDirect.SelectedItem = "" + area.direct;
+            cmbDirect.SelectedItem = area.direct.ToString();
             chkDDF.Checked = area._layers.layer.isDDF;
             numJX.Value = Math.Max(0, Math.Min(32, area._layers.layer.ddfJX));
             numJX.Enabled = chkDDF.Checked;
