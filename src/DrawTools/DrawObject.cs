@@ -568,9 +568,9 @@ namespace DrawTools
 			
 			// Handles are 1-based here, while connections below are 0-based. With the base
 			// HandleCount of 0, no handles are drawn.
-			for (int num = 1;num <= HandleCount;num++)
+			for (int i = 1;i <= HandleCount;i++)
 			{
-					g.DrawEllipse(bluePen, GetHandleRectangle(num));
+					g.DrawEllipse(bluePen, GetHandleRectangle(i));
 
 			}
 			bluePen.Dispose();
@@ -633,10 +633,10 @@ namespace DrawTools
 			
 			// Connection numbers run from 0 to ConnectionCount-1. The base count of 0 draws
 			// nothing.
-			for (int num = 0;num < ConnectionCount;num++)
+			for (int i = 0;i < ConnectionCount;i++)
 			{
-				g.DrawEllipse(pen1,GetConnectionEllipse(num));
-				g.FillEllipse(brush1,GetConnectionEllipse(num));
+				g.DrawEllipse(pen1,GetConnectionEllipse(i));
+				g.FillEllipse(brush1,GetConnectionEllipse(i));
                     
 			}
 			//画笔的设定

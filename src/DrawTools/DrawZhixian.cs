@@ -322,10 +322,10 @@ namespace DrawTools {
         /// </summary>
         private PointF PointRotate(PointF center, PointF p1, double angle) {
             PointF op = new PointF();
-            double x = angle * Math.PI / 180; //转为 360(平角) 2π = 360度 Math.PI = π;
+            double radians = angle * Math.PI / 180; //转为 360(平角) 2π = 360度 Math.PI = π;
             //x,y 本身, x,y 旋转点; angle 角度; x = a*cos(b) , y = a*sin(b)
-            double x1 = (p1.X - center.X) * Math.Cos(x) + (p1.Y - center.Y) * Math.Sin(x) + center.X;
-            double y1 = -(p1.X - center.X) * Math.Sin(x) + (p1.Y - center.Y) * Math.Cos(x) + center.Y;
+            double x1 = (p1.X - center.X) * Math.Cos(radians) + (p1.Y - center.Y) * Math.Sin(radians) + center.X;
+            double y1 = -(p1.X - center.X) * Math.Sin(radians) + (p1.Y - center.Y) * Math.Cos(radians) + center.Y;
             op.X = (float)x1;
             op.Y = (float)y1;
             return op;
@@ -363,7 +363,7 @@ namespace DrawTools {
             // set to length 30 becomes 5 to 35, and a shorter length moves both ends inward. Only
             // an exactly vertical line changes in Y; every other line, diagonal ones included,
             // changes only in X.
-            float diifHeight = 0;//保证查线原点不变
+            float diff = 0;//保证查线原点不变
             float tpx = startPoint.X;
             float tpy = startPoint.Y;
             float tpxe = endPoint.X;
@@ -371,26 +371,26 @@ namespace DrawTools {
 
             //垂直
             if (tpx == tpxe) {
-                diifHeight = length - Math.Abs(tpye - tpy);
+                diff = length - Math.Abs(tpye - tpy);
                 if (tpy > tpye) {
-                    tpye = tpye - diifHeight / 2;
-                    tpy = tpy + diifHeight / 2;
+                    tpye = tpye - diff / 2;
+                    tpy = tpy + diff / 2;
                 }
                 else {
-                    tpy = tpy - diifHeight / 2;
-                    tpye = tpye + diifHeight / 2;
+                    tpy = tpy - diff / 2;
+                    tpye = tpye + diff / 2;
                 }
             }
             //水平
             else {
-                diifHeight = length - Math.Abs(tpxe - tpx);
+                diff = length - Math.Abs(tpxe - tpx);
                 if (tpx > tpxe) {
-                    tpxe = tpxe - diifHeight / 2;
-                    tpx = tpx + diifHeight / 2;
+                    tpxe = tpxe - diff / 2;
+                    tpx = tpx + diff / 2;
                 }
                 else {
-                    tpx = tpx - diifHeight / 2;
-                    tpxe = tpxe + diifHeight / 2;
+                    tpx = tpx - diff / 2;
+                    tpxe = tpxe + diff / 2;
                 }
             }
             setpoints(tpx, tpy, tpxe, tpye);
