@@ -44,7 +44,7 @@ namespace DrawTools {
             Initialize();
         }
 
-        public DrawZhixian(int x1, int y1, int x2, int y2, System.Drawing.Color lineColor, float lineWidth) {
+        public DrawZhixian(int x1, int y1, int x2, int y2, Color lineColor, float lineWidth) {
             startPoint.X = x1;
             startPoint.Y = y1;
             endPoint.X = x2;
@@ -73,16 +73,16 @@ namespace DrawTools {
             SmoothingMode sm = g.SmoothingMode;
             float gPageScale = g.PageScale;
 
-            System.Drawing.Pen pen;
+            Pen pen;
             if (DrawPen == null) {
-                pen = new System.Drawing.Pen(Color.A == 0 ? System.Drawing.Color.Black : Color, XianWidth);
+                pen = new Pen(Color.A == 0 ? Color.Black : Color, XianWidth);
             }
             else {
                 // Cloned so the print width change never alters DrawPen itself.
-                pen = (System.Drawing.Pen)DrawPen.Clone();
+                pen = (Pen)DrawPen.Clone();
             }
 
-            GraphicsPath _g = new GraphicsPath();
+            GraphicsPath path = new GraphicsPath();
 
             // When printing, the page scale is set to 1. Every coordinate and the pen width are
             // then multiplied by the old page scale and rounded by hand, so the line lands on
@@ -90,13 +90,13 @@ namespace DrawTools {
             if (IsPrint.Printing) {
                 // An object with Isprint false draws nothing on paper but still draws on screen.
                 if (!Isprint) {
-                    _g.Dispose();
+                    path.Dispose();
                     pen.Dispose();
                     return;
                 }
                 g.PageScale = 1;
                 //
-                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                g.SmoothingMode = SmoothingMode.AntiAlias;
                 float tpx = startPoint.X;
                 float tpy = startPoint.Y;
                 float tpxe = endPoint.X;
@@ -107,33 +107,33 @@ namespace DrawTools {
                 if (direct > 0) {
                     PointF start = new PointF(startPoint.X, startPoint.Y);
                     PointF end = new PointF(endPoint.X, endPoint.Y);
-                    _g.AddLine(start, end);
+                    path.AddLine(start, end);
 
                     float wy = DrawAreaWH[0];
                     float hw = DrawAreaWH[1];
 
-                    using (Matrix _tengcw = new Matrix()) {
+                    using (Matrix matrix = new Matrix()) {
                         if (direct == 90) {
-                            _tengcw.Translate(0, hw, MatrixOrder.Prepend);
+                            matrix.Translate(0, hw, MatrixOrder.Prepend);
                         }
                         else if (direct == 180) {
-                            _tengcw.Translate(wy, hw, MatrixOrder.Prepend);
+                            matrix.Translate(wy, hw, MatrixOrder.Prepend);
                         }
                         else {
-                            _tengcw.Translate(wy, 0, MatrixOrder.Prepend);
+                            matrix.Translate(wy, 0, MatrixOrder.Prepend);
                         }
                         // Prepend makes the rotation act on the points before the translation. For
                         // 90, (x, y) becomes (y, hw - x), so with hw 500 the point (10, 20) prints
                         // at (20, 490). For 180 it becomes (wy - x, hw - y). Any other nonzero
                         // direct takes the (wy, 0) shift.
-                        _tengcw.RotateAt(-direct, new PointF(0, 0), MatrixOrder.Prepend);
-                        _tengcw.Translate(0, 0, MatrixOrder.Prepend);
-                        _g.Transform(_tengcw);
+                        matrix.RotateAt(-direct, new PointF(0, 0), MatrixOrder.Prepend);
+                        matrix.Translate(0, 0, MatrixOrder.Prepend);
+                        path.Transform(matrix);
                     }
 
-                    start = _g.PathPoints[0];
-                    end = _g.PathPoints[1];
-                    _g.Reset();
+                    start = path.PathPoints[0];
+                    end = path.PathPoints[1];
+                    path.Reset();
                     //add
                     start.X = (float)Math.Round(start.X * gPageScale, 0, MidpointRounding.AwayFromZero);
                     start.Y = (float)Math.Round(start.Y * gPageScale, 0, MidpointRounding.AwayFromZero);
@@ -141,7 +141,7 @@ namespace DrawTools {
                     end.X = (float)Math.Round(end.X * gPageScale, 0, MidpointRounding.AwayFromZero);
                     end.Y = (float)Math.Round(end.Y * gPageScale, 0, MidpointRounding.AwayFromZero);
 
-                    _g.AddLine(start, end);
+                    path.AddLine(start, end);
                 }
                 else {
                     // The scaled values go into the fields only for this call. The lines after the
@@ -152,7 +152,7 @@ namespace DrawTools {
 
                     endPoint.X = (float)Math.Round(tpxe * gPageScale, 0, MidpointRounding.AwayFromZero);
                     endPoint.Y = (float)Math.Round(tpye * gPageScale, 0, MidpointRounding.AwayFromZero);
-                    _g.AddLine(startPoint, endPoint);
+                    path.AddLine(startPoint, endPoint);
                 }
                 startPoint.X = tpx;
                 startPoint.Y = tpy;
@@ -160,16 +160,16 @@ namespace DrawTools {
                 endPoint.Y = tpye;
             }
             else {
-                _g.AddLine(startPoint, endPoint);
+                path.AddLine(startPoint, endPoint);
             }
 
-            g.DrawPath(pen, _g);
+            g.DrawPath(pen, path);
 
             // Puts back the caller's page scale and smoothing, which the print branch changed.
             g.PageScale = gPageScale;
             g.SmoothingMode = sm;
 
-            _g.Dispose();
+            path.Dispose();
             pen.Dispose();
         }
         public override void setRectangle(float width, float height) {
@@ -220,12 +220,12 @@ namespace DrawTools {
             // its end. Returns the handle number, 0 on the line and -1 elsewhere.
             if (Selected) {
                 for (int i = 1; i <= HandleCount; i++) {
-                    GraphicsPath _g = new GraphicsPath();
+                    GraphicsPath path = new GraphicsPath();
                     PointF pf = GetHandle(i);
                     RectangleF recf = new RectangleF(pf.X - XianWidth / 2, pf.Y - XianWidth / 2, XianWidth, XianWidth);
-                    _g.AddRectangle(recf);
-                    bool bContains = _g.IsVisible(point);
-                    _g.Dispose();
+                    path.AddRectangle(recf);
+                    bool bContains = path.IsVisible(point);
+                    path.Dispose();
                     if (bContains) {
                         return i;
                     }
@@ -322,10 +322,10 @@ namespace DrawTools {
         /// </summary>
         private PointF PointRotate(PointF center, PointF p1, double angle) {
             PointF op = new PointF();
-            double x = angle * Math.PI / 180; //转为 360(平角) 2π = 360度 Math.PI = π;
+            double radians = angle * Math.PI / 180; //转为 360(平角) 2π = 360度 Math.PI = π;
             //x,y 本身, x,y 旋转点; angle 角度; x = a*cos(b) , y = a*sin(b)
-            double x1 = (p1.X - center.X) * Math.Cos(x) + (p1.Y - center.Y) * Math.Sin(x) + center.X;
-            double y1 = -(p1.X - center.X) * Math.Sin(x) + (p1.Y - center.Y) * Math.Cos(x) + center.Y;
+            double x1 = (p1.X - center.X) * Math.Cos(radians) + (p1.Y - center.Y) * Math.Sin(radians) + center.X;
+            double y1 = -(p1.X - center.X) * Math.Sin(radians) + (p1.Y - center.Y) * Math.Cos(radians) + center.Y;
             op.X = (float)x1;
             op.Y = (float)y1;
             return op;
@@ -333,8 +333,8 @@ namespace DrawTools {
 
 
         public void setLineDirect() {
-            using (GraphicsPath _g = new GraphicsPath()) {
-                _g.AddLine(startPoint, endPoint);
+            using (GraphicsPath path = new GraphicsPath()) {
+                path.AddLine(startPoint, endPoint);
                 float wy = DrawAreaWH[0];
                 float hw = DrawAreaWH[1];
 
@@ -343,18 +343,18 @@ namespace DrawTools {
                     hw = DrawAreaWH[0];
                 }
 
-                using (Matrix _tengcw = new Matrix()) {
+                using (Matrix matrix = new Matrix()) {
                     // The path turns 90 degrees about the origin and then shifts by wy, so (x, y)
                     // becomes (wy - y, x). wy is the label width, or the height when direct is 90
                     // or 270.
-                    _tengcw.Translate(wy, 0, MatrixOrder.Prepend);
-                    _tengcw.RotateAt(90, new PointF(0, 0), MatrixOrder.Prepend);
-                    _tengcw.Translate(0, 0, MatrixOrder.Prepend);
-                    _g.Transform(_tengcw);
+                    matrix.Translate(wy, 0, MatrixOrder.Prepend);
+                    matrix.RotateAt(90, new PointF(0, 0), MatrixOrder.Prepend);
+                    matrix.Translate(0, 0, MatrixOrder.Prepend);
+                    path.Transform(matrix);
                 }
 
-                this.startPoint = _g.PathPoints[0];
-                this.endPoint = _g.PathPoints[1];
+                this.startPoint = path.PathPoints[0];
+                this.endPoint = path.PathPoints[1];
             }
         }
 
@@ -363,7 +363,7 @@ namespace DrawTools {
             // set to length 30 becomes 5 to 35, and a shorter length moves both ends inward. Only
             // an exactly vertical line changes in Y; every other line, diagonal ones included,
             // changes only in X.
-            float diifHeight = 0;//保证查线原点不变
+            float diff = 0;//保证查线原点不变
             float tpx = startPoint.X;
             float tpy = startPoint.Y;
             float tpxe = endPoint.X;
@@ -371,29 +371,29 @@ namespace DrawTools {
 
             //垂直
             if (tpx == tpxe) {
-                diifHeight = length - Math.Abs(tpye - tpy);
+                diff = length - Math.Abs(tpye - tpy);
                 if (tpy > tpye) {
-                    tpye = tpye - diifHeight / 2;
-                    tpy = tpy + diifHeight / 2;
+                    tpye = tpye - diff / 2;
+                    tpy = tpy + diff / 2;
                 }
                 else {
-                    tpy = tpy - diifHeight / 2;
-                    tpye = tpye + diifHeight / 2;
+                    tpy = tpy - diff / 2;
+                    tpye = tpye + diff / 2;
                 }
             }
             //水平
             else {
-                diifHeight = length - Math.Abs(tpxe - tpx);
+                diff = length - Math.Abs(tpxe - tpx);
                 if (tpx > tpxe) {
-                    tpxe = tpxe - diifHeight / 2;
-                    tpx = tpx + diifHeight / 2;
+                    tpxe = tpxe - diff / 2;
+                    tpx = tpx + diff / 2;
                 }
                 else {
-                    tpx = tpx - diifHeight / 2;
-                    tpxe = tpxe + diifHeight / 2;
+                    tpx = tpx - diff / 2;
+                    tpxe = tpxe + diff / 2;
                 }
             }
-            setpoints((float)tpx, (float)tpy, (float)tpxe, (float)tpye);
+            setpoints(tpx, tpy, tpxe, tpye);
         }
 
         public void setLineLocation(float startx, float starty) {
@@ -403,10 +403,10 @@ namespace DrawTools {
         }
 
         public void setpoints(float startx, float starty, float endx, float endy) {
-            startPoint.X = (float)startx;
-            startPoint.Y = (float)starty;
-            endPoint.X = (float)endx;
-            endPoint.Y = (float)endy;
+            startPoint.X = startx;
+            startPoint.Y = starty;
+            endPoint.X = endx;
+            endPoint.Y = endy;
             Dirty = true;
             Invalidate();
         }
@@ -415,8 +415,8 @@ namespace DrawTools {
             // Points are rounded to whole numbers when saved, so fractional positions from
             // rotating or resizing are lost on reload. Keys use the invariant culture so they
             // match under any locale.
-            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), new System.Drawing.Point((int)Math.Round(startPoint.X), (int)Math.Round(startPoint.Y)));
-            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), new System.Drawing.Point((int)Math.Round(endPoint.X), (int)Math.Round(endPoint.Y)));
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), new Point((int)Math.Round(startPoint.X), (int)Math.Round(startPoint.Y)));
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), new Point((int)Math.Round(endPoint.X), (int)Math.Round(endPoint.Y)));
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", "xianWidth", orderNumber, objectIndex), XianWidth);
             base.SaveToStream(info, orderNumber, objectIndex);
         }
@@ -425,8 +425,8 @@ namespace DrawTools {
             // Any read failure is swallowed. Values read before it stay, the rest keep their
             // current values, and the base fields are still loaded.
             try {
-                startPoint = (System.Drawing.Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), typeof(System.Drawing.Point));
-                endPoint = (System.Drawing.Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), typeof(System.Drawing.Point));
+                startPoint = (Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryStart, orderNumber, objectIndex), typeof(Point));
+                endPoint = (Point)info.GetValue(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", entryEnd, orderNumber, objectIndex), typeof(Point));
                 XianWidth = info.GetSingle(string.Format(CultureInfo.InvariantCulture, "{0}{1}-{2}", "xianWidth", orderNumber, objectIndex));
             }
             catch {
@@ -455,9 +455,9 @@ namespace DrawTools {
         protected virtual void CreateObjects() {
             // The objects of the previous call are released before new ones are built.
             Invalidate();
-            AreaPath = new System.Drawing.Drawing2D.GraphicsPath();
+            AreaPath = new GraphicsPath();
             // The hit area is at least 7 wide, so thin lines can still be picked.
-            AreaPen = new System.Drawing.Pen(System.Drawing.Color.Black, (this.PenWidth < 7 ? 7 : this.PenWidth));
+            AreaPen = new Pen(Color.Black, (this.PenWidth < 7 ? 7 : this.PenWidth));
             // A zero-length line widens to nothing, so the end point itself moves by (1, 1). This
             // changes the stored line, not only the hit area.
             if (startPoint.Equals(endPoint)) {
@@ -468,7 +468,7 @@ namespace DrawTools {
             float hw = AreaPen.Width / 2;
             AreaPath.AddRectangle(RectangleF.FromLTRB(Math.Min(startPoint.X, endPoint.X) - hw, Math.Min(startPoint.Y, endPoint.Y) - hw,
                 Math.Max(startPoint.X, endPoint.X) + hw, Math.Max(startPoint.Y, endPoint.Y) + hw));
-            AreaRegion = new System.Drawing.Region(AreaPath);
+            AreaRegion = new Region(AreaPath);
         }
 
         protected GraphicsPath AreaPath {

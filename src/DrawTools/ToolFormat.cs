@@ -10,15 +10,15 @@ namespace DrawTools
     /// </summary>
     static class Clipboards
     {
-        public static System.Collections.ArrayList list = new System.Collections.ArrayList();
+        public static ArrayList list = new ArrayList();
     }
     internal class ToolFormat : Tool
     {
-        public System.Drawing.Point lastPoint = new System.Drawing.Point(0, 0);
-        private System.Drawing.Point startPoint = new System.Drawing.Point(0, 0);
+        public Point lastPoint = new Point(0, 0);
+        private Point startPoint = new Point(0, 0);
         private DrawObject resizedObject;
         private int resizedObjectHandle;
-        private ToolTip toolTip = new System.Windows.Forms.ToolTip();
+        private ToolTip toolTip = new ToolTip();
         private CommandChangeState commandChangeState;
 
         #region Properties
@@ -53,7 +53,7 @@ namespace DrawTools
                     drawArea.TheLayers[iActiveLayerIndex].Graphics.UnselectAll();
                     if (dObject.moban == 0)
                     {
-                        if (dObject.unselect == false || MainForm.unselect)
+                        if (!dObject.unselect || MainForm.unselect)
                         {
                             dObject.Selected = true;
                         }
@@ -81,7 +81,7 @@ namespace DrawTools
                     if (dObject != null && dObject.moban == 0)
                     {
                         // 不可选中条形码，表格
-                        if(dObject.unselect == true && MainForm.unselect == false)
+                        if(dObject.unselect && !MainForm.unselect)
                         {
                             // Stops the search instead of skipping, so a hit on a locked barcode
                             // or table also keeps anything after it from being selected.

@@ -23,14 +23,14 @@ namespace DrawTools
     {
         public ToolImage()
         {
-            Cursor = new System.Windows.Forms.Cursor(GetType(), "im.cur");
+            Cursor = new Cursor(GetType(), "im.cur");
         }
 
         /// <summary>
         /// Adds an empty image object at the click point, asks for a file, and removes the object
         /// again if the dialog is cancelled or the file is no image.
         /// </summary>
-        public override void OnMouseDown(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
         {
             Point ptPos = drawArea.BackTrackMouse(new Point(e.X, e.Y));
 
@@ -43,12 +43,12 @@ namespace DrawTools
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "选择图片";
             fileDialog.Filter = "图片文件(*.bmp, *.jpg,*.png,*.gif,*.ico)|*.bmp;*.jpg;*.png;*.gif;*.ico";
-            string FilePath = Path.Combine(Environment.CurrentDirectory, "logo");
-            if (!Directory.Exists(FilePath))
+            string folder = Path.Combine(Environment.CurrentDirectory, "logo");
+            if (!Directory.Exists(folder))
             {
-                Directory.CreateDirectory(FilePath);
+                Directory.CreateDirectory(folder);
             }
-            fileDialog.InitialDirectory = FilePath;
+            fileDialog.InitialDirectory = folder;
             // Index 0 of the active layer is taken to be the object just added.
             int i = drawArea.TheLayers.ActiveLayerIndex;
             if (fileDialog.ShowDialog() == DialogResult.OK)
@@ -56,9 +56,7 @@ namespace DrawTools
                 try
                 {
                     // Bitmap.FromFile keeps the file locked while the image is alive.
-                    Image Img = Bitmap.FromFile(fileDialog.FileName);
-
-                    Bitmap img = (Bitmap)Img;
+                    Bitmap img = (Bitmap)Bitmap.FromFile(fileDialog.FileName);
                     ((DrawImage)drawArea.TheLayers[i].Graphics[0]).TheImage = img;
                     ((DrawImage)drawArea.TheLayers[i].Graphics[0]).setRectangle(100, 100);
                 }
@@ -81,12 +79,12 @@ namespace DrawTools
             drawArea.isEdit = true;
         }
 
-        public override void OnMouseMove(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseMove(DrawArea drawArea, MouseEventArgs e)
         {
             drawArea.Cursor = Cursor;
         }
 
-        public override void OnMouseUp(DrawArea drawArea, System.Windows.Forms.MouseEventArgs e)
+        public override void OnMouseUp(DrawArea drawArea, MouseEventArgs e)
         {
         }
     }
