@@ -20,7 +20,7 @@ namespace DrawTools
         /// </summary>
         public enum RFIDTextType { database, number, common }
 
-        public Main m;
+        private Main owner;
         public int direct;
         public bool isEdit;
         public bool isRFIDLabel;
@@ -34,7 +34,7 @@ namespace DrawTools
 
         public DrawArea(Main owner)
         {
-            m = owner;
+            this.owner = owner;
             if (owner != null)
             {
                 BackColor = owner.BackColor;
@@ -43,7 +43,7 @@ namespace DrawTools
             ResizeRedraw = true;
         }
 
-        public Main Owner { get { return m; } set { m = value; } }
+        public Main Owner { get { return owner; } set { owner = value; } }
         public Layers TheLayers
         {
             get { return layers; }
@@ -80,7 +80,7 @@ namespace DrawTools
 
         public void Initialize(Main owner, DocToolkit.DocManager docManager)
         {
-            m = owner;
+            this.owner = owner;
             TheLayers = new Layers();
             tools = new Tool[] { new ToolPointer(), new ToolLine(), new ToolZhixian(), new ToolRectangle(), new ToolImage(),
                 new ToolText(), new ToolBarcode(), new ToolQRCode(), new ToolPDF417(), new ToolRFID() };
@@ -104,7 +104,7 @@ namespace DrawTools
                 {
                     GraphicsList list = TheLayers[i].Graphics;
                     list.Printing = false;
-                    list.CurrentRecord = m != null ? m.CurrentRecord : 0;
+                    list.CurrentRecord = owner != null ? owner.CurrentRecord : 0;
                     list.Draw(g);
                 }
             }
@@ -151,9 +151,9 @@ namespace DrawTools
                     o.Selected = true;
                     Refresh();
                 }
-                if (m != null)
+                if (owner != null)
                 {
-                    m.ctxtMenu.Show(this, e.Location);
+                    owner.ctxtMenu.Show(this, e.Location);
                 }
             }
         }
@@ -165,10 +165,10 @@ namespace DrawTools
             {
                 CurrentTool?.OnMouseMove(this, e);
             }
-            if (m != null && m.frm != null && m.frm.ActiveMdiChild != null)
+            if (owner != null && owner.frm != null && owner.frm.ActiveMdiChild != null)
             {
                 Point p = BackTrackMouse(e.Location);
-                m.frm.setstatus_Mouse(Math.Round(Dpi.DToMX(p.X), 1) + " " + Math.Round(Dpi.DToMY(p.Y), 1));
+                owner.frm.setstatus_Mouse(Math.Round(Dpi.DToMX(p.X), 1) + " " + Math.Round(Dpi.DToMY(p.Y), 1));
             }
         }
 
@@ -184,10 +184,10 @@ namespace DrawTools
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (e.Button == MouseButtons.Left && m != null && TheLayers[0].Graphics.SelectionCount == 1)
+            if (e.Button == MouseButtons.Left && owner != null && TheLayers[0].Graphics.SelectionCount == 1)
             {
                 CommandChangeState command = new CommandChangeState(TheLayers);
-                m.attributecommand();
+                owner.attributecommand();
                 command.NewState(TheLayers);
                 AddCommandToHistory(command);
                 isEdit = true;
@@ -214,7 +214,7 @@ namespace DrawTools
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (m == null)
+            if (owner == null)
             {
                 return;
             }
@@ -224,14 +224,14 @@ namespace DrawTools
                 {
                     case Keys.Z: Undo(); break;
                     case Keys.Y: Redo(); break;
-                    case Keys.D8: m.ZoomIn(); break;
-                    case Keys.D9: m.ZoomOut(); break;
+                    case Keys.D8: owner.ZoomIn(); break;
+                    case Keys.D9: owner.ZoomOut(); break;
                 }
                 return;
             }
             switch (e.KeyCode)
             {
-                case Keys.Delete: m.delcommand(); break;
+                case Keys.Delete: owner.delcommand(); break;
                 case Keys.Up: Nudge(Main.DrawDirection.UP); break;
                 case Keys.Right: Nudge(Main.DrawDirection.RIGHT); break;
                 case Keys.Down: Nudge(Main.DrawDirection.DOWN); break;
@@ -246,7 +246,7 @@ namespace DrawTools
                 return;
             }
             CommandChangeState command = new CommandChangeState(TheLayers);
-            m.moveslight((int)direction);
+            owner.moveslight((int)direction);
             command.NewState(TheLayers);
             AddCommandToHistory(command);
             isEdit = true;

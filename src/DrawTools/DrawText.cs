@@ -1117,7 +1117,7 @@ namespace DrawTools
                         if (_fsize < 4) { _fsize = 4; }
                         if (_fsize > 72) { _fsize = 72; }
                         TheFont = new Font(TheFont.FontFamily, _fsize, this.TheFont.Style);
-                        drawArea.m.frm.setTextFont(this);
+                        drawArea.Owner.frm.setTextFont(this);
                         // Only the first line is measured, since dtype 0 keeps one line. The loop
                         // matters only for vertical text, where it keeps the widest character; the
                         // whole-string measure is the same on every pass.

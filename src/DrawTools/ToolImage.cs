@@ -38,7 +38,7 @@ namespace DrawTools
             AddNewObject(drawArea, drawImage);
 
             //这里要在属性栏增加对应对象的属性项目
-            drawArea.m.propertyGrid1.SelectedObject = new ClassUI.MyCQ("图片选中");
+            drawArea.Owner.propertyGrid1.SelectedObject = new ClassUI.MyCQ("图片选中");
 
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Title = "选择图片";

@@ -967,9 +967,9 @@ namespace LannoLia
         private void 删除数据库ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             lblRow.Text = "";
-            this.drawArea.m.ExcelPath = string.Empty;
-            this.drawArea.m.IsCellName = false;
-            this.drawArea.m.TableName = string.Empty;
+            this.drawArea.Owner.ExcelPath = string.Empty;
+            this.drawArea.Owner.IsCellName = false;
+            this.drawArea.Owner.TableName = string.Empty;
             // Clearing the rows keeps the table object, so Common.DataSource stays non-null but
             // holds zero rows.
             Common.DataSource.Clear();
@@ -3516,7 +3516,7 @@ namespace LannoLia
             if (Common.DataSource != null)
             {
                 this.tsDataBase.Text = "       已导入数据库:" + Common.DataSource.Rows.Count + "行 " + Common.DataSource.Columns.Count + "列 文件名称:"
-                + drawArea.m.ExcelPath;
+                + drawArea.Owner.ExcelPath;
                 SetRow();
             }
             else

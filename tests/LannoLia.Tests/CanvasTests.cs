@@ -15,7 +15,7 @@ namespace LannoLia.Tests
         {
             public Canvas() : base(new Main())
             {
-                Initialize(m, null);
+                Initialize(Owner, null);
             }
 
             public GraphicsList List { get { return TheLayers[0].Graphics; } }

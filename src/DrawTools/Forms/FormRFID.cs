@@ -61,7 +61,7 @@ namespace DrawTools
             }
             area.isRFIDLabel = true;
             area.isEdit = true;
-            area.DoRefreshRFID(area.m != null ? area.m.CurrentRecord : 0);
+            area.DoRefreshRFID(area.Owner != null ? area.Owner.CurrentRecord : 0);
             area.Refresh();
         }
     }
