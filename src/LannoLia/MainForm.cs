@@ -3103,11 +3103,15 @@ namespace LannoLia
         private void CommandOpen(string file)
         {
             DrawTools.Main doc = null;
-            // The open document is closed first, asking to save its changes; if it stays open, nothing is opened.
-            ActiveMdiChild?.Close();
-            if (ActiveMdiChild != null)
+            // The open documents are closed one after another, each asking to save its changes; if one stays open, nothing is opened.
+            while (ActiveMdiChild != null)
             {
-                return;
+                Form child = ActiveMdiChild;
+                child.Close();
+                if (ActiveMdiChild == child)
+                {
+                    return;
+                }
             }
             doc = CommandNewWithReturn();
             Common.NumStart = 1;

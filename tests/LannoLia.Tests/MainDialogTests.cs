@@ -216,6 +216,26 @@ namespace LannoLia.Tests
             }
         }
 
+        // opening a template over two unedited labels closes both and leaves only the template
+        [Fact]
+        public void OpeningOverTwoLabelsClosesBothAndOpensTheTemplate()
+        {
+            MainForm form = new NativePrintTests.Shell();
+            try
+            {
+                form.Show();
+                form.CommandNew();
+                form.CommandNew();
+                Call(form, "CommandOpen", Path.Combine(Path.GetDirectoryName(typeof(Main).Assembly.Location), "Templates", "示例标签.ctm"));
+                Main opened = (Main)Assert.Single(form.MdiChildren);
+                Assert.Equal(3, opened.drawArea.TheLayers[0].Graphics.Count);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         [Fact]
         public void CancelledDeleteLeavesNothingToUndo()
         {
